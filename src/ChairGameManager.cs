@@ -90,8 +90,8 @@ public class ChairGameManager : MonoBehaviour {
 	IEnumerator InitGame () {
 	
 		yield return new WaitForSeconds(0.00001f);
-		((Halo)go_selection1.GetComponent("Halo")).enabled = false;
-		((Halo)go_selection2.GetComponent("Halo")).enabled = false;
+		((Behaviour)go_selection1.GetComponent("Halo")).enabled = false;
+		((Behaviour)go_selection2.GetComponent("Halo")).enabled = false;
 		
 		// Six hint points on a circle with a radius of 6% of screen width, centred at 10% of width
 		// and mid-height. At 1000 px wide, the 90 degree point is at (100, mid + 60 - 30).
@@ -221,7 +221,7 @@ public class ChairGameManager : MonoBehaviour {
 						h1.enabled = false;
 					}
 					if(selectedChair2){
-						((Halo)go_selection2.GetComponent("Halo")).enabled = false;
+						((Behaviour)go_selection2.GetComponent("Halo")).enabled = false;
 						selectedChair2.renderer.material.shader = obj2Shader;
 					}
 				}

@@ -99,6 +99,10 @@ public static class GameConstants
 		SHOW_CREDIT_SCREEN = 28,
 		CHANGE_TEXTURE = 29,
 		SHOW_SCENE_NAME = 30,
+		SAVE_GAME = 31,
+		LOAD_GAME = 32,
+		QUICK_LOAD = 33,
+		ADD_SPRITE_TO_MIXING_POT = 34,
 	}
 
 	public enum QUEST_EVENT_ID
@@ -128,6 +132,21 @@ public static class GameConstants
 		public const int HUD_BACK = 0;
 		public const int HUD_GUIDE_SCREEN = 0;
 	}
+	
+	/// <summary>
+	/// Values of Inventory.addItemToInventory's animate_item: 1 animates the item and saves at a
+	/// checkpoint item; NOT_ENABLE_EVENTS restores an item quietly.
+	/// </summary>
+	public struct INVENTORY_MANAGEMENT
+	{
+		public const int NOT_ENABLE_EVENTS = 0;
+	}
+	
+	/// <summary>
+	/// Native size of the game in pixels; the screen is scaled by Screen size / this.
+	/// </summary>
+	public const float WIDTH_OF_GAME = 1024f;
+	public const float HEIGHT_OF_GAME = 768f;
 	
 	public enum QUEST_STATE
 	{

@@ -16,9 +16,9 @@ public class LoadScene : MonoBehaviour
     AnimationEditor _animation_editor;
     MiniGameManager _mini_game_manager;
     Inventory _inventory;
-    JsonReader _json_reader = new JsonReader();
+    LitJson.JsonReader _json_reader;
     SpriteLoader _sprite_loader = new SpriteLoader();
-    JsonReader[] _scene_json_reader;
+    LitJson.JsonReader[] _scene_json_reader;
     SpriteLoader[] _scene_sprite_loader;
     LoadAllSprites[] _load_all_sprites;
     PlaceObjects _place_objects;
@@ -59,7 +59,7 @@ public class LoadScene : MonoBehaviour
     {
         _scene_name = scene_name;
         _scene_info = _scene_info_xml_reader.getSceneInfo(_scene_name);
-        _scene_json_reader = new JsonReader[_scene_info._library.Length];
+        _scene_json_reader = new LitJson.JsonReader[_scene_info._library.Length];
         _scene_sprite_loader = new SpriteLoader[_scene_info._library.Length];
         _load_all_sprites = new LoadAllSprites[_scene_info._library.Length];
         loadSceneData();
@@ -308,7 +308,7 @@ public class LoadScene : MonoBehaviour
             // Pending quests have not begun and finished ones are done, so only quests in any
             // other state are restarted. Every quest is still added to the quest manager whatever
             // its state.
-            if (quest.getQuestState() != GameConstants.QUEST_STATE.PENDING && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED)
+            if (quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED)
             {
                 open_quest_list.Add(ro);
             }

@@ -79,7 +79,7 @@ public class MiniGame
 		{
 			List<ResponseObject> response = _config._event_reponse_list[GameConstants.EVENT_ID.MINI_GAME_START];
 			
-			_command_manager.executeCommandList(response);
+			_command_manager.executeCommandList(response, null);
 		}
 	}
 	
@@ -89,7 +89,7 @@ public class MiniGame
 		{
 			List<ResponseObject> response = _config._event_reponse_list[GameConstants.EVENT_ID.MINI_GAME_SKIP];
 			
-			_command_manager.executeCommandList(response);
+			_command_manager.executeCommandList(response, null);
 		}
 	}
 	
@@ -99,7 +99,7 @@ public class MiniGame
 		{
 			List<ResponseObject> response = _config._event_reponse_list[GameConstants.EVENT_ID.MINI_GAME_WIN];
 			
-			_command_manager.executeCommandList(response);
+			_command_manager.executeCommandList(response, null);
 		}
 	}
 	
@@ -109,7 +109,7 @@ public class MiniGame
 		{
 			List<ResponseObject> response = _config._event_reponse_list[GameConstants.EVENT_ID.MINI_GAME_LOOSE];
 			
-			_command_manager.executeCommandList(response);
+			_command_manager.executeCommandList(response, null);
 		}
 	}
 	

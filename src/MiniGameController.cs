@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Engine;
-using Assets.Scripts.UI.Navigation;
 using Assets.Scripts.Core;
 
 ///<summary>

@@ -939,7 +939,7 @@ public class MoveObjects : MonoBehaviour {
 								// Saved scene names come from the XML folder on disk. They are
 								// read when a load-scene or sprite-toggle response is opened,
 								// because both pages list them.
-								if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TURN_ON_OFF_OTHER_SPRITE  || (GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.LOAD_SCENE){
+								if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY  || (GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.LOAD_SCENE){
 									string[] files = System.IO.Directory.GetFiles(FileIO.getXMLFilesFolderPath() + "/XML Files/", "*.xml");
 									_saved_scene_list = new string[files.Length];
 									for(int i=0; i < files.Length;++i)
@@ -958,7 +958,7 @@ public class MoveObjects : MonoBehaviour {
 							    {
 							        _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id) + "/" + response_text;
 							    }
-							    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TURN_ON_OFF_OTHER_SPRITE)
+							    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 							    {
 								    SCREEN_ID = SCENE_LIST_SCREEN;
 							    }
@@ -978,7 +978,7 @@ public class MoveObjects : MonoBehaviour {
 							if(GUI.Button(new Rect(5, 50 + (left_panel_count*30) + ((_left_panel_scroll_value - 1)*30 * Enum.GetValues(typeof(GameConstants.RESPONSE_ID)).Length), 300, 25), response_text)) {
 								_response_id = j;
 					 						
-								if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TURN_ON_OFF_OTHER_SPRITE  || (GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.LOAD_SCENE){
+								if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY  || (GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.LOAD_SCENE){
 									string[] files = System.IO.Directory.GetFiles(FileIO.getXMLFilesFolderPath() + "/XML Files/", "*.xml");
 									_saved_scene_list = new string[files.Length];
 									for(int i=0; i < files.Length;++i)
@@ -990,7 +990,7 @@ public class MoveObjects : MonoBehaviour {
 								// the action page writes the first value.
 								action = "";
 							    _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id) + "/" + response_text;
-							    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TURN_ON_OFF_OTHER_SPRITE)
+							    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 							    {
 								    SCREEN_ID = SCENE_LIST_SCREEN;
 							    }
@@ -1080,7 +1080,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SPEAK_DIALOGUE) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_DIALOGUE) {
 						// Single value: the dialogue id as a string. The same layout is used for
 						// pausing a dialogue below.
 						foreach(DialogueBox dialogue_box in _dialogue_manager.dialogue_box_list.Values) {
@@ -1121,7 +1121,7 @@ public class MoveObjects : MonoBehaviour {
 							
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PAUSE_DIALOGUE) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.CLOSE_DIALOGUE) {
 						foreach(DialogueBox dialogue_box in _dialogue_manager.dialogue_box_list.Values) {
 							if(action == dialogue_box.getDialogueID().ToString()) {
 								if(GUI.Button(new Rect(_object_property_popup_rect.width-60, 50, 25, 25), "X")) {
@@ -1160,7 +1160,7 @@ public class MoveObjects : MonoBehaviour {
 							
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SPEAK_VALUE) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_ANIMATION) {
 						// The action is a flat list of pairs,
 						// "spriteId,animLabel,spriteId,animLabel". For example, "4,walk,7,idle"
 						// splits into ids [4,7] and labels [walk,idle].
@@ -1253,7 +1253,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.STOP_VALUE) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_ANIMATION_RANDOM_DELAY_LOOP) {
 						Dictionary<uint, GameObject> anim_sprite_list = _sprite_manager.getAnimSpriteList();
 						
 						// Same pair format as the speak value action above.
@@ -1340,7 +1340,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TURN_ON_OFF_OTHER_SPRITE) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY) {
 						// The action is a list of pairs, "objectId,True|False". The objects come
 						// from the scene file picked on the saved-scene screen, not from the live
 						// scene.
@@ -1451,7 +1451,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TURN_ON_OFF_OTHER_SPRITE_ALREADY_IN_SCENE) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.CHANGE_STATE) {
 						// Pairs here are "spriteId,STATE", where STATE is a HiddenObject.STATES
 						// name. Only hidden objects of the live scene are listed.
 						Dictionary<uint, GameObject> sprite_list = _sprite_manager.getHiddenObjectList();
@@ -1565,7 +1565,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.LOAD_QUEST) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.START_QUEST) {
 						// The action is a comma list of quest ids, in the order they were picked.
 						string[] arr = action.Split(',');
 						List<string> quest_id_list = new List<string>();
@@ -1641,7 +1641,7 @@ public class MoveObjects : MonoBehaviour {
 						
 						
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.COMPLETE_QUEST_OBJECTIVE) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.ADD_TO_INVENTORY) {
 						// The action is a comma list of hidden-object sprite ids.
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string>();
@@ -1719,7 +1719,7 @@ public class MoveObjects : MonoBehaviour {
 						
 						
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SET_CURSOR_AS) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.CHANGE_CURSOR) {
 						
 						// Single value: a cursor style name. Ordinals are assumed to be 0..n-1.
 						for(int i = 0; i < Enum.GetValues(typeof(GameConstants.CURSOR_STYLE)).Length; i++ ) {
@@ -1760,7 +1760,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TURN_ON_OFF_MOVIE_OBJECT) {
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_VIDEO) {
 						// The action is a comma list of movie sprite ids.
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string>();
@@ -2356,7 +2356,7 @@ public class MoveObjects : MonoBehaviour {
                             left_panel_count++;
                         }
                     }
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.ADD_JOURNAL_PAGE)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.ADD_INFO_TO_JOURNAL)
 					{
 						
 						// Journal page id; 0 when the action is empty. The page is matched by
@@ -2503,7 +2503,7 @@ public class MoveObjects : MonoBehaviour {
 						}
 						GUI.skin.button.alignment = TextAnchor.MiddleCenter;
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.TUTORIAL_SCREEN_ID)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_TUTORIAL_SCREEN)
 					{
 					    // Single value: a tutorial screen id string. The same layout is used for
 					    // completing a tutorial below.
@@ -2548,7 +2548,7 @@ public class MoveObjects : MonoBehaviour {
 					        }
 					    }
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.COMPLETE_TUTORIAL)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.CLOSE_TUTORIAL_SCREEN)
 					{
 					    foreach(string tutorial_screen_id in _tutorial_screen_list)
 					    {
@@ -2591,7 +2591,7 @@ public class MoveObjects : MonoBehaviour {
 					        }
 					    }
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.START_NARRATION)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_VOICE_OVER_TEXT)
 					{
 					    // Single value: a voice-over id. Narration start and stop use the same
 					    // list.
@@ -2636,7 +2636,7 @@ public class MoveObjects : MonoBehaviour {
 					        }
 					    }
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.STOP_NARRATION)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.CLOSE_VOICE_OVER_TEXT)
 					{
 					    foreach(VoiceOverTextStruct voice_over_text_struct in _voice_over_list)
 					    {
@@ -2840,7 +2840,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.LOAD_SCENE_NAME_ID)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_SCENE_NAME)
 					{
 						// Single value: a scene name id.
 						foreach(SceneNameStruct scene_name in _scene_name_list) {

@@ -343,7 +343,7 @@ public class PlaceObjects : MonoBehaviour
 			{
 				// New sprites spawn at (512,-384) with the next highest depth, so they draw above
 				// everything already placed.
-				GameObject sprite = _sprite_manager.createSprite(tex.name,new Vector2(512,-384),_depth_manager.getNextHighestDepth(),0,0,Quaternion.Euler(90,-180,0),tex,false,true);
+				GameObject sprite = _sprite_manager.createSprite(tex.name,new Vector2(512,-384),_depth_manager.getNextHighestDepth(),0,0,Quaternion.Euler(90,-180,0),tex,false,true,null,null,null);
 				moveObjects.setSelectedObject(sprite);
 				// New sprites always join the last layer, not the current layer shown above.
 				_layer_manager.addSpriteToLayer(sprite,_layer_manager.getLayerCount());
@@ -375,7 +375,7 @@ public class PlaceObjects : MonoBehaviour
 				// the sprite gets its frames at creation.
 				Dictionary<string,List<Texture2D>> _loaded_frames = _anim_manager.loadAllLabelsAndFramesInAnimation(_anim_sprite.Key);
 
-				GameObject sprite = _sprite_manager.createAnimSprite(_anim_sprite.Key,new Vector2(512,-384),_depth_manager.getNextHighestDepth(),0,0,Quaternion.Euler(90,-180,0),tex,_loaded_frames,true,false,true);
+				GameObject sprite = _sprite_manager.createAnimSprite(_anim_sprite.Key,new Vector2(512,-384),_depth_manager.getNextHighestDepth(),0,0,Quaternion.Euler(90,-180,0),tex,_loaded_frames,true,false,true,null,null,null);
 				moveObjects.setSelectedObject(sprite);
 				_layer_manager.addSpriteToLayer(sprite,_layer_manager.getLayerCount());
 				if(_selected_dialogue_box)
@@ -1209,7 +1209,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_DIALOGUE)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.SHOW_DIALOGUE)
 			{
 				// PLAY_DIALOGUE: the action is a single dialogue id as text.
 				foreach(DialogueBox _dialogue in _dialogue_manager.dialogue_box_list.Values)
@@ -2090,7 +2090,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_MUSIC_CLIP)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_SOUND)
 			{
 				string[] _play_sound_split = null;
 				string _sound_name = null;
@@ -2210,7 +2210,7 @@ public class PlaceObjects : MonoBehaviour
 			}
 			// REMOVE_TUTORIAL_SCREEN uses the same single-name format and removal as
 			// SHOW_TUTORIAL_SCREEN.
-			if(_response_id == (uint)GameConstants.RESPONSE_ID.REMOVE_TUTORIAL_SCREEN)
+			if(_response_id == (uint)GameConstants.RESPONSE_ID.CLOSE_TUTORIAL_SCREEN)
 			{
 				foreach(string _tutorial_screen_name in _tutorial_screen_list)
 				{

@@ -371,7 +371,7 @@ public class Quest
 			{
 				List<ResponseObject> response = _quest_event_reponse_list[GameConstants.QUEST_EVENT_ID.QUEST_START];
 				
-				_command_manager.executeCommandList(response);
+				_command_manager.executeCommandList(response, null);
 			}
 		}
 		

@@ -161,7 +161,7 @@ public class QuestManager : MonoBehaviour
         }
         // Quests already in progress are restarted on load, except HO quests, which only become
         // the playing HO quest through an explicit startQuest.
-        if (quest.getQuestState() != GameConstants.QUEST_STATE.NOT_STARTED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED && quest.getQuestType() != GameConstants.QUEST_TYPE.HO)
+        if (quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED && quest.getQuestType() != GameConstants.QUEST_TYPE.HO)
             startQuest(quest.getQuestId());
         return quest;
     }
@@ -212,7 +212,7 @@ public class QuestManager : MonoBehaviour
         // goal.
         foreach (Quest quest in _quest_list.Values)
         {
-            if (quest.getQuestType() == GameConstants.QUEST_TYPE.OTHER_QUESTS_COMPLETE && quest.getQuestState() != GameConstants.QUEST_STATE.NOT_STARTED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED)
+            if (quest.getQuestType() == GameConstants.QUEST_TYPE.OTHER_QUESTS_COMPLETE && quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED)
             {
                 quest.onOtherQuestComplete(quest_id);
             }
@@ -361,7 +361,7 @@ public class QuestManager : MonoBehaviour
     {
         foreach (Quest quest in _quest_list.Values)
         {
-            if (quest.getQuestType() == GameConstants.QUEST_TYPE.COMPLETE_OBJECT && quest.getQuestState() != GameConstants.QUEST_STATE.NOT_STARTED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED && quest.quest_item_list.Contains(inventory_item._id))
+            if (quest.getQuestType() == GameConstants.QUEST_TYPE.COMPLETE_OBJECT && quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED && quest.quest_item_list.Contains(inventory_item._id))
             {
                 // Marks the item as carried and moves the quest to PROGRESS; only started,
                 // unfinished complete-object quests containing the item are affected.
@@ -434,7 +434,7 @@ public class QuestManager : MonoBehaviour
                     }
                 }
             }
-            else if (_current_quest.getQuestType() == GameConstants.QUEST_TYPE.COMPLETE_OBJECT && _current_quest.getQuestState() != GameConstants.QUEST_STATE.NOT_STARTED)
+            else if (_current_quest.getQuestType() == GameConstants.QUEST_TYPE.COMPLETE_OBJECT && _current_quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED)
             {
                 foreach (uint item_id in _current_quest.quest_item_list)
                 {
@@ -485,7 +485,7 @@ public class QuestManager : MonoBehaviour
             }
             else if (_current_quest.getQuestType() == GameConstants.QUEST_TYPE.COMPLETE_OBJECT)
             {
-                if (_current_quest.getQuestState() != GameConstants.QUEST_STATE.NOT_STARTED)
+                if (_current_quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED)
                 {
                     foreach (uint item_id in _current_quest.quest_item_list)
                     {

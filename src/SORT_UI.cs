@@ -47,6 +47,14 @@ public class SORT_UI : Movie
 	
 	//Platform Specific Settings
 	private bool _is_music_player_on;
+	
+	/// <summary>
+	/// Cursor ids passed to chanageCursor.
+	/// </summary>
+	public static class CURSOR
+	{
+		public const int NORMAL = 4;
+	}
 
     public SORT_UI(MyCamera parent, SFManager sfmgr, SFMovieCreationParams cp)
         : base(sfmgr, cp)

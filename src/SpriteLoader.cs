@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 
-public delegate void spriteLoadComplete();
-
 public class SpriteLoader {
 
 	public Texture2D _sprite_sheet;

@@ -3,13 +3,6 @@ using System.Collections;
 using LitJson;
 using System;
 
-struct SpriteInfo1
-{
-	public int x;
-	public int y;
-	public int w;
-	public int h;
-}
 public class SpriteLoader1 : MonoBehaviour {
 	
 	public Texture2D croppedTexture;

@@ -12,7 +12,7 @@ public class journal : MonoBehaviour
     SceneXMLWriter _xml_writer;
     SORT_UI _sort_ui;
 
-    JournalPage _current_page = null;
+    JournalPage? _current_page = null;
 
     void Awake()
     {

@@ -1,0 +1,247 @@
+// Stand-in for the Unity 4 engine's rendering components. Nothing is drawn: they keep the state the scripts
+// set, and the host prints what would be visible (see Host.ScreenText).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class Shader : Object
+	{
+		public static Shader Find (string name) { return new Shader { name = name }; }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, float> _floats = new Dictionary<string, float> ();
+		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2> ();
+		readonly Dictionary<string, Vector2> _scales = new Dictionary<string, Vector2> ();
+
+		public Shader shader;
+		public Color color = Color.white;
+		public Texture mainTexture;
+
+		public Material (Shader shader) { this.shader = shader; }
+
+		public Material (Material source)
+		{
+			shader = source.shader;
+			color = source.color;
+			mainTexture = source.mainTexture;
+			name = source.name;
+			foreach (var kv in source._floats) _floats[kv.Key] = kv.Value;
+			foreach (var kv in source._offsets) _offsets[kv.Key] = kv.Value;
+			foreach (var kv in source._scales) _scales[kv.Key] = kv.Value;
+		}
+
+		public void SetFloat (string propertyName, float value) { _floats[propertyName] = value; }
+		public float GetFloat (string propertyName) { float f; return _floats.TryGetValue (propertyName, out f) ? f : 0f; }
+		public bool HasProperty (string propertyName) { return true; }
+		public void SetColor (string propertyName, Color value) { color = value; }
+		public void SetTexture (string propertyName, Texture value) { mainTexture = value; }
+		public void SetTextureOffset (string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
+		public void SetTextureScale (string propertyName, Vector2 scale) { _scales[propertyName] = scale; }
+		public Vector2 mainTextureOffset { get { Vector2 v; return _offsets.TryGetValue ("_MainTex", out v) ? v : Vector2.zero; } set { _offsets["_MainTex"] = value; } }
+		public Vector2 mainTextureScale { get { Vector2 v; return _scales.TryGetValue ("_MainTex", out v) ? v : Vector2.one; } set { _scales["_MainTex"] = value; } }
+	}
+
+	public class Renderer : Component
+	{
+		Material _shared = new Material ((Shader)null);
+		bool _own_material;
+		public bool enabled = true;
+		public bool castShadows, receiveShadows;
+		public int sortingOrder;
+
+		public Material sharedMaterial { get { return _shared; } set { _shared = value; _own_material = false; } }
+
+		/// <summary>As in Unity, the first use gives this renderer its own copy of the shared material.</summary>
+		public Material material
+		{
+			get {
+				if (!_own_material) { _shared = new Material (_shared); _own_material = true; }
+				return _shared;
+			}
+			set { _shared = value; _own_material = true; }
+		}
+
+		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+
+		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+
+		internal override Component CloneInto (GameObject target)
+		{
+			Renderer r = (Renderer)base.CloneInto (target);
+			r._own_material = false;
+			return r;
+		}
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class Mesh : Object { }
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh = new Mesh ();
+		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+	}
+
+	public class LineRenderer : Renderer
+	{
+		internal Vector3[] _positions = new Vector3[0];
+		public bool useWorldSpace = true;
+
+		public void SetVertexCount (int count) { Array.Resize (ref _positions, count); }
+		public void SetPosition (int index, Vector3 position) { _positions[index] = position; }
+		public void SetWidth (float start, float end) { }
+		public void SetColors (Color start, Color end) { }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying;
+		public bool playOnAwake = true;
+		public void Play () { isPlaying = true; }
+		public void Stop () { isPlaying = false; }
+	}
+
+	public class Light : Behaviour
+	{
+		public Color color = Color.white;
+		public float intensity = 1f;
+	}
+
+	public class Font : Object { }
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAlignment { Left, Center, Right }
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+		public int fontSize;
+		public float characterSize = 1f;
+		public TextAnchor anchor;
+		public TextAlignment alignment;
+		public Font font;
+	}
+
+	public class GUIElement : Behaviour
+	{
+		/// <summary>Screen rect of the element, from its position (0..1 of the screen) and pixel inset.</summary>
+		internal virtual Rect ScreenRect ()
+		{
+			Vector3 p = transform.position;
+			return new Rect (p.x * Screen.width, p.y * Screen.height, 0, 0);
+		}
+
+		public bool HitTest (Vector3 screenPosition) { return ScreenRect ().Contains (new Vector2 (screenPosition.x, screenPosition.y)); }
+		public bool HitTest (Vector3 screenPosition, Camera camera) { return HitTest (screenPosition); }
+	}
+
+	public class GUITexture : GUIElement
+	{
+		public Texture texture;
+		public Color color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
+		public Rect pixelInset;
+
+		internal override Rect ScreenRect ()
+		{
+			Vector3 p = transform.position;
+			Vector3 s = transform.localScale;
+			float x = p.x * Screen.width, y = p.y * Screen.height, w = s.x * Screen.width, h = s.y * Screen.height;
+			return new Rect (x - w / 2 + pixelInset.x, y - h / 2 + pixelInset.y, w + pixelInset.width, h + pixelInset.height);
+		}
+	}
+
+	public class GUIText : GUIElement
+	{
+		public string text = "";
+		public Vector2 pixelOffset;
+		public int fontSize;
+		public Font font;
+		public FontStyle fontStyle;
+		public TextAnchor anchor;
+		public TextAlignment alignment;
+		public Material material = new Material ((Shader)null);
+		public Color color { get { return material.color; } set { material.color = value; } }
+	}
+
+	public class GUILayer : Behaviour { }
+
+	public static class Gizmos
+	{
+		public static Color color;
+		public static void DrawSphere (Vector3 center, float radius) { }
+		public static void DrawLine (Vector3 from, Vector3 to) { }
+	}
+
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+		public WrapMode wrapMode;
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public float time;
+		public float speed = 1f;
+		public float length = 1f;
+		public bool enabled;
+		public WrapMode wrapMode;
+	}
+
+	/// <summary>Legacy Animation: clips play over their length by the state's speed; no pose is computed.</summary>
+	public class Animation : Behaviour
+	{
+		readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState> ();
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		public WrapMode wrapMode;
+
+		public AnimationState this[string name]
+		{
+			get {
+				AnimationState s;
+				if (!_states.TryGetValue (name, out s)) _states[name] = s = new AnimationState { name = name };
+				return s;
+			}
+		}
+
+		public void AddClip (AnimationClip clip, string newName) { this[newName].length = clip.length; }
+
+		public bool Play () { return Play (clip != null ? clip.name : "default"); }
+
+		public bool Play (string animation)
+		{
+			AnimationState s = this[animation];
+			foreach (AnimationState other in _states.Values) other.enabled = false;
+			s.enabled = true;
+			s.time = 0f;
+			Host.Animations.Add (this);
+			return true;
+		}
+
+		public void Stop () { foreach (AnimationState s in _states.Values) s.enabled = false; }
+
+		public void Rewind (string name) { this[name].time = 0f; }
+
+		public bool IsPlaying (string name) { AnimationState s; return _states.TryGetValue (name, out s) && s.enabled; }
+
+		public bool isPlaying { get { foreach (AnimationState s in _states.Values) if (s.enabled) return true; return false; } }
+
+		internal void Advance (float dt)
+		{
+			foreach (AnimationState s in _states.Values) {
+				if (!s.enabled) continue;
+				s.time += dt * s.speed;
+				if (s.time >= s.length && s.wrapMode != WrapMode.Loop && wrapMode != WrapMode.Loop) s.enabled = false;
+			}
+		}
+	}
+}
