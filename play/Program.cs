@@ -44,6 +44,10 @@ static class Program
 	{
 		Console.Write (ScreenText.Describe ());
 		for (; _flash_printed < Movie.FlashCalls.Count; _flash_printed++) Console.WriteLine ("flash " + Movie.FlashCalls[_flash_printed]);
+		foreach (GoogleMobileAds.Api.BannerView b in GoogleMobileAds.Api.BannerView.Views.Where (v => !v.IsDestroyed))
+			Console.WriteLine ("banner " + (b.IsShown ? "shown" : "hidden") + (b.IsLoaded ? ", an ad was asked for" : ""));
+		if (Soomla.StoreInventory.PurchaseRequests.Count > 0)
+			Console.WriteLine ("store purchase requests: " + string.Join (", ", Soomla.StoreInventory.PurchaseRequests));
 		Console.WriteLine ("--");
 	}
 
@@ -90,6 +94,7 @@ static class Program
 					break;
 				case "key":
 					KeyCode key = (KeyCode)Enum.Parse (typeof (KeyCode), p[1], true);
+					if (key == KeyCode.Return) TouchScreenKeyboard.Type ("\n");
 					Input.Press (key); Frames (1);
 					Input.Release (key); Frames (1);
 					break;
@@ -100,7 +105,13 @@ static class Program
 					break;
 				case "wait": Host.Run (F (p[1])); break;
 				case "flash":
-					object result = Movie.CallFromFlash (p[1], p.Skip (2).ToArray ());
+					object result;
+					try {
+						result = Movie.CallFromFlash (p[1], p.Skip (2).ToArray ());
+					} catch (MissingMethodException) {
+						// The Flash UI hands a text with spaces as one argument.
+						result = Movie.CallFromFlash (p[1], string.Join (" ", p.Skip (2)));
+					}
 					if (result != null) Console.WriteLine ("returned " + result);
 					Frames (1);
 					break;

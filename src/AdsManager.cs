@@ -61,18 +61,32 @@ public class AdsManager : MonoBehaviour
 
 		public void loadBannerAd()
 	    {
+	    	if (bannerView == null) {
+	    		bannerView = new BannerView(ADMOB_BANNER_AD_UNIT, AdSize.Banner, AdPosition.Bottom);
+	    	}
+	    	bannerView.LoadAd(new AdRequest.Builder().Build());
 	    }
 	 
 	    public void removeBannerAd()
 	    {
+	    	if (bannerView != null) {
+	    		bannerView.Destroy();
+	    		bannerView = null;
+	    	}
    	    }
  	
 	    public void showBannerAd()
 	    {
+	    	if (bannerView != null) {
+	    		bannerView.Show();
+	    	}
 	    }
 	 
 	    public void hideBannerAd()
 	    {
+	    	if (bannerView != null) {
+	    		bannerView.Hide();
+	    	}
 	    }
 
     /// <summary>

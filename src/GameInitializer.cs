@@ -35,6 +35,9 @@ public class GameInitializer : MonoBehaviour {
 		case "Menu":
 			createMenu();
 			break;
+		case "SORT":
+			createGame();
+			break;
 		}
 	}
 
@@ -76,6 +79,110 @@ public class GameInitializer : MonoBehaviour {
 		GameObject sfx_player = new GameObject("Menu Sfx Player", typeof(AudioSource));
 		sfx_player.transform.parent = menu_camera.transform;
 		menu_camera.AddComponent<Menu>()._menu_sfx_player = sfx_player.GetComponent<AudioSource>();
+	}
+
+	/// <summary>
+	/// The game level: the camera, the hit blockers, the sound objects and "GameGlobals" with every
+	/// manager. GameGlobals is filled while inactive, so each Awake finds its neighbours, and the
+	/// order of the components is the order of their Starts: ProfileManager comes last since its
+	/// Start loads the scene with what SceneManager.Start and SoundManager.Start set.
+	/// </summary>
+	private void createGame () {
+		GameObject main_camera = new GameObject("Main Camera", typeof(Camera));
+		main_camera.tag = "MainCamera";
+		main_camera.transform.position = new Vector3(GameConstants.WIDTH_OF_GAME / 2f, -GameConstants.HEIGHT_OF_GAME / 2f, -10f);
+
+		// Between the dialogues (z about 200) and the scene (z about 2000); DialogueManager takes
+		// the first HIT_BLOCKER as its separator, so it is made first.
+		GameObject separator = createHitBlocker("DialogueSceneSaperator", new Rect(0, 0, GameConstants.WIDTH_OF_GAME, GameConstants.HEIGHT_OF_GAME), 1000f, false);
+		GameObject pause_blocker = createHitBlocker("PauseMenuHitBlocker", new Rect(0, 0, GameConstants.WIDTH_OF_GAME, GameConstants.HEIGHT_OF_GAME), 50f, false);
+		GameObject hud_blocker = createHitBlocker("HudHitBlocker", new Rect(0, GameConstants.HEIGHT_OF_GAME - 100f, GameConstants.WIDTH_OF_GAME, 100f), 60f, true);
+
+		GameObject bg_sound_player = new GameObject("BgSoundPlayer", typeof(AudioSource));
+		bg_sound_player.audio.loop = true;
+		new GameObject("AudioListener", typeof(AudioListener));
+
+		GameObject game_globals = new GameObject("GameGlobals");
+		game_globals.SetActive(false);
+		game_globals.AddComponent<ResolutionManager>()._hit_blocker_objects = new GameObject[] { separator, pause_blocker, hud_blocker };
+		game_globals.GetComponent<ResolutionManager>()._gui_texture_objects = new GameObject[0];
+		game_globals.GetComponent<ResolutionManager>()._gui_text_objects = new GameObject[0];
+		game_globals.AddComponent<DepthManager>();
+		SpriteManager sprite_manager = game_globals.AddComponent<SpriteManager>();
+		sprite_manager._sprite_prefab = createSpritePrefab();
+		sprite_manager._button_texture = (Texture2D)Resources.Load("Inspector/button_hotspot", typeof(Texture2D));
+		game_globals.AddComponent<AnimManager>();
+		game_globals.AddComponent<LoadScene>();
+		game_globals.AddComponent<SceneManager>();
+		game_globals.AddComponent<QuestManager>();
+		GameObject dialogue_box = new GameObject("DialogueBox", typeof(DialogueBox));
+		dialogue_box.SetActive(false);
+		game_globals.AddComponent<DialogueManager>()._dialogue_box_prefab = dialogue_box;
+		game_globals.AddComponent<SoundManager>();
+		game_globals.AddComponent<CommandManager>();
+		game_globals.AddComponent<MiniGameManager>();
+		game_globals.AddComponent<Inventory>();
+		game_globals.AddComponent<CameraFade>().fadeTexture = (Texture2D)Resources.Load("Inspector/fade", typeof(Texture2D));
+		game_globals.AddComponent<VideoPlayer>();
+		game_globals.AddComponent<Hint>();
+		HUD hud = game_globals.AddComponent<HUD>();
+		hud._pause_menu_hit_blocker = pause_blocker;
+		hud._hud_hit_blocker = hud_blocker;
+		ParticlesManager particles_manager = game_globals.AddComponent<ParticlesManager>();
+		GameObject particles = new GameObject("Particles", typeof(ParticleSystem));
+		particles.SetActive(false);
+		particles_manager._particles_prefab = particles;
+		particles_manager._complete_object_effect = createEffectPrefab("CompleteObjectEffect");
+		particles_manager._poi_effect_object = createEffectPrefab("PoiEffect");
+		particles_manager._next_item_object = createEffectPrefab("NextItemRing");
+		game_globals.AddComponent<VoiceOverText>();
+		game_globals.AddComponent<MouseInteractionModule>();
+		game_globals.AddComponent<CursorHandler>();
+		game_globals.AddComponent<journal>();
+		game_globals.AddComponent<Tutorial>();
+		game_globals.AddComponent<ProfileManager>();
+		game_globals.SetActive(true);
+	}
+
+	/// <summary>
+	/// A full-size quad tagged HIT_BLOCKER over the given screen rect (y down from the top).
+	/// </summary>
+	private GameObject createHitBlocker (string name, Rect screen_rect, float z, bool is_shown) {
+		GameObject blocker = new GameObject(name, typeof(MeshRenderer), typeof(BoxCollider));
+		blocker.tag = "HIT_BLOCKER";
+		blocker.transform.position = new Vector3(screen_rect.center.x, -screen_rect.center.y, z);
+		blocker.transform.rotation = Quaternion.Euler(90f, -180f, 0f);
+		blocker.transform.localScale = new Vector3(screen_rect.width, 1f, screen_rect.height);
+		blocker.renderer.enabled = is_shown;
+		return blocker;
+	}
+
+	/// <summary>
+	/// The sprite prefab: a unit quad in local x/z with a renderer and a collider, and the
+	/// BUTTON_BASE child that buttons look up.
+	/// </summary>
+	private GameObject createSpritePrefab () {
+		GameObject sprite = new GameObject("Sprite", typeof(MeshFilter), typeof(MeshRenderer), typeof(BoxCollider));
+		sprite.SetActive(false);
+		new GameObject("BUTTON_BASE").transform.parent = sprite.transform;
+		return sprite;
+	}
+
+	/// <summary>
+	/// An effect prefab: an animated sprite that plays its frames once and is then removed.
+	/// </summary>
+	private GameObject createEffectPrefab (string name) {
+		GameObject effect = new GameObject(name, typeof(MeshFilter), typeof(MeshRenderer));
+		effect.SetActive(false);
+		effect.transform.rotation = Quaternion.Euler(90f, -180f, 0f);
+		effect.transform.localScale = new Vector3(64f, 0.01f, 64f);
+		AnimSprite anim_sprite = effect.AddComponent<AnimSprite>();
+		anim_sprite._animation_frames = new Texture2D[] {
+			(Texture2D)Resources.Load("Inspector/sparkle_0001", typeof(Texture2D)),
+			(Texture2D)Resources.Load("Inspector/sparkle_0002", typeof(Texture2D))
+		};
+		anim_sprite._loop_animation = false;
+		return effect;
 	}
 
 	// Use this for initialization

@@ -21,7 +21,8 @@ namespace UnityEngine
 				MonoBehaviour mb = pair.Value as MonoBehaviour;
 				if (mb != null) Remap (mb, map);
 			}
-			copy._is_prefab = false;
+			// An inactive root object is a prefab template: its copies are live objects.
+			if (source.transform.parent == null) copy._active_self = true;
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			// Awake runs once the whole copy exists, as in Unity.
@@ -44,7 +45,6 @@ namespace UnityEngine
 			bool was = source._active_self;
 			GameObject copy = new GameObject (parent == null ? source.name + "(Clone)" : source.name);
 			copy._active_self = false;
-			copy._is_prefab = source._is_prefab;
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			map[source] = copy;

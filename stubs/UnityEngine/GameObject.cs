@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal readonly List<Component> _components = new List<Component> ();
 		internal bool _active_self = true;
 		internal bool _keep_on_load;
-		internal bool _is_prefab;
 		string _tag = "Untagged";
 
 		public int layer;
@@ -42,7 +41,7 @@ namespace UnityEngine
 		public bool activeInHierarchy
 		{
 			get {
-				if (_destroyed || !_active_self || _is_prefab) return false;
+				if (_destroyed || !_active_self) return false;
 				Transform p = transform.parent;
 				return p == null || p.gameObject.activeInHierarchy;
 			}

@@ -71,7 +71,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> LiveObjects () { return _objects.Where (g => !g._destroyed).ToList (); }
 
-		/// <summary>Every live object of the scene, in creation order.</summary>
+		/// <summary>Every live object of the scene, in creation order; inactive root objects serve as prefabs.</summary>
 		public static IEnumerable<GameObject> Objects { get { return LiveObjects (); } }
 
 		internal static Type FindType (string name)
@@ -255,7 +255,7 @@ namespace UnityEngine
 		{
 			_pending_level = null;
 			foreach (GameObject go in LiveObjects ())
-				if (go.transform.parent == null && !go._keep_on_load && !go._is_prefab) DestroyNow (go);
+				if (go.transform.parent == null && !go._keep_on_load) DestroyNow (go);
 			Application._loaded_level_name = name;
 			Application._loaded_level = Levels.IndexOf (name);
 			if (LevelLoader != null) LevelLoader (name);

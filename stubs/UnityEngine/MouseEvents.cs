@@ -64,7 +64,7 @@ namespace UnityEngine
 		public static string Describe ()
 		{
 			StringBuilder sb = new StringBuilder ();
-			sb.AppendLine ("level: " + Application.loadedLevelName);
+			sb.AppendLine ("level: " + Application.loadedLevelName + (Screen.fullScreen ? "" : " (windowed)"));
 			foreach (GUI.Draw d in GUI.Draws) sb.AppendLine ("gui " + d);
 			Camera cam = Camera.main;
 			if (cam != null) {

@@ -11,6 +11,7 @@ namespace Scaleform
 	{
 		object _value;
 		bool _is_object_ref;
+		string _path;
 
 		/// <summary>The movie this value belongs to.</summary>
 		public long MovieID { get; private set; }
@@ -29,6 +30,7 @@ namespace Scaleform
 		{
 			Value v = new Value(path, movie_id);
 			v._is_object_ref = true;
+			v._path = path;
 			return v;
 		}
 
@@ -37,6 +39,7 @@ namespace Scaleform
 		/// </summary>
 		public void SetText(string text)
 		{
+			Movie.FlashCalls.Add((_path ?? "value") + ".text = \"" + text + "\"");
 			_value = text;
 			_is_object_ref = false;
 		}

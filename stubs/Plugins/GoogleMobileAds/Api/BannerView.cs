@@ -9,6 +9,9 @@ namespace GoogleMobileAds.Api
 	{
 		IGoogleMobileAdsBannerClient _client;
 
+		/// <summary>Every banner view made, oldest first (the host prints their state).</summary>
+		public static readonly System.Collections.Generic.List<BannerView> Views = new System.Collections.Generic.List<BannerView>();
+
 		public string AdUnitId { get; private set; }
 		public AdSize Size { get; private set; }
 		public AdPosition Position { get; private set; }
@@ -26,6 +29,7 @@ namespace GoogleMobileAds.Api
 			AdUnitId = adUnitId;
 			Size = adSize;
 			Position = position;
+			Views.Add(this);
 			_client = GoogleMobileAdsClientFactory.GetGoogleMobileAdsBannerClient(this);
 			_client.CreateBannerView(adUnitId, adSize, position);
 		}
