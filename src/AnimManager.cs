@@ -98,10 +98,12 @@ public class AnimManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The animation's textures in name order.
+	/// The animation's textures in name order. Scene files name an animation like a sprite,
+	/// with its file extension, which the folder name has not.
 	/// </summary>
 	private List<Texture2D> loadFrames(string anim_name)
 	{
+		anim_name = Path.GetFileNameWithoutExtension(anim_name);
 		List<Texture2D> frames = new List<Texture2D>();
 		foreach (Object obj in Resources.LoadAll(ANIMATIONS_FOLDER + "/" + anim_name, typeof(Texture2D)))
 		{

@@ -97,10 +97,19 @@ public class ProfileManager : MonoBehaviour {
 		_xml_writer.removeStartedQuestData();
 		_xml_writer.clearGameData();
 	}
+	/// <summary>
+	/// Saves the profile, then clears the working files, in that order.
+	/// </summary>
+	public IEnumerator saveProfileAndClearGameData () {
+		yield return StartCoroutine(saveProfile());
+		clearGameData();
+	}
+
 	void OnApplicationQuit () {
-		// The coroutine yields one frame before saving, while clearGameData runs at once. At quit
-		// the clear may happen before the save or instead of it.
-		StartCoroutine(saveProfile());
+		// No frame follows the quit, so the save runs to its end here, before the clear.
+		IEnumerator save = saveProfile();
+		while (save.MoveNext()) {
+		}
 		clearGameData();
 	}
 

@@ -155,8 +155,7 @@ public class SORT_UI : Movie
 		}		
 					
 		if(_profile_manager != null){
-			_profile_manager.StartCoroutine(_profile_manager.saveProfile());
-			_profile_manager.clearGameData();
+			_profile_manager.StartCoroutine(_profile_manager.saveProfileAndClearGameData());
 		}
 		
 		if(GameObject.Find("GameGlobals") != null ){

@@ -50,6 +50,10 @@ namespace UnityEngine
 		/// <summary>Clears the whole world: objects, timers and time. Tests start from here.</summary>
 		public static void Reset ()
 		{
+			foreach (GameObject go in LiveObjects ()) {
+				go._destroyed = true;
+				foreach (Component c in go._components) c._destroyed = true;
+			}
 			_objects.Clear ();
 			_behaviours.Clear ();
 			_invokes.Clear ();

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Scaleform;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +31,50 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable ("UNITY_PERSISTENT_DATA", Persistent);
 			Application.dataPath = Path.Combine (RepoRoot, "src", "Assets");
 			Host.Reset ();
+			Movie.FlashCalls.Clear ();
+			Movie.Movies.Clear ();
+			Soomla.StoreInventory.PurchaseRequests.Clear ();
+			GoogleMobileAds.Api.BannerView.Views.Clear ();
+			Screen.fullScreen = true;
+		}
+
+		/// <summary>Starts the game build at a level, as the start program does.</summary>
+		protected void Boot (string level)
+		{
+			Host.Levels = new List<string> { "Splash", "Menu", "SORT", "Leaves" };
+			Host.LevelLoader = l => new GameObject ("GameInitializer").AddComponent<GameInitializer> ();
+			Host.LoadLevelNow (level);
+			Host.Frame ();
+		}
+
+		/// <summary>A call of the Flash UI into SORT_UI, then one frame.</summary>
+		protected void Flash (string method, params string[] args)
+		{
+			Movie.CallFromFlash (method, args);
+			Host.Frame ();
+		}
+
+		protected static bool Called (string call) { return Movie.FlashCalls.Any (c => c.StartsWith (call)); }
+
+		protected static string ProfilesXml { get { return File.ReadAllText (FileIO.getProfilesFolderPath () + "/Profiles/profiles.xml"); } }
+
+		/// <summary>The menu with a new profile made current, then Play: the storeroom is entered.</summary>
+		protected void EnterGame ()
+		{
+			Boot ("Menu");
+			Flash ("onCreateNewProfile", "ANN");
+			Flash ("onSelectProfile", "ANN");
+			Flash ("onPlayClick");
+			Host.Run (2.5f);
+		}
+
+		protected static void Click (float x, float y)
+		{
+			Input.mousePosition = new Vector3 (x, y, 0f);
+			Input.Press (KeyCode.Mouse0);
+			Host.Frame ();
+			Input.Release (KeyCode.Mouse0);
+			Host.Frame ();
 		}
 
 		/// <summary>Copies a scene from StreamingAssets into the XML folder that FileIO names.</summary>

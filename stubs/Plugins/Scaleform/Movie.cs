@@ -109,7 +109,8 @@ namespace Scaleform
 		{
 			CultureInfo inv = CultureInfo.InvariantCulture;
 			if (type == typeof(string)) return text;
-			if (type == typeof(Value)) return new Value(text, movie_id);
+			// What the Flash UI hands over as a Value is a reference to an object of the movie (a text field, its root).
+			if (type == typeof(Value)) return Value.ObjectRef(text, movie_id);
 			if (type == typeof(int)) return int.Parse(text, inv);
 			if (type == typeof(uint)) return uint.Parse(text, inv);
 			if (type == typeof(long)) return long.Parse(text, inv);
