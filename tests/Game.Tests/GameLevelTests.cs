@@ -1,0 +1,154 @@
+using System.IO;
+using System.Linq;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The game level "SORT": the storeroom and the village from their XML, clicked as a player does.</summary>
+	public class GameLevelTests : GameTest
+	{
+		static string WorkingFile (string name) { return File.ReadAllText (FileIO.getGameDataFolderPath () + "/Game Data/" + name); }
+
+		static bool Shown (string name)
+		{
+			GameObject go = GameObject.Find (name);
+			return go != null && go.renderer.enabled;
+		}
+
+		static int Count (string call) { return Scaleform.Movie.FlashCalls.Count (c => c.StartsWith (call)); }
+
+		[Fact]
+		public void EnteringTheStoreroomBuildsItFromItsXml ()
+		{
+			EnterGame ();
+
+			Assert.Equal ("SORT", Application.loadedLevelName);
+			Assert.True (Shown ("bg_storeroom.png"));
+			Assert.True (Shown ("key.png"));
+			Assert.True (Called ("root.onReceiveShowHintMessage(\"Storeroom\")"));
+			Assert.Equal (1, Count ("root.onReceiveShowVoiceOver("));
+			Assert.Equal ("bg_storeroom", GameObject.Find ("BgSoundPlayer").audio.clip.name);
+			Assert.Contains ("is_loaded=\"True\"", File.ReadAllText (FileIO.getXMLFilesFolderPath () + "/XML Files/storeroom.xml"));
+
+			GameObject.Find ("GameGlobals").GetComponent<SceneManager> ().loadScene ("storeroom");
+			Host.Run (2f);
+			Assert.Equal (1, Count ("root.onReceiveShowVoiceOver("));
+			Assert.True (Shown ("key.png"));
+		}
+
+		[Fact]
+		public void ACommandForTheOtherSceneWaitsUntilThatSceneLoads ()
+		{
+			EnterGame ();
+			Click (980, 648);
+			Assert.True (Called ("root.onReceiveShowHintMessage(\"Somewhere outside, a bell rings.\")"));
+			new SceneXMLWriter ().saveCommands ();
+			Assert.Contains ("action=\"104,True,103,False\"", WorkingFile ("commands.xml"));
+
+			Click (512, 438);
+			Host.Run (2f);
+
+			Assert.True (Shown ("bell_ringing.png"));
+			Assert.False (Shown ("bell_silent.png"));
+		}
+
+		[Fact]
+		public void APickedUpItemDroppedOnItsBaseCompletesTheQuest ()
+		{
+			EnterGame ();
+			Click (300, 128);
+			Assert.False (Shown ("key.png"));
+			Assert.True (Called ("root.onReceiveInventoryItem(\"key_icon\", 10, \"Key\""));
+
+			Flash ("onSendInventorySelected", "10");
+			Click (250, 448);
+			Assert.True (Called ("root.onReceiveShowHintMessage(\"I can't use it here!"));
+
+			Flash ("onSendInventorySelected", "10");
+			Input.mousePosition = new Vector3 (780, 98, 0);
+			Input.Release (KeyCode.Mouse0);
+			Host.Frame ();
+			Flash ("onSendInventoryReleased", "10");
+			Host.Run (1.5f);
+
+			Assert.True (Called ("root.onReceiveInventoryToRemove(\"key_icon\", 10)"));
+			Assert.Equal ("chest_open", GameObject.Find ("GameGlobals").GetComponent<SpriteManager> ().getSpriteById (3).GetComponent<Sprite> ().sprite_image.name);
+			Assert.True (Called ("root.onReceiveHoItem(\"Cup\", 30)"));
+		}
+
+		[Fact]
+		public void TheHintButtonAndATooltip ()
+		{
+			EnterGame ();
+			Host.Run (5.5f);
+			Flash ("onHintClicked");
+			Assert.True (Called ("root.onReceiveShowHintMessage(\"The chest is locked."));
+
+			Input.mousePosition = new Vector3 (250, 518, 0);
+			Input.Press (KeyCode.Mouse0);
+			Host.Run (6f);
+			Assert.True (Called ("root.onReceiveShowHintMessage(\"A dusty shelf\")"));
+		}
+
+		[Fact]
+		public void ADialogueOpensAndAClickOutsideClosesIt ()
+		{
+			EnterGame ();
+			Click (250, 518);
+			Assert.True (Shown ("dlg_shelf_bg.png"));
+
+			Click (100, 700);
+			Assert.False (Shown ("dlg_shelf_bg.png"));
+		}
+
+		[Fact]
+		public void TheBannerFollowsPauseAndContinue ()
+		{
+			EnterGame ();
+			BannerView banner = BannerView.Views.Single ();
+			Assert.True (banner.IsLoaded);
+
+			Flash ("onPauseClick");
+			Assert.True (banner.IsShown);
+			Flash ("onContinueClick");
+			Assert.False (banner.IsShown);
+		}
+
+		[Fact]
+		public void ProgressIsSavedBeforeQuittingAndRestoredOnTheNextStart ()
+		{
+			EnterGame ();
+			Click (300, 128);
+			Click (980, 648);
+			Click (250, 518);
+			Host.SendToAll ("OnApplicationQuit");
+			Assert.DoesNotContain ("inventoryItem", WorkingFile ("inventory.xml"));
+
+			Host.Reset ();
+			Scaleform.Movie.FlashCalls.Clear ();
+			Boot ("Menu");
+			Flash ("onPlayClick");
+			Host.Run (2.5f);
+
+			Assert.True (Called ("root.onReceiveInventoryItem(\"key_icon\", 10, \"Key\""));
+			Assert.True (Shown ("dlg_shelf_bg.png"));
+			Assert.False (Shown ("key.png"));
+			Assert.Contains ("action=\"104,True,103,False\"", WorkingFile ("commands.xml"));
+		}
+
+		[Fact]
+		public void BackToTheMenuSavesTheProfileFirst ()
+		{
+			EnterGame ();
+			Click (300, 128);
+			Flash ("onMenuYesClick");
+			Host.Run (0.5f);
+
+			Assert.Equal ("Menu", Application.loadedLevelName);
+			Assert.Contains ("id=\"10\"", File.ReadAllText (FileIO.getProfilesFolderPath () + "/Profiles/ANN/Game Data/inventory.xml"));
+			Assert.DoesNotContain ("id=\"10\"", WorkingFile ("inventory.xml"));
+		}
+	}
+}
