@@ -96,7 +96,7 @@ public class GameInitializer : MonoBehaviour {
 		// the first HIT_BLOCKER as its separator, so it is made first.
 		GameObject separator = createHitBlocker("DialogueSceneSaperator", new Rect(0, 0, GameConstants.WIDTH_OF_GAME, GameConstants.HEIGHT_OF_GAME), 1000f, false);
 		GameObject pause_blocker = createHitBlocker("PauseMenuHitBlocker", new Rect(0, 0, GameConstants.WIDTH_OF_GAME, GameConstants.HEIGHT_OF_GAME), 50f, false);
-		GameObject hud_blocker = createHitBlocker("HudHitBlocker", new Rect(0, GameConstants.HEIGHT_OF_GAME - 100f, GameConstants.WIDTH_OF_GAME, 100f), 60f, true);
+		GameObject hud_blocker = createHitBlocker("HudHitBlocker", new Rect(0, GameConstants.HEIGHT_OF_GAME - 40f, GameConstants.WIDTH_OF_GAME, 40f), 60f, true);
 
 		GameObject bg_sound_player = new GameObject("BgSoundPlayer", typeof(AudioSource));
 		bg_sound_player.audio.loop = true;
