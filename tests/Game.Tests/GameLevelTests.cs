@@ -43,9 +43,10 @@ namespace Game.Tests
 		{
 			EnterGame ();
 			Click (980, 648);
+			Click (980, 648);
 			Assert.True (Called ("root.onReceiveShowHintMessage(\"Somewhere outside, a bell rings.\")"));
 			new SceneXMLWriter ().saveCommands ();
-			Assert.Contains ("action=\"104,True,103,False\"", WorkingFile ("commands.xml"));
+			Assert.Single (WorkingFile ("commands.xml").Split ("action=\"104,True,103,False\"").Skip (1));
 
 			Click (512, 438);
 			Host.Run (2f);
@@ -86,10 +87,66 @@ namespace Game.Tests
 			Flash ("onHintClicked");
 			Assert.True (Called ("root.onReceiveShowHintMessage(\"The chest is locked."));
 
+			Host.Run (5.5f);
 			Input.mousePosition = new Vector3 (250, 518, 0);
 			Input.Press (KeyCode.Mouse0);
-			Host.Run (6f);
+			Host.Run (0.2f);
 			Assert.True (Called ("root.onReceiveShowHintMessage(\"A dusty shelf\")"));
+		}
+
+		[Fact]
+		public void AShowingHintIsReplacedOnlyByOneOfHigherRank ()
+		{
+			EnterGame ();
+			Hint hint = GameObject.Find ("GameGlobals").GetComponent<Hint> ();
+			hint.showHint ("normal", GameConstants.HINT_TYPE.NORMAL_HINT);
+			hint.showHint ("tool tip", GameConstants.HINT_TYPE.TOOL_TIP);
+			hint.showHint ("specific", GameConstants.HINT_TYPE.SPECIFIC_HINT);
+
+			Assert.False (Called ("root.onReceiveShowHintMessage(\"tool tip\")"));
+			Assert.True (Called ("root.onReceiveShowHintMessage(\"specific\")"));
+			Host.Run (5.5f);
+			Assert.Equal ("root.onReceiveCloseHintMessage()", Scaleform.Movie.FlashCalls.Last ());
+		}
+
+		[Fact]
+		public void HiddenButtonsAndHitBlockersDoNotTakeClicks ()
+		{
+			EnterGame ();
+			Click (420, 208);
+			Assert.True (Called ("root.onReceiveShowHintMessage(\"Look for a key on the floor.\")"));
+
+			Flash ("onPauseClick");
+			Click (300, 128);
+			Assert.True (Shown ("key.png"));
+
+			Flash ("onContinueClick");
+			Click (300, 128);
+			Assert.False (Shown ("key.png"));
+		}
+
+		[Fact]
+		public void AHiddenObjectQuestCompletesWhenEveryItemIsFound ()
+		{
+			EnterGame ();
+			Click (300, 128);
+			Flash ("onSendInventorySelected", "10");
+			Input.mousePosition = new Vector3 (780, 98, 0);
+			Input.Release (KeyCode.Mouse0);
+			Host.Frame ();
+			Flash ("onSendInventoryReleased", "10");
+			Host.Run (1.5f);
+
+			Click (420, 208);
+			Click (640, 288);
+			Host.Run (1.5f);
+			Assert.False (Called ("root.onReceiveIHoComplete()"));
+
+			Click (330, 348);
+			Host.Run (1.5f);
+			Assert.True (Called ("root.onReceiveIHoComplete()"));
+			Assert.True (Called ("root.onReceiveDeityUnlocked(\"Vihanga\", 1"));
+			Assert.True (Called ("root.OnReceiveJournalData(1, "));
 		}
 
 		[Fact]

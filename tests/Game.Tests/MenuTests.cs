@@ -27,6 +27,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnUnlistedSystemLanguageFallsBackToEnglish ()
+		{
+			Application.systemLanguage = SystemLanguage.French;
+			try {
+				Boot ("Splash");
+				Host.Frame ();
+				Assert.True (Called ("root.onReceiveLanguageCode(\"en.xml\")"));
+			} finally {
+				Application.systemLanguage = SystemLanguage.English;
+			}
+		}
+
+		[Fact]
 		public void ProfilesAreCreatedSelectedAndDeleted ()
 		{
 			Boot ("Menu");
@@ -65,6 +78,8 @@ namespace Game.Tests
 			Flash ("onChooseDifficultyMode", "3");
 			Assert.Contains ("difficulty=\"HARD\"", ProfilesXml);
 			Assert.True (Called ("root.onReceiveHint(false, 0)"));
+			Flash ("onChooseDifficultyMode", "2");
+			Assert.True (Called ("root.onReceiveHint(true, 100)"));
 
 			Host.Reset ();
 			Screen.fullScreen = true;
