@@ -88,7 +88,6 @@ public class SceneManager : MonoBehaviour
         {
             _in_app_purchase_manager = GameObject.Find("InAppManager").GetComponent<InAppPurchaseManager>();
         }
-        string path = Application.dataPath.Substring(0, Application.dataPath.Length - 20) + "/Documents";
     }
 
     void Update()

@@ -10,9 +10,6 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
-		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get { return time; } }
-		public static int frameCount { get { return Host.FrameCount; } }
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, NaCl, LinuxPlayer }
@@ -28,13 +25,11 @@ namespace UnityEngine
 	public sealed class AsyncOperation : YieldInstruction
 	{
 		public bool isDone;
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public static class Application
 	{
 		internal static string _loaded_level_name = "";
-		internal static int _loaded_level = -1;
 		static string _data_path;
 
 		/// <summary>The game's Assets folder; the host sets it (src/Assets).</summary>
@@ -60,10 +55,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static bool isEditor = false;
-		public static bool isPlaying = true;
 		public static string loadedLevelName { get { return _loaded_level_name; } }
-		public static int loadedLevel { get { return _loaded_level; } }
-		public static int levelCount { get { return Host.Levels.Count; } }
 
 		/// <summary>URLs the game asked to open.</summary>
 		public static readonly List<string> OpenedURLs = new List<string> ();
@@ -118,11 +110,7 @@ namespace UnityEngine
 			if (Echo) Console.Error.WriteLine (s);
 		}
 
-		public static void LogWarning (object message) { Log (message); }
-
 		public static void LogError (object message) { Log (message); }
-
-		public static void DrawLine (Vector3 start, Vector3 end, Color color) { }
 	}
 
 	/// <summary>Kept in a file under persistentDataPath: one "key\ttype\tvalue" a line.</summary>
@@ -162,10 +150,7 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey (string key) { return Values.ContainsKey (key); }
-		public static void DeleteKey (string key) { Values.Remove (key); Save (); }
-		public static void DeleteAll () { Values.Clear (); Save (); }
 		public static void SetInt (string key, int value) { Set (key, value.ToString ()); }
-		public static void SetFloat (string key, float value) { Set (key, value.ToString (System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString (string key, string value) { Set (key, value ?? ""); }
 
 		public static int GetInt (string key) { return GetInt (key, 0); }
@@ -175,15 +160,6 @@ namespace UnityEngine
 			string v;
 			int i;
 			return Values.TryGetValue (key, out v) && int.TryParse (v, out i) ? i : defaultValue;
-		}
-
-		public static float GetFloat (string key) { return GetFloat (key, 0f); }
-
-		public static float GetFloat (string key, float defaultValue)
-		{
-			string v;
-			float f;
-			return Values.TryGetValue (key, out v) && float.TryParse (v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue;
 		}
 
 		public static string GetString (string key) { return GetString (key, ""); }

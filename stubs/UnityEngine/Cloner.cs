@@ -67,11 +67,11 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != null && t != typeof (MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined (typeof (SerializeField), false)) && !f.IsInitOnly && !f.IsNotSerialized)
+					if (f.IsPublic && !f.IsInitOnly && !f.IsNotSerialized)
 						yield return f;
 		}
 
-		/// <summary>Copies the fields Unity serializes (public or [SerializeField]); lists and arrays are copied.</summary>
+		/// <summary>Copies the fields Unity serializes (the public ones); lists and arrays are copied.</summary>
 		internal static void CopySerializedFields (MonoBehaviour from, MonoBehaviour to)
 		{
 			foreach (FieldInfo f in SerializedFields (from.GetType ())) {
@@ -80,8 +80,6 @@ namespace UnityEngine
 				else if (v is IList && v.GetType ().IsGenericType && !(v is Object)) v = Activator.CreateInstance (v.GetType (), v);
 				f.SetValue (to, v);
 			}
-			foreach (FieldInfo f in from.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				if (f.DeclaringType == typeof (MonoBehaviour) && f.Name == "useGUILayout") f.SetValue (to, f.GetValue (from));
 		}
 
 		static void Remap (MonoBehaviour mb, Dictionary<Object, Object> map)

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _go; } }
 		public Transform transform { get { return _go.transform; } }
 		public override string name { get { return _go.name; } set { _go.name = value; } }
-		public string tag { get { return _go.tag; } set { _go.tag = value; } }
+		public string tag { get { return _go.tag; } }
 
 		public Renderer renderer { get { return _go.renderer; } }
 		public Collider collider { get { return _go.collider; } }
@@ -21,20 +21,9 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return _go.rigidbody; } }
 		public GUIText guiText { get { return _go.guiText; } }
 		public GUITexture guiTexture { get { return _go.guiTexture; } }
-		public Camera camera { get { return _go.camera; } }
-		public Light light { get { return _go.light; } }
-		public ParticleSystem particleSystem { get { return _go.particleSystem; } }
 
-		public bool CompareTag (string tag) { return _go.CompareTag (tag); }
 		public T GetComponent<T> () where T : Component { return _go.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return _go.GetComponent (type); }
 		public Component GetComponent (string type) { return _go.GetComponent (type); }
-		public T[] GetComponents<T> () where T : Component { return _go.GetComponents<T> (); }
-		public T GetComponentInChildren<T> () where T : Component { return _go.GetComponentInChildren<T> (); }
-		public T[] GetComponentsInChildren<T> () where T : Component { return _go.GetComponentsInChildren<T> (); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : Component { return _go.GetComponentsInChildren<T> (includeInactive); }
-		public void SendMessage (string methodName) { _go.SendMessage (methodName); }
-		public void SendMessage (string methodName, object value) { _go.SendMessage (methodName, value); }
 
 		/// <summary>Copy for Instantiate; scripts override through MonoBehaviour.</summary>
 		internal virtual Component CloneInto (GameObject target)
@@ -70,13 +59,10 @@ namespace UnityEngine
 		public WaitForSeconds (float seconds) { _seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour _owner;
 		internal IEnumerator _routine;
-		internal string _method;
 		internal object _waiting;
 		internal float _wake_time;
 		internal bool _done;
@@ -87,35 +73,18 @@ namespace UnityEngine
 		internal bool _awoken;
 		internal bool _started;
 
-		public bool useGUILayout = true;
 
-		public static void print (object message) { Debug.Log (message); }
+		public void Invoke (string methodName, float time) { Host.AddInvoke (this, methodName, time); }
 
-		public void Invoke (string methodName, float time) { Host.AddInvoke (this, methodName, time, -1f); }
-
-		public void InvokeRepeating (string methodName, float time, float repeatRate) { Host.AddInvoke (this, methodName, time, repeatRate); }
-
-		public void CancelInvoke () { Host.CancelInvoke (this, null); }
-
-		public void CancelInvoke (string methodName) { Host.CancelInvoke (this, methodName); }
-
-		public bool IsInvoking (string methodName) { return Host.IsInvoking (this, methodName); }
-
-		public Coroutine StartCoroutine (IEnumerator routine) { return Host.StartCoroutine (this, routine, null); }
+		public Coroutine StartCoroutine (IEnumerator routine) { return Host.StartCoroutine (this, routine); }
 
 		public Coroutine StartCoroutine (string methodName) { return StartCoroutine (methodName, null); }
 
 		public Coroutine StartCoroutine (string methodName, object value)
 		{
 			object result = Host.SendMessage (this, methodName, value == null ? new object[0] : new[] { value });
-			return Host.StartCoroutine (this, (IEnumerator)result, methodName);
+			return Host.StartCoroutine (this, (IEnumerator)result);
 		}
-
-		public Coroutine StartCoroutine_Auto (IEnumerator routine) { return StartCoroutine (routine); }
-
-		public void StopCoroutine (string methodName) { Host.StopCoroutines (this, methodName); }
-
-		public void StopAllCoroutines () { Host.StopCoroutines (this, null); }
 
 		internal override Component CloneInto (GameObject target)
 		{

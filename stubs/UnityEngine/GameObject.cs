@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject () : this ("New Game Object") { }
-
 		public GameObject (string name) : this (name, new Type[0]) { }
 
 		public GameObject (string name, params Type[] components)
@@ -33,10 +31,6 @@ namespace UnityEngine
 		public Transform transform { get { return (Transform)_components[0]; } }
 
 		public string tag { get { return _tag; } set { _tag = value; } }
-
-		public bool CompareTag (string tag) { return _tag == tag; }
-
-		public bool activeSelf { get { return _active_self; } }
 
 		public bool activeInHierarchy
 		{
@@ -71,9 +65,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public GUIText guiText { get { return GetComponent<GUIText> (); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture> (); } }
-		public Camera camera { get { return GetComponent<Camera> (); } }
-		public Light light { get { return GetComponent<Light> (); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem> (); } }
 
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof (T)); }
 
@@ -114,11 +105,6 @@ namespace UnityEngine
 
 		public T[] GetComponents<T> () where T : Component { return LiveComponents ().OfType<T> ().ToArray (); }
 
-		public T GetComponentInChildren<T> () where T : Component
-		{
-			return GetComponentsInChildren<T> ().FirstOrDefault ();
-		}
-
 		public T[] GetComponentsInChildren<T> () where T : Component { return GetComponentsInChildren<T> (false); }
 
 		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : Component
@@ -134,16 +120,6 @@ namespace UnityEngine
 			found.AddRange (go.LiveComponents ().OfType<T> ());
 			foreach (Transform child in go.transform.Children ()) Collect (child.gameObject, includeInactive, found);
 		}
-
-		public void SendMessage (string methodName) { SendMessage (methodName, null); }
-
-		public void SendMessage (string methodName, object value)
-		{
-			foreach (Component c in LiveComponents ().ToList ())
-				if (c is MonoBehaviour) Host.SendMessage ((MonoBehaviour)c, methodName, value == null ? new object[0] : new[] { value });
-		}
-
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { SendMessage (methodName, value); }
 
 		public static GameObject Find (string name)
 		{
@@ -164,8 +140,6 @@ namespace UnityEngine
 		{
 			return Host.LiveObjects ().FirstOrDefault (g => g.tag == tag && g.activeInHierarchy);
 		}
-
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
 
 		public static GameObject[] FindGameObjectsWithTag (string tag)
 		{

@@ -16,7 +16,6 @@ namespace UnityEngine
 			public MonoBehaviour target;
 			public string method;
 			public float time;
-			public float repeat;
 		}
 
 		static readonly List<GameObject> _objects = new List<GameObject> ();
@@ -199,34 +198,18 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- invokes and coroutines
 
-		internal static void AddInvoke (MonoBehaviour target, string method, float delay, float repeat)
+		internal static void AddInvoke (MonoBehaviour target, string method, float delay)
 		{
-			_invokes.Add (new Invocation { target = target, method = method, time = Time.time + delay, repeat = repeat });
+			_invokes.Add (new Invocation { target = target, method = method, time = Time.time + delay });
 		}
 
-		internal static void CancelInvoke (MonoBehaviour target, string method)
+		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine)
 		{
-			_invokes.RemoveAll (i => i.target == target && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking (MonoBehaviour target, string method)
-		{
-			return _invokes.Any (i => i.target == target && i.method == method);
-		}
-
-		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine, string method)
-		{
-			Coroutine co = new Coroutine { _owner = owner, _routine = routine, _method = method };
+			Coroutine co = new Coroutine { _owner = owner, _routine = routine };
 			if (routine == null) { co._done = true; return co; }
 			_coroutines.Add (co);
 			Step (co);
 			return co;
-		}
-
-		internal static void StopCoroutines (MonoBehaviour owner, string method)
-		{
-			foreach (Coroutine co in _coroutines.Where (c => c._owner == owner && (method == null || c._method == method)))
-				co._done = true;
 		}
 
 		static void Step (Coroutine co)
@@ -242,7 +225,7 @@ namespace UnityEngine
 		static bool Ready (Coroutine co)
 		{
 			object w = co._waiting;
-			if (w == null || w is WaitForEndOfFrame) return true;
+			if (w == null) return true;
 			if (w is WaitForSeconds) return Time.time >= co._wake_time - 1e-4f;
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
@@ -261,7 +244,6 @@ namespace UnityEngine
 			foreach (GameObject go in LiveObjects ())
 				if (go.transform.parent == null && !go._keep_on_load) DestroyNow (go);
 			Application._loaded_level_name = name;
-			Application._loaded_level = Levels.IndexOf (name);
 			if (LevelLoader != null) LevelLoader (name);
 		}
 
@@ -285,8 +267,8 @@ namespace UnityEngine
 			}
 
 			foreach (Invocation inv in _invokes.Where (i => i.time <= Time.time + 1e-4f).OrderBy (i => i.time).ToList ()) {
-				if (inv.repeat > 0f) inv.time += inv.repeat; else _invokes.Remove (inv);
-				if (inv.target._destroyed) { _invokes.Remove (inv); continue; }
+				_invokes.Remove (inv);
+				if (inv.target._destroyed) continue;
 				if (inv.target.isActiveAndEnabled) SendMessage (inv.target, inv.method);
 			}
 

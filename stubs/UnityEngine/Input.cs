@@ -19,9 +19,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -34,8 +32,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static string inputString = "";
 		public static Touch[] touches = new Touch[0];
-		public static int touchCount { get { return touches.Length; } }
-		public static bool multiTouchEnabled;
 
 		internal static void Reset ()
 		{
@@ -67,10 +63,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp (int button) { return _up.Contains (KeyCode.Mouse0 + button); }
 
 		public static bool GetButtonDown (string buttonName) { return buttonName == "Fire1" && (GetMouseButtonDown (0) || GetKeyDown (KeyCode.LeftControl)); }
-		public static bool GetButton (string buttonName) { return buttonName == "Fire1" && (GetMouseButton (0) || GetKey (KeyCode.LeftControl)); }
-		public static bool GetButtonUp (string buttonName) { return buttonName == "Fire1" && (GetMouseButtonUp (0) || GetKeyUp (KeyCode.LeftControl)); }
-
-		public static float GetAxis (string axisName) { return 0f; }
 	}
 
 	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
@@ -84,15 +76,12 @@ namespace UnityEngine
 		public string text;
 		public bool done;
 		public bool active;
-		public bool wasCanceled;
 
 		public static TouchScreenKeyboard Open (string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
 			_open = new TouchScreenKeyboard { text = text ?? "", active = true };
 			return _open;
 		}
-
-		public static TouchScreenKeyboard Open (string text) { return Open (text, TouchScreenKeyboardType.Default, false, false, false, false, ""); }
 
 		/// <summary>Host: text typed on the open keyboard; Return (\n) closes it as done.</summary>
 		public static bool Type (string typed)

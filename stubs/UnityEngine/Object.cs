@@ -40,8 +40,6 @@ namespace UnityEngine
 
 		public override string ToString () { return name + " (" + GetType ().Name + ")"; }
 
-		public static Object Instantiate (Object original) { return Cloner.Clone (original, null, null); }
-
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
 			return Cloner.Clone (original, position, rotation);
@@ -58,8 +56,6 @@ namespace UnityEngine
 		}
 
 		public static void DestroyObject (Object obj) { Destroy (obj, 0f); }
-
-		public static void DestroyObject (Object obj, float t) { Destroy (obj, t); }
 
 		public static void DestroyImmediate (Object obj)
 		{
@@ -107,13 +103,5 @@ namespace UnityEngine
 		public AddComponentMenu (string menuName) { }
 	}
 
-	[AttributeUsage (AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage (AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
-
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

@@ -7,17 +7,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	/// <summary>An orthographic camera looking along its forward axis (+z unrotated).</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 384f;
-		public float depth;
-		public Color backgroundColor;
-		public CameraClearFlags clearFlags;
-		public float nearClipPlane = 0.3f, farClipPlane = 5000f;
+		public float nearClipPlane = 0.3f;
 
 		public static Camera main
 		{
@@ -56,8 +50,6 @@ namespace UnityEngine
 
 		internal virtual Bounds WorldBounds () { return new Bounds (transform.position, Vector3.zero); }
 
-		public Bounds bounds { get { return WorldBounds (); } }
-
 		/// <summary>The box of a local center and size, turned and scaled by the transform, as a world box.</summary>
 		internal Bounds BoxBounds (Vector3 center, Vector3 size)
 		{
@@ -81,8 +73,6 @@ namespace UnityEngine
 		internal override Bounds WorldBounds () { return BoxBounds (center, size); }
 	}
 
-	public class MeshCollider : BoxCollider { }
-
 	public class SphereCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
@@ -90,18 +80,10 @@ namespace UnityEngine
 		internal override Bounds WorldBounds () { return BoxBounds (center, Vector3.one * radius * 2f); }
 	}
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, height = 2f;
-		internal override Bounds WorldBounds () { return BoxBounds (center, new Vector3 (radius * 2f, height, radius * 2f)); }
-	}
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool freezeRotation, isKinematic, useGravity = true;
-		public float mass = 1f, drag;
+		public bool freezeRotation, isKinematic;
 	}
 
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -111,14 +93,12 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f, height = 2f;
 		public bool isGrounded;
-		public Vector3 velocity;
 
 		internal override Bounds WorldBounds () { return BoxBounds (center, new Vector3 (radius * 2f, height, radius * 2f)); }
 
 		public CollisionFlags Move (Vector3 motion)
 		{
 			transform.position += motion;
-			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
 			isGrounded = false;
 			foreach (Collider c in Physics.Colliders ()) {
 				if (c == this || c.isTrigger || !c.WorldBounds ().Intersects (WorldBounds ())) continue;
@@ -132,37 +112,27 @@ namespace UnityEngine
 			}
 			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
-
-		public bool SimpleMove (Vector3 speed) { Move (speed * Time.deltaTime); return isGrounded; }
 	}
 
 	public struct ContactPoint
 	{
-		public Vector3 point;
 		public Vector3 normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity;
-		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
 		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 		public Vector2 textureCoord;
 		public Vector2 textureCoord2 { get { return textureCoord; } }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public static class Physics
@@ -196,7 +166,7 @@ namespace UnityEngine
 			Vector3 local = c.transform.InverseTransformPoint (p);
 			// The sprite mesh is a unit plane in local x/z: texture u along -x, v along -z after its (90,-180,0) turn.
 			return new RaycastHit {
-				collider = c, point = p, distance = t, normal = -ray.direction,
+				collider = c, point = p, distance = t,
 				textureCoord = new Vector2 (Mathf.Clamp01 (0.5f - local.x), Mathf.Clamp01 (0.5f - local.z))
 			};
 		}
@@ -222,17 +192,9 @@ namespace UnityEngine
 			return hits.Length > 0;
 		}
 
-		public static bool Raycast (Ray ray) { RaycastHit h; return Raycast (ray, out h); }
-
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
 			return Raycast (new Ray (origin, direction), out hitInfo, distance);
-		}
-
-		public static bool Raycast (Vector3 origin, Vector3 direction, float distance)
-		{
-			RaycastHit h;
-			return Raycast (new Ray (origin, direction), out h, distance);
 		}
 
 		static readonly HashSet<Tuple<Collider, Collider>> _touching = new HashSet<Tuple<Collider, Collider>> ();
@@ -271,7 +233,7 @@ namespace UnityEngine
 			object arg = other;
 			if (!trigger) {
 				Vector3 normal = (self.transform.position - other.transform.position).normalized;
-				arg = new Collision { collider = other, contacts = new[] { new ContactPoint { point = other.transform.position, normal = normal, thisCollider = self, otherCollider = other } } };
+				arg = new Collision { collider = other, contacts = new[] { new ContactPoint { normal = normal } } };
 			}
 			string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
 			foreach (MonoBehaviour mb in self.gameObject.GetComponents<MonoBehaviour> ())

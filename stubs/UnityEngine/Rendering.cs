@@ -34,14 +34,8 @@ namespace UnityEngine
 		}
 
 		public void SetFloat (string propertyName, float value) { _floats[propertyName] = value; }
-		public float GetFloat (string propertyName) { float f; return _floats.TryGetValue (propertyName, out f) ? f : 0f; }
-		public bool HasProperty (string propertyName) { return true; }
-		public void SetColor (string propertyName, Color value) { color = value; }
-		public void SetTexture (string propertyName, Texture value) { mainTexture = value; }
 		public void SetTextureOffset (string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
 		public void SetTextureScale (string propertyName, Vector2 scale) { _scales[propertyName] = scale; }
-		public Vector2 mainTextureOffset { get { Vector2 v; return _offsets.TryGetValue ("_MainTex", out v) ? v : Vector2.zero; } set { _offsets["_MainTex"] = value; } }
-		public Vector2 mainTextureScale { get { Vector2 v; return _scales.TryGetValue ("_MainTex", out v) ? v : Vector2.one; } set { _scales["_MainTex"] = value; } }
 	}
 
 	public class Renderer : Component
@@ -49,10 +43,8 @@ namespace UnityEngine
 		Material _shared = new Material ((Shader)null);
 		bool _own_material;
 		public bool enabled = true;
-		public bool castShadows, receiveShadows;
-		public int sortingOrder;
 
-		public Material sharedMaterial { get { return _shared; } set { _shared = value; _own_material = false; } }
+		public Material sharedMaterial { get { return _shared; } }
 
 		/// <summary>As in Unity, the first use gives this renderer its own copy of the shared material.</summary>
 		public Material material
@@ -64,10 +56,6 @@ namespace UnityEngine
 			set { _shared = value; _own_material = true; }
 		}
 
-		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-
 		internal override Component CloneInto (GameObject target)
 		{
 			Renderer r = (Renderer)base.CloneInto (target);
@@ -78,54 +66,32 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public class Mesh : Object { }
-
-	public class MeshFilter : Component
-	{
-		public Mesh mesh = new Mesh ();
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
-	}
+	public class MeshFilter : Component { }
 
 	public class LineRenderer : Renderer
 	{
 		internal Vector3[] _positions = new Vector3[0];
-		public bool useWorldSpace = true;
 
 		public void SetVertexCount (int count) { Array.Resize (ref _positions, count); }
 		public void SetPosition (int index, Vector3 position) { _positions[index] = position; }
-		public void SetWidth (float start, float end) { }
 		public void SetColors (Color start, Color end) { }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-		public bool playOnAwake = true;
-		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
+		public void Play () { }
+		public void Stop () { }
 	}
 
-	public class Light : Behaviour
-	{
-		public Color color = Color.white;
-		public float intensity = 1f;
-	}
+	public class Light : Behaviour { }
 
 	public class Font : Object { }
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
-		public int fontSize;
-		public float characterSize = 1f;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
-		public Font font;
 	}
 
 	public class GUIElement : Behaviour
@@ -138,13 +104,11 @@ namespace UnityEngine
 		}
 
 		public bool HitTest (Vector3 screenPosition) { return ScreenRect ().Contains (new Vector2 (screenPosition.x, screenPosition.y)); }
-		public bool HitTest (Vector3 screenPosition, Camera camera) { return HitTest (screenPosition); }
 	}
 
 	public class GUITexture : GUIElement
 	{
 		public Texture texture;
-		public Color color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 
 		internal override Rect ScreenRect ()
@@ -161,34 +125,23 @@ namespace UnityEngine
 		public string text = "";
 		public Vector2 pixelOffset;
 		public int fontSize;
-		public Font font;
-		public FontStyle fontStyle;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 		public Material material = new Material ((Shader)null);
-		public Color color { get { return material.color; } set { material.color = value; } }
+		public Color color { set { material.color = value; } }
 	}
 
 	public class GUILayer : Behaviour { }
 
 	public static class Gizmos
 	{
-		public static Color color;
 		public static void DrawSphere (Vector3 center, float radius) { }
-		public static void DrawLine (Vector3 from, Vector3 to) { }
 	}
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
 
-	public class AnimationClip : Object
-	{
-		public float length = 1f;
-		public WrapMode wrapMode;
-	}
+	public class AnimationClip : Object { }
 
 	public class AnimationState
 	{
-		public string name;
 		public float time;
 		public float speed = 1f;
 		public float length = 1f;
@@ -201,19 +154,16 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState> ();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 
 		public AnimationState this[string name]
 		{
 			get {
 				AnimationState s;
-				if (!_states.TryGetValue (name, out s)) _states[name] = s = new AnimationState { name = name };
+				if (!_states.TryGetValue (name, out s)) _states[name] = s = new AnimationState ();
 				return s;
 			}
 		}
-
-		public void AddClip (AnimationClip clip, string newName) { this[newName].length = clip.length; }
 
 		public bool Play () { return Play (clip != null ? clip.name : "default"); }
 
@@ -226,8 +176,6 @@ namespace UnityEngine
 			Host.Animations.Add (this);
 			return true;
 		}
-
-		public void Stop () { foreach (AnimationState s in _states.Values) s.enabled = false; }
 
 		public void Rewind (string name) { this[name].time = 0f; }
 

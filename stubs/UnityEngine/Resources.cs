@@ -12,21 +12,13 @@ namespace UnityEngine
 	{
 		internal byte[] _bytes;
 		public string text { get { return System.Text.Encoding.UTF8.GetString (_bytes).TrimStart ('\uFEFF'); } }
-		public byte[] bytes { get { return _bytes; } }
 	}
-
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32 }
 
 	public class Texture : Object
 	{
 		internal int _width, _height;
-		public virtual int width { get { return _width; } set { _width = value; } }
-		public virtual int height { get { return _height; } set { _height = value; } }
-		public FilterMode filterMode;
-		public TextureWrapMode wrapMode;
-		public int anisoLevel;
+		public virtual int width { get { return _width; } }
+		public virtual int height { get { return _height; } }
 	}
 
 	public class Texture2D : Texture
@@ -39,8 +31,6 @@ namespace UnityEngine
 			_height = height;
 			_pixels = new Color[width * height];
 		}
-
-		public Texture2D (int width, int height, TextureFormat format, bool mipmap) : this (width, height) { }
 
 		internal Texture2D Copy ()
 		{
@@ -77,10 +67,6 @@ namespace UnityEngine
 			return _pixels[y * _width + x];
 		}
 
-		public Color GetPixelBilinear (float u, float v) { return GetPixel ((int)(u * _width), (int)(v * _height)); }
-
-		public Color[] GetPixels () { return (Color[])_pixels.Clone (); }
-
 		public Color[] GetPixels (int x, int y, int blockWidth, int blockHeight)
 		{
 			Color[] block = new Color[blockWidth * blockHeight];
@@ -102,17 +88,10 @@ namespace UnityEngine
 				for (int i = 0; i < blockWidth; i++) SetPixel (x + i, y + j, colors[j * blockWidth + i]);
 		}
 
-		public void Apply () { }
-
 		public void Apply (bool updateMipmaps) { }
-
-		public void Resize (int width, int height) { _width = width; _height = height; _pixels = new Color[width * height]; }
 	}
 
-	public class RenderTexture : Texture
-	{
-		public RenderTexture (int width, int height, int depth) { _width = width; _height = height; }
-	}
+	public class RenderTexture : Texture { }
 
 	public static class Resources
 	{
@@ -157,11 +136,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T Load<T> (string path) where T : Object { return (T)Load (path, typeof (T)); }
-
 		/// <summary>Every asset in the folder and its subfolders, in name order.</summary>
-		public static Object[] LoadAll (string path) { return LoadAll (path, null); }
-
 		public static Object[] LoadAll (string path, Type systemTypeInstance)
 		{
 			string dir = Path.Combine (Root, path);
@@ -175,17 +150,14 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads file:// URLs at once; other schemes answer with an error (there is no network).</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		byte[] _data;
-		public string url;
 		public string error;
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 
 		public WWW (string url)
 		{
-			this.url = url;
 			string path = url.StartsWith ("file://") ? url.Substring (7) : null;
 			if (path == null) error = "No network: " + url;
 			else if (!File.Exists (path)) error = "Couldn't open file " + path;
@@ -204,7 +176,5 @@ namespace UnityEngine
 				return t;
 			}
 		}
-
-		public void Dispose () { }
 	}
 }

@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		Vector3 _local_position = Vector3.zero;
@@ -42,13 +40,7 @@ namespace UnityEngine
 			if (_parent != null) _parent._children.Add (this);
 		}
 
-		public void SetParent (Transform p) { parent = p; }
-
 		public Transform root { get { Transform t = this; while (t._parent != null) t = t._parent; return t; } }
-
-		public int childCount { get { return Children ().Count (); } }
-
-		public Transform GetChild (int index) { return Children ().ElementAt (index); }
 
 		public IEnumerator GetEnumerator () { return Children ().GetEnumerator (); }
 
@@ -64,12 +56,7 @@ namespace UnityEngine
 
 		public Transform FindChild (string name) { return Find (name); }
 
-		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-
-		public void DetachChildren () { foreach (Transform c in Children ()) c.parent = null; }
-
 		public Vector3 localPosition { get { return _local_position; } set { _local_position = value; } }
-		public Quaternion localRotation { get { return _local_rotation; } set { _local_rotation = value; } }
 		public Vector3 localScale { get { return _local_scale; } set { _local_scale = value; } }
 		public Vector3 localEulerAngles { get { return _local_rotation.eulerAngles; } set { _local_rotation = Quaternion.Euler (value); } }
 
@@ -96,8 +83,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation (Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
 
@@ -109,44 +94,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
-
-		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse (rotation) * d; }
-
-		public void Translate (Vector3 t) { Translate (t, Space.Self); }
-
-		public void Translate (Vector3 t, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? TransformDirection (t) : t;
-		}
-
-		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z)); }
-
-		public void Rotate (Vector3 euler) { Rotate (euler, Space.Self); }
-
-		public void Rotate (Vector3 euler, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler (euler);
-			if (relativeTo == Space.Self) _local_rotation = _local_rotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }
-
-		public void Rotate (Vector3 axis, float angle) { Rotate (axis, angle, Space.Self); }
-
-		public void Rotate (Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis (angle, axis);
-			if (relativeTo == Space.Self) _local_rotation = _local_rotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void RotateAround (Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis (angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 
 		public void RotateAroundLocal (Vector3 axis, float angle)
 		{

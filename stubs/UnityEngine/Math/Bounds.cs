@@ -12,7 +12,6 @@ namespace UnityEngine
 			extents = size * 0.5f;
 		}
 
-		public Vector3 size { get { return extents * 2f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
@@ -24,10 +23,6 @@ namespace UnityEngine
 		public bool Intersects(Bounds other) {
 			return min.x <= other.max.x && max.x >= other.min.x && min.y <= other.max.y && max.y >= other.min.y
 				&& min.z <= other.max.z && max.z >= other.min.z;
-		}
-
-		public bool Contains(Vector3 point) {
-			return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y && point.z >= min.z && point.z <= max.z;
 		}
 	}
 }

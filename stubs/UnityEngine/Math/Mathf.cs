@@ -16,16 +16,8 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
-		public static float Max(float a, float b) {
-			return a > b ? a : b;
-		}
-
 		public static int Max(int a, int b) {
 			return a > b ? a : b;
-		}
-
-		public static float Min(float a, float b) {
-			return a < b ? a : b;
 		}
 
 		public static int Min(int a, int b) {

@@ -115,10 +115,6 @@ namespace UnityEngine
 			return Normalized(q);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) {
-			return LookRotation(forward, Vector3.up);
-		}
-
 		public static Quaternion Inverse(Quaternion rotation) {
 			return new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w);
 		}

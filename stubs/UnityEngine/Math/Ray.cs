@@ -16,8 +16,8 @@ namespace UnityEngine
 			_direction = direction.normalized;
 		}
 
-		public Vector3 origin { get { return _origin; } set { _origin = value; } }
-		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
+		public Vector3 origin { get { return _origin; } }
+		public Vector3 direction { get { return _direction; } }
 
 		/// <summary>The point distance units along the ray.</summary>
 		public Vector3 GetPoint(float distance) {

@@ -20,10 +20,10 @@ namespace UnityEngine
 			_height = height;
 		}
 
-		public float x { get { return _x; } set { _x = value; } }
-		public float y { get { return _y; } set { _y = value; } }
-		public float width { get { return _width; } set { _width = value; } }
-		public float height { get { return _height; } set { _height = value; } }
+		public float x { get { return _x; } }
+		public float y { get { return _y; } }
+		public float width { get { return _width; } }
+		public float height { get { return _height; } }
 
 		public float xMin { get { return _x; } }
 		public float yMin { get { return _y; } }
@@ -37,10 +37,6 @@ namespace UnityEngine
 		}
 
 		public bool Contains(Vector2 point) {
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Contains(Vector3 point) {
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		}
 	}

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public float y;
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
 		public Vector2(float x, float y) {
 			this.x = x;
@@ -54,11 +53,9 @@ namespace UnityEngine
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
 		public float this[int index] {
 			get { return index == 0 ? x : index == 1 ? y : z; }
-			set { if (index == 0) x = value; else if (index == 1) y = value; else z = value; }
 		}
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) {
