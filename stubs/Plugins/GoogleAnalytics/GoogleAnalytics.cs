@@ -1,15 +1,11 @@
 // Stand-in for the Google Analytics Unity plug-in: the component that sends screen views. Nothing is sent
-// here; each screen name logged is recorded in LoggedScreens.
-using System.Collections.Generic;
+// here.
 using UnityEngine;
 
 public class GoogleAnalytics : MonoBehaviour
 {
 	/// <summary>The live analytics component, or null (a destroyed one equals null).</summary>
 	public static GoogleAnalytics instance;
-
-	/// <summary>Every screen name logged, oldest first.</summary>
-	public static readonly List<string> LoggedScreens = new List<string>();
 
 	void Awake()
 	{
@@ -18,6 +14,5 @@ public class GoogleAnalytics : MonoBehaviour
 
 	public void LogScreen(string title)
 	{
-		LoggedScreens.Add(title);
 	}
 }

@@ -27,14 +27,8 @@ namespace Scaleform
 
 		static long _next_movie_id = 1;
 
-		/// <summary>Unique per movie; every Value of the movie carries it.</summary>
+		/// <summary>Unique per movie; every Value of the movie is made with it.</summary>
 		public long MovieID { get; private set; }
-
-		/// <summary>The SWF this movie was created from.</summary>
-		public string MovieName { get; private set; }
-
-		/// <summary>True after SetFocus(true): the movie takes the keyboard and mouse input.</summary>
-		public bool IsFocused { get; private set; }
 
 		/// <summary>False once the movie has been closed with its camera.</summary>
 		public bool IsLive { get; private set; }
@@ -42,7 +36,6 @@ namespace Scaleform
 		public Movie(SFManager sfmgr, SFMovieCreationParams cp)
 		{
 			MovieID = _next_movie_id++;
-			MovieName = cp != null ? cp.MovieName : null;
 			IsLive = true;
 			Movies.Add(this);
 			if (sfmgr != null) sfmgr.AddMovie(this);
@@ -50,7 +43,6 @@ namespace Scaleform
 
 		public void SetFocus(bool focus)
 		{
-			IsFocused = focus;
 		}
 
 		/// <summary>

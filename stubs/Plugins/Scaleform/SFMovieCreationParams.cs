@@ -1,5 +1,5 @@
 // Stand-in for the Scaleform GFx Unity plug-in: the settings a Flash movie is created with.
-// Only the movie's name is kept; there is no SWF to load here.
+// Nothing is kept: there is no SWF to load here.
 namespace Scaleform
 {
 	/// <summary>
@@ -7,11 +7,8 @@ namespace Scaleform
 	/// </summary>
 	public class SFMovieCreationParams
 	{
-		public string MovieName { get; private set; }
-
 		public SFMovieCreationParams(string movie_name)
 		{
-			MovieName = movie_name;
 		}
 	}
 }

@@ -14,9 +14,6 @@ namespace Scaleform
 		/// <summary>Name of the Movie subclass to create (inspector value).</summary>
 		public string MovieClassName;
 
-		/// <summary>The movie created by CreateRenderMovie, or null.</summary>
-		public Movie RenderMovie { get; private set; }
-
 		public virtual void Start()
 		{
 		}
@@ -50,7 +47,7 @@ namespace Scaleform
 				}
 			}
 			if (ctor == null) return false;
-			RenderMovie = (Movie)ctor.Invoke(args);
+			ctor.Invoke(args);
 			return true;
 		}
 	}

@@ -13,15 +13,11 @@ namespace Scaleform
 		bool _is_object_ref;
 		string _path;
 
-		/// <summary>The movie this value belongs to.</summary>
-		public long MovieID { get; private set; }
-
-		public Value(string value, long movie_id) { _value = value; MovieID = movie_id; }
-		public Value(int value, long movie_id) { _value = value; MovieID = movie_id; }
-		public Value(uint value, long movie_id) { _value = value; MovieID = movie_id; }
-		public Value(double value, long movie_id) { _value = value; MovieID = movie_id; }
-		public Value(float value, long movie_id) { _value = value; MovieID = movie_id; }
-		public Value(bool value, long movie_id) { _value = value; MovieID = movie_id; }
+		public Value(string value, long movie_id) { _value = value; }
+		public Value(int value, long movie_id) { _value = value; }
+		public Value(uint value, long movie_id) { _value = value; }
+		public Value(float value, long movie_id) { _value = value; }
+		public Value(bool value, long movie_id) { _value = value; }
 
 		/// <summary>
 		/// A reference to an object of the movie (e.g. "root"), as the Flash UI hands it to C#.
@@ -60,7 +56,6 @@ namespace Scaleform
 			if (_value == null) return "null";
 			if (_value is bool) return (bool)_value ? "true" : "false";
 			if (_value is float) return ((float)_value).ToString(CultureInfo.InvariantCulture);
-			if (_value is double) return ((double)_value).ToString(CultureInfo.InvariantCulture);
 			if (_value is int) return ((int)_value).ToString(CultureInfo.InvariantCulture);
 			if (_value is uint) return ((uint)_value).ToString(CultureInfo.InvariantCulture);
 			return _value.ToString();

@@ -1,8 +1,5 @@
 // Stand-in for the SOOMLA Unity store plug-in's example classes (Soomla.Example): ExampleEventHandler, the
 // sample's listener of store events, and ExampleLocalStoreInfo, the sample's local copy of the catalogue.
-using System.Collections.Generic;
-using Soomla.Store;
-
 namespace Soomla.Example
 {
 	/// <summary>
@@ -16,16 +13,12 @@ namespace Soomla.Example
 	}
 
 	/// <summary>
-	/// The goods of the catalogue, copied when Init runs.
+	/// The sample's local copy of the catalogue; nothing here reads it, so Init copies nothing.
 	/// </summary>
 	public static class ExampleLocalStoreInfo
 	{
-		public static readonly List<VirtualGood> VirtualGoods = new List<VirtualGood>();
-
 		public static void Init()
 		{
-			VirtualGoods.Clear();
-			if (StoreController.Assets != null) VirtualGoods.AddRange(StoreController.Assets.GetGoods());
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the SOOMLA Unity store plug-in: the catalogue types (goods, how they are paid for, categories)
-// a game hands to StoreController.Initialize through IStoreAssets. They only keep what they are made with.
+// a game hands to StoreController.Initialize through IStoreAssets. They keep only what the store reads.
 using System.Collections.Generic;
 
 namespace Soomla
@@ -10,16 +10,12 @@ namespace Soomla
 	public class PurchasableVirtualItem
 	{
 		public string Name { get; private set; }
-		public string Description { get; private set; }
 		public string ItemId { get; private set; }
-		public Soomla.Store.PurchaseType PurchaseType { get; private set; }
 
 		public PurchasableVirtualItem(string name, string description, string itemId, Soomla.Store.PurchaseType purchaseType)
 		{
 			Name = name;
-			Description = description;
 			ItemId = itemId;
-			PurchaseType = purchaseType;
 		}
 	}
 }
@@ -31,12 +27,8 @@ namespace Soomla.Store
 	/// </summary>
 	public interface IStoreAssets
 	{
-		int GetVersion();
-		VirtualCurrency[] GetCurrencies();
 		VirtualGood[] GetGoods();
-		VirtualCurrencyPack[] GetCurrencyPacks();
 		VirtualCategory[] GetCategories();
-		NonConsumableItem[] GetNonConsumableItems();
 	}
 
 	/// <summary>How an item is paid for.</summary>
@@ -47,11 +39,8 @@ namespace Soomla.Store
 	/// <summary>Paid for in the platform's market, as the product MarketItem names.</summary>
 	public class PurchaseWithMarket : PurchaseType
 	{
-		public MarketItem MarketItem { get; private set; }
-
 		public PurchaseWithMarket(MarketItem marketItem)
 		{
-			MarketItem = marketItem;
 		}
 	}
 
@@ -64,15 +53,8 @@ namespace Soomla.Store
 			CONSUMABLE
 		}
 
-		public string ProductId { get; private set; }
-		public Consumable ConsumableType { get; private set; }
-		public double Price { get; private set; }
-
 		public MarketItem(string productId, Consumable consumable, double price)
 		{
-			ProductId = productId;
-			ConsumableType = consumable;
-			Price = price;
 		}
 	}
 
@@ -113,20 +95,12 @@ namespace Soomla.Store
 	}
 
 	/// <summary>A pack of currency bought in the market (this game has none).</summary>
-	public class VirtualCurrencyPack : PurchasableVirtualItem
+	public class VirtualCurrencyPack
 	{
-		public VirtualCurrencyPack(string name, string description, string itemId, PurchaseType purchaseType)
-			: base(name, description, itemId, purchaseType)
-		{
-		}
 	}
 
 	/// <summary>A non-consumable market item (this game has none).</summary>
-	public class NonConsumableItem : PurchasableVirtualItem
+	public class NonConsumableItem
 	{
-		public NonConsumableItem(string name, string description, string itemId, PurchaseType purchaseType)
-			: base(name, description, itemId, purchaseType)
-		{
-		}
 	}
 }

@@ -16,9 +16,6 @@ namespace Soomla
 		/// <summary>The catalogue given to Initialize, or null.</summary>
 		public static IStoreAssets Assets { get; private set; }
 
-		/// <summary>True between StartIabServiceInBg and StopIabServiceInBg.</summary>
-		public static bool IsIabServiceStarted { get; private set; }
-
 		/// <summary>
 		/// Keeps the catalogue. Every item id listed in a category must be the item id of a good.
 		/// </summary>
@@ -39,12 +36,10 @@ namespace Soomla
 
 		public static void StartIabServiceInBg()
 		{
-			IsIabServiceStarted = true;
 		}
 
 		public static void StopIabServiceInBg()
 		{
-			IsIabServiceStarted = false;
 		}
 
 		/// <summary>The good with this item id in the catalogue, or null.</summary>

@@ -6,13 +6,8 @@ namespace GoogleMobileAds.Api
 		/// <summary>The standard 320 x 50 banner.</summary>
 		public static readonly AdSize Banner = new AdSize(320, 50);
 
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-
 		public AdSize(int width, int height)
 		{
-			Width = width;
-			Height = height;
 		}
 	}
 }

@@ -12,23 +12,14 @@ namespace GoogleMobileAds.Api
 		/// <summary>Every banner view made, oldest first (the host prints their state).</summary>
 		public static readonly System.Collections.Generic.List<BannerView> Views = new System.Collections.Generic.List<BannerView>();
 
-		public string AdUnitId { get; private set; }
-		public AdSize Size { get; private set; }
-		public AdPosition Position { get; private set; }
-
 		/// <summary>True once LoadAd was called: the request is kept, but no ad is served, so the banner is blank.</summary>
 		public bool IsLoaded { get; private set; }
-		/// <summary>The request of the last LoadAd, or null.</summary>
-		public AdRequest LastRequest { get; private set; }
 		/// <summary>True between Show and Hide (or Destroy).</summary>
 		public bool IsShown { get; private set; }
 		public bool IsDestroyed { get; private set; }
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
-			AdUnitId = adUnitId;
-			Size = adSize;
-			Position = position;
 			Views.Add(this);
 			_client = GoogleMobileAdsClientFactory.GetGoogleMobileAdsBannerClient(this);
 			_client.CreateBannerView(adUnitId, adSize, position);
@@ -37,7 +28,6 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request)
 		{
 			if (IsDestroyed) return;
-			LastRequest = request;
 			IsLoaded = true;
 			_client.LoadAd(request);
 		}
