@@ -17,6 +17,17 @@ namespace Game.Tests
 			return go != null && go.renderer.enabled;
 		}
 
+		/// <summary>Selects the key in the inventory bar and lets go of it over the chest, as the Flash UI and the mouse do.</summary>
+		void DropKeyOnTheChest ()
+		{
+			Flash ("onSendInventorySelected", "10");
+			Input.mousePosition = new Vector3 (780, 98, 0);
+			Input.Release (KeyCode.Mouse0);
+			Host.Frame ();
+			Flash ("onSendInventoryReleased", "10");
+			Host.Run (1.5f);
+		}
+
 		static int Count (string call) { return Scaleform.Movie.FlashCalls.Count (c => c.StartsWith (call)); }
 
 		[Fact]
@@ -67,12 +78,7 @@ namespace Game.Tests
 			Click (250, 448);
 			Assert.True (Called ("root.onReceiveShowHintMessage(\"I can't use it here!"));
 
-			Flash ("onSendInventorySelected", "10");
-			Input.mousePosition = new Vector3 (780, 98, 0);
-			Input.Release (KeyCode.Mouse0);
-			Host.Frame ();
-			Flash ("onSendInventoryReleased", "10");
-			Host.Run (1.5f);
+			DropKeyOnTheChest ();
 
 			Assert.True (Called ("root.onReceiveInventoryToRemove(\"key_icon\", 10)"));
 			Assert.Equal ("chest_open", GameObject.Find ("GameGlobals").GetComponent<SpriteManager> ().getSpriteById (3).GetComponent<Sprite> ().sprite_image.name);
@@ -130,12 +136,7 @@ namespace Game.Tests
 		{
 			EnterGame ();
 			Click (300, 128);
-			Flash ("onSendInventorySelected", "10");
-			Input.mousePosition = new Vector3 (780, 98, 0);
-			Input.Release (KeyCode.Mouse0);
-			Host.Frame ();
-			Flash ("onSendInventoryReleased", "10");
-			Host.Run (1.5f);
+			DropKeyOnTheChest ();
 
 			Click (420, 208);
 			Click (640, 288);
