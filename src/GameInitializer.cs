@@ -104,9 +104,10 @@ public class GameInitializer : MonoBehaviour {
 
 		GameObject game_globals = new GameObject("GameGlobals");
 		game_globals.SetActive(false);
-		game_globals.AddComponent<ResolutionManager>()._hit_blocker_objects = new GameObject[] { separator, pause_blocker, hud_blocker };
-		game_globals.GetComponent<ResolutionManager>()._gui_texture_objects = new GameObject[0];
-		game_globals.GetComponent<ResolutionManager>()._gui_text_objects = new GameObject[0];
+		ResolutionManager resolution_manager = game_globals.AddComponent<ResolutionManager>();
+		resolution_manager._hit_blocker_objects = new GameObject[] { separator, pause_blocker, hud_blocker };
+		resolution_manager._gui_texture_objects = new GameObject[0];
+		resolution_manager._gui_text_objects = new GameObject[0];
 		game_globals.AddComponent<DepthManager>();
 		SpriteManager sprite_manager = game_globals.AddComponent<SpriteManager>();
 		sprite_manager._sprite_prefab = createSpritePrefab();

@@ -37,8 +37,6 @@ namespace UnityEngine
 		/// <summary>Length of one frame in seconds.</summary>
 		public static float FrameTime = 1f / 30f;
 
-		public static int FrameCount { get; private set; }
-
 		static string _pending_level;
 
 		/// <summary>The script whose OnGUI runs now (keeps GUI focus per script).</summary>
@@ -61,7 +59,6 @@ namespace UnityEngine
 			Animations.Clear ();
 			_pending_level = null;
 			QuitRequested = false;
-			FrameCount = 0;
 			Time.time = 0f;
 			Time.deltaTime = FrameTime;
 			Application._loaded_level_name = "";
@@ -254,7 +251,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame of the player loop.</summary>
 		public static void Frame ()
 		{
-			FrameCount++;
 			Time.deltaTime = FrameTime;
 			Time.time += FrameTime;
 			GUI.ResetFrame ();

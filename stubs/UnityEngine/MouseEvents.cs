@@ -45,17 +45,17 @@ namespace UnityEngine
 		}
 	}
 
-	public static partial class ScreenText
+	public static class ScreenText
 	{
 		static string R (Rect r)
 		{
 			return string.Format (CultureInfo.InvariantCulture, "[{0:0},{1:0} {2:0}x{3:0}]", r.x, r.y, r.width, r.height);
 		}
 
-		/// <summary>Screen rect (origin bottom left) of a renderer's unit plane, through the main camera.</summary>
+		/// <summary>Screen rect (origin bottom left) of the unit plane (local x/z) that a sprite is drawn on.</summary>
 		internal static Rect SpriteRect (Renderer r, Camera cam)
 		{
-			Bounds b = r.gameObject.AddBoundsOfUnitPlane ();
+			Bounds b = Collider.BoxBounds (r.transform, Vector3.zero, new Vector3 (1f, 0f, 1f));
 			Vector3 a = cam.WorldToScreenPoint (b.min), c = cam.WorldToScreenPoint (b.max);
 			return Rect.MinMaxRect (Math.Min (a.x, c.x), Math.Min (a.y, c.y), Math.Max (a.x, c.x), Math.Max (a.y, c.y));
 		}
@@ -81,24 +81,6 @@ namespace UnityEngine
 			foreach (GUIText t in Host.Objects.Where (g => g.activeInHierarchy).Select (g => g.guiText).Where (t => t != null && t.enabled && t.text != ""))
 				sb.AppendLine ("guitext \"" + t.text + "\"");
 			return sb.ToString ();
-		}
-	}
-
-	internal static class BoundsHelper
-	{
-		/// <summary>World box of the unit plane (local x/z) that sprites are drawn on.</summary>
-		internal static Bounds AddBoundsOfUnitPlane (this GameObject go)
-		{
-			Transform t = go.transform;
-			Vector3 min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue;
-			for (int i = 0; i < 4; i++) {
-				Vector3 w = t.TransformPoint (new Vector3 ((i & 1) == 0 ? -0.5f : 0.5f, 0f, (i & 2) == 0 ? -0.5f : 0.5f));
-				min = Vector3.Min (min, w);
-				max = Vector3.Max (max, w);
-			}
-			Bounds b = new Bounds ();
-			b.SetMinMax (min, max);
-			return b;
 		}
 	}
 }

@@ -51,7 +51,9 @@ namespace UnityEngine
 		internal virtual Bounds WorldBounds () { return new Bounds (transform.position, Vector3.zero); }
 
 		/// <summary>The box of a local center and size, turned and scaled by the transform, as a world box.</summary>
-		internal Bounds BoxBounds (Vector3 center, Vector3 size)
+		internal Bounds BoxBounds (Vector3 center, Vector3 size) { return BoxBounds (transform, center, size); }
+
+		internal static Bounds BoxBounds (Transform transform, Vector3 center, Vector3 size)
 		{
 			Vector3 min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue;
 			for (int i = 0; i < 8; i++) {
