@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 using com.soomla.unity.example;
 
-public class GameInitializer : MonoBehaviour {
+public partial class GameInitializer : MonoBehaviour {
 	/// <summary>
 	/// Called in Awake so it runs before any Start.
 	/// </summary>

@@ -41,7 +41,9 @@ namespace Game.Tests
 		/// <summary>Starts the game build at a level, as the start program does.</summary>
 		protected void Boot (string level)
 		{
-			Host.Levels = new List<string> { "Splash", "Menu", "SORT", "Leaves" };
+			Host.Levels = new List<string> { "Splash", "Menu", "SORT" };
+			foreach (System.Xml.Linq.XElement g in System.Xml.Linq.XDocument.Load (Application.dataPath + "/Resources/Texts/en/miniGames.xml").Descendants ("miniGame"))
+				Host.Levels.Add ((string)g.Attribute ("n"));
 			Host.LevelLoader = l => new GameObject ("GameInitializer").AddComponent<GameInitializer> ();
 			Host.LoadLevelNow (level);
 			Host.Frame ();
