@@ -38,6 +38,9 @@ public partial class GameInitializer : MonoBehaviour {
 		case "SORT":
 			createGame();
 			break;
+		case "Level Editor":
+			createLevelEditor();
+			break;
 		}
 	}
 

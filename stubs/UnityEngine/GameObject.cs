@@ -96,10 +96,12 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>The first component whose class, or a class it derives from, has the name.</summary>
 		public Component GetComponent (string type)
 		{
 			foreach (Component c in _components)
-				if (!c._destroyed && c.GetType ().Name == type) return c;
+				for (Type t = c.GetType (); t != null && !c._destroyed; t = t.BaseType)
+					if (t.Name == type) return c;
 			return null;
 		}
 

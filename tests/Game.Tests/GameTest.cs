@@ -49,6 +49,15 @@ namespace Game.Tests
 			Host.Frame ();
 		}
 
+		/// <summary>Starts the editor build at a level, as `play -- editor` does.</summary>
+		protected void BootEditor (string level)
+		{
+			Host.Levels = new List<string> { "Level Editor", "Hint Editor", "Sound Editor" };
+			Host.LevelLoader = l => new GameObject ("GameInitializer").AddComponent<GameInitializer> ();
+			Host.LoadLevelNow (level);
+			Host.Frame ();
+		}
+
 		/// <summary>A call of the Flash UI into SORT_UI, then one frame.</summary>
 		protected void Flash (string method, params string[] args)
 		{
@@ -77,6 +86,13 @@ namespace Game.Tests
 			Host.Frame ();
 			Input.Release (KeyCode.Mouse0);
 			Host.Frame ();
+		}
+
+		/// <summary>Clicks the middle of the last frame's GUI control (kind and text as drawn, e.g. "Button", "Save").</summary>
+		protected static void ClickGui (string kind, string text)
+		{
+			Rect r = GUI.Draws.Last (d => d.kind == kind && d.text == text).rect;
+			Click (r.center.x, Screen.height - r.center.y);
 		}
 
 		/// <summary>Copies a scene from StreamingAssets into the XML folder that FileIO names.</summary>
