@@ -1,8 +1,9 @@
 // The start: plays the host's part of Unity for the game's scripts. It builds the level list, creates each
 // level's GameInitializer when the level loads, and reads commands from standard input, one a line:
-//   click X Y | down X Y | up X Y | move X Y | drag X1 Y1 X2 Y2 | key NAME | type TEXT | wait SECONDS
-//   flash METHOD ARG... | screen | quit
-// Coordinates are Input.mousePosition's (origin bottom left).
+//   click X Y | rclick X Y | down X Y | up X Y | move X Y | drag X1 Y1 X2 Y2 | key NAME[+NAME...] [SECONDS]
+//   type TEXT | wait SECONDS | flash METHOD ARG... | screen | quit
+// Coordinates are Input.mousePosition's (origin bottom left). rclick is the right button. key presses the named
+// KeyCodes together (e.g. LeftShift+UpArrow) and holds them one frame, or SECONDS (e.g. key W 1).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -80,6 +81,11 @@ static class Program
 					Input.Press (KeyCode.Mouse0); Frames (1);
 					Input.Release (KeyCode.Mouse0); Frames (1);
 					break;
+				case "rclick":
+					MoveMouse (F (p[1]), F (p[2]));
+					Input.Press (KeyCode.Mouse1); Frames (1);
+					Input.Release (KeyCode.Mouse1); Frames (1);
+					break;
 				case "down": MoveMouse (F (p[1]), F (p[2])); Input.Press (KeyCode.Mouse0); Frames (1); break;
 				case "up": MoveMouse (F (p[1]), F (p[2])); Input.Release (KeyCode.Mouse0); Frames (1); break;
 				case "move": MoveMouse (F (p[1]), F (p[2])); Frames (1); break;
@@ -93,10 +99,12 @@ static class Program
 					Input.Release (KeyCode.Mouse0); Frames (1);
 					break;
 				case "key":
-					KeyCode key = (KeyCode)Enum.Parse (typeof (KeyCode), p[1], true);
-					if (key == KeyCode.Return) TouchScreenKeyboard.Type ("\n");
-					Input.Press (key); Frames (1);
-					Input.Release (key); Frames (1);
+					KeyCode[] keys = p[1].Split ('+').Select (k => (KeyCode)Enum.Parse (typeof (KeyCode), k, true)).ToArray ();
+					if (keys.Contains (KeyCode.Return)) TouchScreenKeyboard.Type ("\n");
+					foreach (KeyCode k in keys) Input.Press (k);
+					if (p.Length > 2) Host.Run (F (p[2])); else Frames (1);
+					foreach (KeyCode k in keys) Input.Release (k);
+					Frames (1);
 					break;
 				case "type":
 					string text = line.Trim ().Substring (4).TrimStart () ;

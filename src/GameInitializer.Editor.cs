@@ -29,7 +29,9 @@ public partial class GameInitializer
 		sprite_manager._sprite_prefab = createSpritePrefab();
 		sprite_manager._button_texture = (Texture2D)Resources.Load("Inspector/button_hotspot", typeof(Texture2D));
 		game_globals.AddComponent<AnimManager>();
-		game_globals.AddComponent<LoadScene>();
+		GameObject load_all_sprites = new GameObject("LoadAllSprites", typeof(LoadAllSprites));
+		load_all_sprites.SetActive(false);
+		game_globals.AddComponent<LoadScene>()._load_all_sprite_prefab = load_all_sprites;
 		game_globals.AddComponent<SceneManager>();
 		game_globals.AddComponent<QuestManager>();
 		GameObject dialogue_box = new GameObject("DialogueBox", typeof(DialogueBox));

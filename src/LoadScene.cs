@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 public class LoadScene : MonoBehaviour
 {
@@ -52,8 +53,8 @@ public class LoadScene : MonoBehaviour
     }
     /// <summary>
     /// Reads the saved scene description, rebuilds every object in it and returns the parsed info.
-    /// The three per-library arrays are sized to the library count but are only allocated here. Any
-    /// entry stays null until something fills it.
+    /// The per-library arrays are sized to the library count; loadSceneData fills them once the
+    /// objects exist.
     /// </summary>
     public SceneInfo loadSavedScene(string scene_name)
     {
@@ -62,12 +63,50 @@ public class LoadScene : MonoBehaviour
         _scene_json_reader = new LitJson.JsonReader[_scene_info._library.Length];
         _scene_sprite_loader = new SpriteLoader[_scene_info._library.Length];
         _load_all_sprites = new LoadAllSprites[_scene_info._library.Length];
-        loadSceneData();
         createScene(_scene_name);
+        loadSceneData();
         return _scene_info;
     }
+    /// <summary>
+    /// In the level editor, gives the loaded scene back what it is edited with: each sprite sheet of
+    /// its library to the Place Objects palette, and its layers, each holding the sprites whose
+    /// depths it spans. The game has no "Place Objects" and skips this.
+    /// </summary>
     void loadSceneData()
     {
+        GameObject place_objects = GameObject.Find("Place Objects");
+        if (place_objects == null)
+        {
+            return;
+        }
+        _place_objects = place_objects.GetComponent<PlaceObjects>();
+        _layer_manager = GameObject.Find("ToolsGlobals").GetComponent<LayerManager>();
+        _place_objects._scene_display_name_id = _scene_info._scene_display_name_id;
+        for (int i = 0; i < _scene_info._library.Length; i++)
+        {
+            string json = File.ReadAllText(Application.streamingAssetsPath + "/Json Files/" + _scene_info._library[i] + ".json");
+            _scene_json_reader[i] = new LitJson.JsonReader(json);
+            _load_all_sprites[i] = ((GameObject)Instantiate(_load_all_sprite_prefab)).GetComponent<LoadAllSprites>();
+            _load_all_sprites[i].loadSpriteSheet(_scene_info._library[i], _scene_json_reader[i], LitJson.JsonMapper.ToObject(json));
+        }
+        foreach (LayerStruct layer_info in _scene_info._layer_list)
+        {
+            _layer_manager.addLayer(layer_info._layer_no);
+            Layer layer = _layer_manager.getLayer(layer_info._layer_no);
+            layer.setMinDepth(layer_info._min_depth);
+            layer.setMaxDepth(layer_info._max_depth);
+            layer._is_locked = layer_info._is_locked;
+            foreach (GameObject sprite in _sprite_manager.getSpriteList().Values)
+            {
+                Sprite sprite_script = sprite.GetComponent<Sprite>();
+                if (sprite_script.getDepth() >= layer_info._min_depth && sprite_script.getDepth() <= layer_info._max_depth)
+                {
+                    layer.addSprite(sprite);
+                    sprite_script.setLayerNoOfSprite(layer_info._layer_no);
+                }
+            }
+        }
+        _layer_manager.updateLockStatusOfLayers();
     }
     private void createScene(string scene_name)
     {

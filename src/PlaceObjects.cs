@@ -486,9 +486,10 @@ public class PlaceObjects : MonoBehaviour
 			{
 				if(GUI.Button(new Rect(Screen.width/2-75,25+30*xx+(sprite_sheet_list_scroll_value-1)*30*_sprite_sheet_info.Count,150,25),entry.Key))
 				{
-					// The change takes effect on the next frame's enumeration. deleteSpriteSheet
-					// only removes the key after its own loop has finished.
+					// deleteSpriteSheet removes the key from the dictionary this loop walks, so the
+					// loop ends here; the rest of the list is drawn again next frame.
 					deleteSpriteSheet(entry.Key);
+					break;
 				}
 				xx++;
 			}
@@ -2556,8 +2557,8 @@ public class PlaceObjects : MonoBehaviour
 		foreach(Sprite s in _button_items)
 		{
 			Button _button = s.gameObject.GetComponent("Button") as Button;
-			// Every button must have a child named "BUTTON_BASE"; its world position and local
-			// scale are saved as bx/by and sx/sy/sz.
+			// Every button must have a child named "BUTTON_BASE"; its world position and world
+			// scale are saved as bx/by and sx/sy/sz, which the loader gives the button itself.
 			GameObject _button_base = s.transform.FindChild("BUTTON_BASE").gameObject;
 			bool _is_looping = false;
 			if(s._is_animated)
@@ -2584,9 +2585,9 @@ public class PlaceObjects : MonoBehaviour
 
 			xmlString+=" bx = \""+_button_base.transform.position.x.ToString()+"\"";
 			xmlString+=" by = \""+_button_base.transform.position.y.ToString()+"\"";
-			xmlString+=" sx = \""+_button_base.transform.localScale.x.ToString()+"\"";
-			xmlString+=" sy = \""+_button_base.transform.localScale.y.ToString()+"\"";
-			xmlString+=" sz = \""+_button_base.transform.localScale.z.ToString()+"\"";
+			xmlString+=" sx = \""+_button_base.transform.lossyScale.x.ToString()+"\"";
+			xmlString+=" sy = \""+_button_base.transform.lossyScale.y.ToString()+"\"";
+			xmlString+=" sz = \""+_button_base.transform.lossyScale.z.ToString()+"\"";
 
 			xmlString+=" layer = \""+s.getLayerNo()+"\" >\n";
 
@@ -2882,9 +2883,9 @@ public class PlaceObjects : MonoBehaviour
 					xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
 					xmlString+=" bx = \""+_button_base.transform.position.x.ToString()+"\"";
 					xmlString+=" by = \""+_button_base.transform.position.y.ToString()+"\"";
-					xmlString+=" sx = \""+_button_base.transform.localScale.x.ToString()+"\"";
-					xmlString+=" sy = \""+_button_base.transform.localScale.y.ToString()+"\"";
-					xmlString+=" sz = \""+_button_base.transform.localScale.z.ToString()+"\"";
+					xmlString+=" sx = \""+_button_base.transform.lossyScale.x.ToString()+"\"";
+					xmlString+=" sy = \""+_button_base.transform.lossyScale.y.ToString()+"\"";
+					xmlString+=" sz = \""+_button_base.transform.lossyScale.z.ToString()+"\"";
 					xmlString+=" layer = \""+_sprite.getLayerNo()+"\" >\n";
 
 					Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _button.config.getEventResponseList();
