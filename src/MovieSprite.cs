@@ -78,9 +78,6 @@ public class MovieSprite : Sprite {
         _event_dispatcher = gameObject.GetComponent<EventDispatcher>();
         _command_manager = GameObject.Find("GameGlobals").GetComponent<CommandManager>();
         _event_response_executor = new EventResponseExecutor();
-        // Read from a freshly created config, so the list holds only the pause times that
-        // constructor already fills in. Times of zero are dropped.
-        _pause_time_list = getPauseTimeList();
         _hud = GameObject.Find("GameGlobals").GetComponent<HUD>();
         _sound_manager = GameObject.Find("GameGlobals").GetComponent<SoundManager>();
         _hint = GameObject.Find("GameGlobals").GetComponent<Hint>();
@@ -104,6 +101,8 @@ public class MovieSprite : Sprite {
     void Start()
     {
         base.Start();
+        // Read here, after SpriteManager has filled the config's responses. Times of zero are dropped.
+        _pause_time_list = getPauseTimeList();
         applyCinematicTexture();
         // Subtitles and frames are looked up by gameObject.name, which Sprite.Start has just set
         // to _name.

@@ -67,6 +67,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AMoviePauseRunsItsResponseAtItsSecondAndHoldsTheEnd ()
+		{
+			EnterGame ();
+			Click (512, 438);
+			Host.Run (2f);
+			Click (512, 518);
+			Host.Run (0.5f);
+			Assert.False (Shown ("bell_ringing.png"));
+			Host.Run (0.7f);
+			Assert.True (Shown ("bell_ringing.png"));
+			Host.Run (1.5f);
+			Assert.True (Shown ("cs_village"));
+
+			Click (512, 518);
+			Host.Run (2.5f);
+			Assert.False (Shown ("cs_village"));
+		}
+
+		[Fact]
 		public void APickedUpItemDroppedOnItsBaseCompletesTheQuest ()
 		{
 			EnterGame ();
