@@ -166,12 +166,13 @@ public partial class GameInitializer : MonoBehaviour {
 
 	/// <summary>
 	/// The sprite prefab: a unit quad in local x/z with a renderer and a collider, and the
-	/// BUTTON_BASE child that buttons look up.
+	/// BUTTON_BASE child that buttons look up; the dialogue editor shows and hides each child's
+	/// renderer with its sprite.
 	/// </summary>
 	private GameObject createSpritePrefab () {
 		GameObject sprite = new GameObject("Sprite", typeof(MeshFilter), typeof(MeshRenderer), typeof(BoxCollider));
 		sprite.SetActive(false);
-		new GameObject("BUTTON_BASE").transform.parent = sprite.transform;
+		new GameObject("BUTTON_BASE", typeof(MeshRenderer)).transform.parent = sprite.transform;
 		return sprite;
 	}
 

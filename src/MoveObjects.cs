@@ -3062,14 +3062,14 @@ public class MoveObjects : MonoBehaviour {
 			}
 		}
 		// An event left with no responses is dropped from the config. response_list is reloaded or
-		// nulled to match.
+		// left empty to match, so the action pages see a count of 0.
 		if(event_response_list.Count > 0) {
 			_hidden_object_config._event_reponse_list[(GameConstants.EVENT_ID)_event_id] = event_response_list;
 			response_list = getResponseListOfEvent(_hidden_object_config, _event_id, _pause_time);		
 		}
 		else  {
 			_hidden_object_config._event_reponse_list.Remove((GameConstants.EVENT_ID)_event_id);
-			response_list = null;
+			response_list = event_response_list;
 		}
 	}
 	
@@ -3106,13 +3106,13 @@ public class MoveObjects : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// For event 9 the event is removed only when the MOVIE_PAUSE list is empty. That list must
-	/// exist, or the indexer throws. Other events are removed outright.
+	/// For event 9 the event is removed only when the MOVIE_PAUSE list is empty or already gone.
+	/// Other events are removed outright.
 	/// </summary>
 	private void removeEvent(uint event_id) {
 	    if (event_id == 9)
 	    {
-	        if (_hidden_object_config._event_reponse_list[GameConstants.EVENT_ID.MOVIE_PAUSE].Count <= 0 )
+	        if (!_hidden_object_config._event_reponse_list.ContainsKey(GameConstants.EVENT_ID.MOVIE_PAUSE) || _hidden_object_config._event_reponse_list[GameConstants.EVENT_ID.MOVIE_PAUSE].Count <= 0 )
 	        {
                 _hidden_object_config._event_reponse_list.Remove((GameConstants.EVENT_ID)_event_id);	        
 	        }

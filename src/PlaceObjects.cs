@@ -586,14 +586,15 @@ public class PlaceObjects : MonoBehaviour
 			GUI.Box(new Rect(_popup_rect.width/2+5,25,_popup_rect.width/2-10,_popup_rect.height-30),"ADDED QUESTS");
 			_right_panel_scroll_value = GUI.VerticalScrollbar(new Rect(_popup_rect.width-25,30,15,_popup_rect.height-15),_right_panel_scroll_value,0f,1.0f,0);
 			uint a = 0;
-			// Removing a quest here changes quest_list during this foreach. The X button is drawn
-			// before the name button, so this is the last use of the entry in this pass.
 			foreach(KeyValuePair<uint,Quest> _quest in _quest_manager.quest_list)
 			{
 				Quest _quest_item = _quest.Value;
 				if(GUI.Button(new Rect(_popup_rect.width-60,50+a*30+(_right_panel_scroll_value-1)*30*_quest_manager.quest_list.Count,25,25),"X"))
 				{
+					// removeQuest changes the dictionary this loop walks, so the loop ends here;
+					// the rest of the list is drawn again next frame.
 					_quest_manager.removeQuest(_quest.Key);
+					break;
 				}
 				if(GUI.Button(new Rect(_popup_rect.width/2+10,50+a*30+(_right_panel_scroll_value-1)*30*_quest_manager.quest_list.Count,230,25),_quest_item.getQuestName()))
 				{
@@ -961,7 +962,9 @@ public class PlaceObjects : MonoBehaviour
 				DialogueBox _dialogue_item = _dialogue.Value;
 				if(GUI.Button(new Rect(_popup_rect.width-60,50+aa7*30+(_right_panel_scroll_value-1)*30*_dialogue_manager.dialogue_box_list.Count,25,25),"X"))
 				{
+					// removeDialogue changes the dictionary this loop walks, so the loop ends here.
 					_dialogue_manager.removeDialogue(_dialogue.Key);
+					break;
 				}
 				if(GUI.Button(new Rect(_popup_rect.width/2+5,50+aa7*30+(_right_panel_scroll_value-1)*30*_dialogue_manager.dialogue_box_list.Count,230,25),_dialogue_item._dialogue_name))
 				{

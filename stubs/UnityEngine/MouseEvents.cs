@@ -60,7 +60,7 @@ namespace UnityEngine
 			return Rect.MinMaxRect (Math.Min (a.x, c.x), Math.Min (a.y, c.y), Math.Max (a.x, c.x), Math.Max (a.y, c.y));
 		}
 
-		/// <summary>What would be shown: the level, this frame's GUI draws, then the visible sprites, nearest first.</summary>
+		/// <summary>What would be shown: the level, this frame's GUI draws, the visible sprites, nearest first, and lines.</summary>
 		public static string Describe ()
 		{
 			StringBuilder sb = new StringBuilder ();
@@ -75,6 +75,8 @@ namespace UnityEngine
 					Color c = r.sharedMaterial.color;
 					sb.AppendLine ("sprite " + r.sharedMaterial.mainTexture.name + " " + R (SpriteRect (r, cam)) + " (" + r.gameObject.name + ")" + (c.a < 0.01f ? " transparent" : ""));
 				}
+				foreach (LineRenderer l in Host.Objects.Where (g => g.activeInHierarchy).Select (g => g.GetComponent<LineRenderer> ()).Where (l => l != null && l.enabled && l._positions.Length > 0))
+					sb.AppendLine ("line " + string.Join (" ", l._positions.Select (p => cam.WorldToScreenPoint (p)).Select (p => string.Format (CultureInfo.InvariantCulture, "({0:0},{1:0})", p.x, p.y))));
 			}
 			foreach (GUITexture t in Host.Objects.Where (g => g.activeInHierarchy).Select (g => g.guiTexture).Where (t => t != null && t.enabled && t.texture != null))
 				sb.AppendLine ("guitexture " + t.texture.name + " " + R (t.ScreenRect ()));

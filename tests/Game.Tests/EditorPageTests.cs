@@ -1,58 +1,210 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
+	/// <summary>The editor's popup pages: events, quests, dialogues, the animation editor and the hint editor.</summary>
 	public class EditorPageTests : GameTest
 	{
-		readonly ITestOutputHelper _out;
-		public EditorPageTests (ITestOutputHelper o) { _out = o; }
+		static string SavedScene (string name) { return File.ReadAllText (FileIO.getXMLFilesFolderPath () + "/XML Files/" + name + ".xml"); }
 
-		void Dump () { foreach (GUI.Draw d in GUI.Draws) _out.WriteLine (d.ToString ()); _out.WriteLine ("--"); }
-
-		/// <summary>Clicks a GUI control drawn this frame by its text.</summary>
-		void ClickGui (string text)
+		/// <summary>A page's button; the page it leads to is drawn on the next frame.</summary>
+		static void Pick (string text)
 		{
-			GUI.Draw d = GUI.Draws.Last (g => g.text == text);
-			Click (d.rect.center.x, Screen.height - d.rect.center.y);
+			ClickGui ("Button", text);
+			Host.Frame ();
+		}
+
+		static bool Drawn (string kind, string text) { return GUI.Draws.Any (d => d.kind == kind && d.text == text); }
+
+		/// <summary>The scene name field (10,50 in GUI coordinates) given a name, then "Save".</summary>
+		static void SaveAs (string name)
+		{
+			Click (60, Screen.height - 62);
+			Input.inputString = name;
+			Host.Frame ();
+			ClickGui ("Button", "Save");
+		}
+
+		/// <summary>"Add Button", then a right click on the selected button: its event popup opens.</summary>
+		static void ButtonEvents ()
+		{
+			ClickGui ("Button", "Add Button");
+			Input.Press (KeyCode.Mouse1);
+			Host.Frame ();
+			Input.Release (KeyCode.Mouse1);
 			Host.Frame ();
 		}
 
 		[Fact]
-		public void Scratch ()
+		public void ARightClickOnAButtonWiresItsClickToLoadAScene ()
 		{
-			Host.Levels = new List<string> { "Level Editor", "Hint Editor", "Sound Editor" };
-			Host.LevelLoader = l => new GameObject ("GameInitializer").AddComponent<GameInitializer> ();
-			Host.LoadLevelNow ("Hint Editor");
+			BootEditor ("Level Editor");
+			ButtonEvents ();
+			Pick ("CLICK");
+			Pick ("LOAD_SCENE");
+			Pick ("village");
+			SaveAs ("wired");
+
+			Assert.Matches ("<event type = \"CLICK\" >\\s*<response id = \"LOAD_SCENE\" action = \"village\" />", SavedScene ("wired"));
+		}
+
+		[Fact]
+		public void RemovingTheLastResponseGoesBackToTheEventList ()
+		{
+			BootEditor ("Level Editor");
+			ButtonEvents ();
+			Pick ("CLICK");
+			Pick ("LOAD_SCENE");
+			Pick ("village");
+			Pick ("X");
+
+			Assert.True (Drawn ("Box", "EVENTS"));
+			Assert.Empty (GameObject.Find ("GameGlobals").GetComponent<SpriteManager> ().getSpriteList ().Values.Single ().GetComponent<Button> ().config._event_reponse_list);
+		}
+
+		[Fact]
+		public void MiniGamesEventsWiresAMiniGamesStartToAHint ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Load Saved\nScene");
+			ClickGui ("Button", "jungle.xml");
 			Host.Frame ();
+			Pick ("Mini Games Events");
+			Pick ("Bugs");
+			Pick ("MINI_GAME_START");
+			Pick ("SHOW_HINT");
+			Pick ("7->Search the storeroom.");
+			ClickGui ("Button", "Save");
+
+			string bugs = SavedScene ("jungle").Split (new[] { "</miniGame>" }, System.StringSplitOptions.None).First (m => m.Contains ("n = \"Bugs\""));
+			Assert.Matches ("<event type = \"MINI_GAME_START\" >\\s*<response id = \"SHOW_HINT\" action = \"7\" />", bugs);
+		}
+
+		[Fact]
+		public void AQuestGetsItsItemRewardBaseAndEventAndARemovedQuestLeavesTheList ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Button");
+			Pick ("Quests");
+			Pick ("Add Quest");
+			Pick ("COMPLETE_OBJECT");
+			Pick ("Add Quest");
+			Pick ("HO");
+			Pick ("X");
+			Pick ("COMPLETE_OBJECT_1");
+			Pick ("QUEST_ITEMS");
+			Pick ("storeroom.xml");
+			Pick ("key.png-13");
+			Pick ("<--");
+			Pick ("<--");
+			Pick ("QUEST_COMPLETE_REWARD");
+			Pick ("Button-1");
+			Pick ("<--");
+			Pick ("COMPLETE_OBJECT_BASE");
+			Pick ("Button-1");
+			Pick ("<--");
+			Pick ("QUEST_EVENTS");
+			Pick ("QUEST_COMPLETE");
+			Pick ("LOAD_SCENE");
+			Pick ("village");
+			SaveAs ("quested");
+
+			string xml = SavedScene ("quested");
+			Assert.DoesNotContain ("type = \"HO\"", xml);
+			Assert.Matches ("<quest id = \"1\" type = \"COMPLETE_OBJECT\" state = \"CLOSED\" next_quest = \"0\">\\s*<quest_item id = \"10\"/>\\s*<completeObjectBase id = \"1\"/>\\s*<rewards>\\s*<reward_item id = \"1\"/>", xml);
+			Assert.Matches ("<questEvent type = \"QUEST_COMPLETE\" >\\s*<response id = \"LOAD_SCENE\" action = \"village\" />", xml);
+		}
+
+		[Fact]
+		public void ADialogueIsAddedEditedWithASpriteAndDone ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Button");
+			GameObject button = GameObject.Find ("Button");
+			ClickGui ("Button", "Add Sprites");
+			ClickGui ("Button", "props.png");
+			Host.Run (0.1f);
+			ClickGui ("Button", "Add Sprites");
+			Pick ("Dialogues");
+			Pick ("Add Dialogue");
+			Pick ("Add Dialogue");
+			Pick ("X");
+			Pick ("dialogue 1");
+			ClickGui ("Label", "<key.png>");
+			Assert.False (button.renderer.enabled);
+
+			Pick ("Done Editing Dialogue Box\ndialogue 1");
+			Assert.True (button.renderer.enabled);
+			SaveAs ("talk");
+			Assert.Matches ("<dialogues>\\s*<dialogue id = \"1\">\\s*<sceneObjects>\\s*<object id = \"2\" n = \"key.png\"[^>]*/>\\s*</sceneObjects>", SavedScene ("talk"));
+		}
+
+		[Fact]
+		public void FramesAddedToASpritesPathArePlayedByTestAnim ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Sprites");
+			ClickGui ("Button", "props.png");
+			Host.Run (0.1f);
+			ClickGui ("Label", "<key.png>");
 			Host.Frame ();
-			Dump ();
-			ClickGui ("storeroom");
-			Dump ();
-			ClickGui ("COMPLETE_OBJECT_1");
-			Dump ();
-			ClickGui ("ACTIVATED");
-			Dump ();
-			ClickGui ("NORMAL_HINT");
-			Dump ();
-			ClickGui ("5-->Somewhere outside, a bell rings.");
-			Dump ();
-			ClickGui ("<--"); ClickGui ("<--"); ClickGui ("PROGRESS"); Dump ();
-			ClickGui ("key.png - 10"); Dump ();
-			ClickGui ("SPECIFIC_HINT"); Dump ();
-			ClickGui ("2-->It is locked tight."); Dump ();
-			ClickGui ("<--"); Dump (); ClickGui ("<--"); Dump (); ClickGui ("<--"); Dump (); ClickGui ("<--"); Dump ();
-			ClickGui ("HO_2"); Dump ();
-			ClickGui ("Set Next Quest"); Dump ();
-			ClickGui ("storeroom"); Dump ();
-			ClickGui ("COMPLETE_OBJECT 1"); Dump ();
-			_out.WriteLine (File.ReadAllText (FileIO.getXMLFilesFolderPath () + "/XML Files/storeroom.xml"));
-			ClickGui ("<--"); Dump (); ClickGui ("<--"); Dump (); ClickGui ("<--"); Dump ();
-			ClickGui ("Level\nEditor "); Host.Frame (); _out.WriteLine (Application.loadedLevelName);
+			GameObject key = GameObject.Find ("key.png");
+			Pick ("Animation Editor ");
+			Pick ("Add Frame");
+			Input.Press (KeyCode.D);
+			Host.Run (1f);
+			Input.Release (KeyCode.D);
+			Host.Frame ();
+			Assert.Matches ("line \\(512,384\\) \\(5[2-9]\\d,384\\)\n", ScreenText.Describe ());
+
+			Pick ("Test Anim");
+			Assert.True (key.transform.position.x > 512f);
+			Host.Run (0.2f);
+			Assert.Equal (512f, key.transform.position.x);
+			Assert.DoesNotContain ("line", ScreenText.Describe ());
+		}
+
+		[Fact]
+		public void TheHintEditorSavesPickedHintsAndTheNextQuestThenGoesBack ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Hint\nEditor ");
+			Host.Frame ();
+			Pick ("storeroom");
+			Pick ("COMPLETE_OBJECT_1");
+			Pick ("PROGRESS");
+			Pick ("key.png - 10");
+			Pick ("SPECIFIC_HINT");
+			Pick ("2-->It is locked tight.");
+			Assert.Matches ("<quest_item id=\"10\" [^>]*SPECIFIC_HINT=\"2\" />", SavedScene ("storeroom"));
+
+			for (int i = 0; i < 4; i++) Pick ("<--");
+			Pick ("HO_2");
+			Pick ("Set Next Quest");
+			Pick ("storeroom");
+			Assert.False (Drawn ("Button", "HO 2"));
+			Pick ("COMPLETE_OBJECT 1");
+			Assert.Matches ("<quest id=\"2\" type=\"HO\" state=\"CLOSED\" next_quest=\"1\">", SavedScene ("storeroom"));
+
+			for (int i = 0; i < 3; i++) Pick ("<--");
+			Pick ("Level\nEditor ");
+			Assert.Equal ("Level Editor", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void QuestsStayClosedWhileTheSpriteSheetMenuIsOpen ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Sprites");
+			Pick ("Quests");
+			Assert.False (Drawn ("Window", "Quests"));
+
+			ClickGui ("Button", "Add Sprites");
+			Pick ("Quests");
+			Assert.True (Drawn ("Window", "Quests"));
 		}
 	}
 }
