@@ -66,7 +66,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MiniGamesEventsWiresAMiniGamesStartToAHint ()
+		public void MiniGamesEventsWiresAMiniGamesStartToABackgroundSound ()
 		{
 			BootEditor ("Level Editor");
 			ClickGui ("Button", "Load Saved\nScene");
@@ -75,12 +75,12 @@ namespace Game.Tests
 			Pick ("Mini Games Events");
 			Pick ("Bugs");
 			Pick ("MINI_GAME_START");
-			Pick ("SHOW_HINT");
-			Pick ("7->Search the storeroom.");
+			Pick ("CHNGE_BG_SOUND");
+			Pick ("bg_village");
 			ClickGui ("Button", "Save");
 
 			string bugs = SavedScene ("jungle").Split (new[] { "</miniGame>" }, System.StringSplitOptions.None).First (m => m.Contains ("n = \"Bugs\""));
-			Assert.Matches ("<event type = \"MINI_GAME_START\" >\\s*<response id = \"SHOW_HINT\" action = \"7\" />", bugs);
+			Assert.Matches ("<event type = \"MINI_GAME_START\" >\\s*<response id = \"CHNGE_BG_SOUND\" action = \"bg_village\" />", bugs);
 		}
 
 		[Fact]
