@@ -38,6 +38,9 @@ public partial class GameInitializer : MonoBehaviour {
 		case "SORT":
 			createGame();
 			break;
+		case "Leaves":
+			createLeaves();
+			break;
 		}
 	}
 
@@ -104,6 +107,8 @@ public partial class GameInitializer : MonoBehaviour {
 
 		GameObject game_globals = new GameObject("GameGlobals");
 		game_globals.SetActive(false);
+		// SoundManager resumes the music through it after a mini-game, so it goes along with GameGlobals.
+		bg_sound_player.transform.parent = game_globals.transform;
 		ResolutionManager resolution_manager = game_globals.AddComponent<ResolutionManager>();
 		resolution_manager._hit_blocker_objects = new GameObject[] { separator, pause_blocker, hud_blocker };
 		resolution_manager._gui_texture_objects = new GameObject[0];

@@ -11,7 +11,15 @@ public class LeavesGUI : LeavesGemMovement
 	
 	public GameObject _minigame_end_animation_prefab;
 	
-	void  Start (){}
+	/// <summary>
+	/// The score, the game-over flag and the last gem's number are statics, so each visit starts them
+	/// afresh.
+	/// </summary>
+	void  Start (){
+		score = 0;
+		GameOver = false;
+		GemNumber = null;
+	}
 
 	void  Update (){
 		

@@ -70,6 +70,21 @@ namespace Game.Tests
 			Host.Run (2.5f);
 		}
 
+		/// <summary>A new game to a mini-game: the door to the village, through the signpost to the jungle if asked,
+		/// then the stand's click; returns once MiniGameManager has started the level's game.</summary>
+		protected void EnterMiniGame (float stand_x, float stand_y, bool via_jungle)
+		{
+			EnterGame ();
+			Click (512, 438);
+			Host.Run (3f);
+			if (via_jungle) {
+				Click (400, 318);
+				Host.Run (3f);
+			}
+			Click (stand_x, stand_y);
+			Host.Run (2f);
+		}
+
 		protected static void Click (float x, float y)
 		{
 			Input.mousePosition = new Vector3 (x, y, 0f);
