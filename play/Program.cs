@@ -2,7 +2,7 @@
 // level's GameInitializer when the level loads, and reads commands from standard input, one a line:
 //   click X Y | down X Y | up X Y | move X Y | drag X1 Y1 X2 Y2 | key NAME | type TEXT | wait SECONDS
 //   flash METHOD ARG... | screen | quit
-// Coordinates are Input.mousePosition's (origin bottom left).
+// Coordinates are Input.mousePosition's (origin bottom left). The argument "debug" makes a debug build (Debug.isDebugBuild).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -61,6 +61,7 @@ static class Program
 	{
 		bool editor = args.Contains ("editor");
 		Debug.Echo = args.Contains ("--log");
+		Debug.isDebugBuild = args.Contains ("debug");
 		Application.dataPath = FindAssets ();
 		Host.Reset ();
 		Host.Levels = editor ? new List<string> { "Level Editor", "Hint Editor", "Sound Editor" } : GameLevels ();

@@ -148,6 +148,11 @@ public partial class GameInitializer : MonoBehaviour {
 		game_globals.AddComponent<Tutorial>();
 		game_globals.AddComponent<ProfileManager>();
 		game_globals.SetActive(true);
+
+		// The debug build's list that loads any mini-game; it keeps itself across loads.
+		if (Debug.isDebugBuild && GameObject.Find("MiniGames") == null) {
+			new GameObject("MiniGames").AddComponent<MiniGames>();
+		}
 	}
 
 	/// <summary>

@@ -96,8 +96,8 @@ public class LeafManager : MonoBehaviour
 			}
 			
 			// The gem is collected only when every other hit is a see-through leaf pixel, meaning
-			// no opaque leaf covers it.
-			if(EmptyCounter == (leafHits.Length-1) && moveGem)
+			// no opaque leaf covers it, and, as for a leaf or a gem clicked directly, not while the hint shows.
+			if(EmptyCounter == (leafHits.Length-1) && moveGem && !GameObject.Find("mini game hint").GetComponent<MeshRenderer>().enabled)
 			{
 				gemCollected = leafHits[GemIndex].transform.gameObject.GetComponent<LeavesGemMovement>();
 			

@@ -100,6 +100,8 @@ namespace UnityEngine
 	{
 		/// <summary>Written to standard error when set (the host sets it with --log).</summary>
 		public static bool Echo;
+		/// <summary>Set by the host (the start program's "debug" argument).</summary>
+		public static bool isDebugBuild;
 		public static readonly List<string> Lines = new List<string> ();
 
 		public static void Log (object message)

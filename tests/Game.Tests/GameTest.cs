@@ -36,6 +36,7 @@ namespace Game.Tests
 			Soomla.StoreInventory.PurchaseRequests.Clear ();
 			GoogleMobileAds.Api.BannerView.Views.Clear ();
 			Screen.fullScreen = true;
+			Debug.isDebugBuild = false;
 		}
 
 		/// <summary>Starts the game build at a level, as the start program does.</summary>
