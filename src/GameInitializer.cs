@@ -41,6 +41,9 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Leaves":
 			createLeaves();
 			break;
+		case "Level Editor":
+			createLevelEditor();
+			break;
 		}
 	}
 
