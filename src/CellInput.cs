@@ -1,8 +1,22 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class CellInput : MonoBehaviour 
 {
 	public GameObject [] SurroundingCells;
+	/// <summary>
+	/// The cube prefab (with cubeAnimation) sent to the big gem from each cell of a line.
+	/// </summary>
+	public GameObject cube;
+	/// <summary>
+	/// The materials a cell of a line may take anew, as CellManager's.
+	/// </summary>
+	public Material [] cellMaterials;
+
+	/// <summary>
+	/// The cell clicked first, waiting for a click on one of its neighbours.
+	/// </summary>
+	private static CellInput _selected_cell;
 
 	private string temp = string.Empty;
 	private string MainStr = string.Empty;
@@ -112,8 +126,67 @@ public class CellInput : MonoBehaviour
 	{
 	}
 	
+	/// <summary>
+	/// A click on a neighbour of the cell clicked before swaps their materials and clears the
+	/// lines they make; a click on any other cell picks that cell instead.
+	/// </summary>
 	void OnMouseDown()
 	{
+		if(_selected_cell != null && System.Array.IndexOf(_selected_cell.SurroundingCells, gameObject) >= 0)
+		{
+			Material selected_material = _selected_cell.renderer.sharedMaterial;
+			_selected_cell.renderer.material = renderer.sharedMaterial;
+			renderer.material = selected_material;
+			_selected_cell.clearLines();
+			clearLines();
+			_selected_cell = null;
+		}
+		else
+		{
+			_selected_cell = this;
+		}
 	}
-	
+
+	/// <summary>
+	/// Each cell of a line of three or more of this cell's material through it, across (slots 0
+	/// and 2) or down (slots 1 and 3), sends a cube of that material to the big gem and takes a
+	/// new material.
+	/// </summary>
+	private void clearLines()
+	{
+		List<GameObject> matched = new List<GameObject>();
+		foreach(List<GameObject> line in new List<GameObject>[] { lineThrough(0, 2), lineThrough(1, 3) })
+		{
+			if(line.Count >= 3)
+			{
+				matched.AddRange(line);
+			}
+		}
+		foreach(GameObject cell in new HashSet<GameObject>(matched))
+		{
+			GameObject cube_object = (GameObject)Instantiate(cube, cell.transform.position, cell.transform.rotation);
+			cube_object.renderer.material = cell.renderer.sharedMaterial;
+			cell.renderer.material = cellMaterials[Random.Range(0, cellMaterials.Length)];
+		}
+	}
+
+	/// <summary>
+	/// This cell and the cells of its material that follow it without a gap through the two
+	/// given neighbour slots.
+	/// </summary>
+	private List<GameObject> lineThrough(int slot, int opposite_slot)
+	{
+		List<GameObject> line = new List<GameObject>();
+		line.Add(gameObject);
+		foreach(int direction in new int[] { slot, opposite_slot })
+		{
+			GameObject next = SurroundingCells[direction];
+			while(next != null && next.renderer.sharedMaterial == renderer.sharedMaterial)
+			{
+				line.Add(next);
+				next = next.GetComponent<CellInput>().SurroundingCells[direction];
+			}
+		}
+		return line;
+	}
 }

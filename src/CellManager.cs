@@ -34,9 +34,8 @@ public class CellManager : MonoBehaviour
 				// Randomly picks one of the cell materials for this cell.
 				cell[j,i] = Random.Range(0,cellMaterials.Length);
 				
-				// Rerolls while this cell matches the two cells to its left (checked only from
-				// column 4 on).
-				while((i > 3) && (cell[j,i] == cell[j,i-2] && cell[j,i] == cell[j,i-1]) || (i > 7) && (cell[j,i] == cell[j-8,i-8]))
+				// Rerolls while this cell matches the two cells to its left or the two above it.
+				while((i > 1) && (cell[j,i] == cell[j,i-2] && cell[j,i] == cell[j,i-1]) || (j > 1) && (cell[j,i] == cell[j-2,i] && cell[j,i] == cell[j-1,i]))
 				{
 					cell[j,i] = Random.Range(0,cellMaterials.Length);
 				}

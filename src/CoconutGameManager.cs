@@ -2,10 +2,12 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Coconut mini-game state, on "Revolving_stone_position detect". A coconut broken while the stone
-/// rests at one of the snapAngle yaws fills waterLevels[previousT]; DragCoconut then parents that
-/// level to "Revolving_stone" (a filled level is one with a parent) and calls CheckEndGame. The game
-/// is won when every level is filled.
+/// Coconut mini-game state, on "Revolving_stone_position detect", the parent of "Revolving_stone".
+/// A press on the coconut icon takes a coconut out for DragCoconut to carry. A coconut broken while
+/// the stone rests at one of the snapAngle yaws fills waterLevels[previousT]; DragCoconut then
+/// parents that level to "Revolving_stone" (a filled level is one with a parent) and calls
+/// CheckEndGame, which turns the stone on to the next empty level. The game is won when every
+/// level is filled.
 /// </summary>
 public class CoconutGameManager : MonoBehaviour
 {
@@ -16,12 +18,63 @@ public class CoconutGameManager : MonoBehaviour
 	/// True while the stone turns; DragCoconut refuses a pickup meanwhile.
 	/// </summary>
 	public bool rotating;
+	/// <summary>
+	/// Degrees per second by which the stone turns.
+	/// </summary>
+	public float _turn_speed = 90f;
 
 	private bool _is_game_over;
+	private float _yaw;
+	private float _target_yaw;
+
+	void Start()
+	{
+		_yaw = transform.localEulerAngles.y;
+	}
+
+	void Update()
+	{
+		if (rotating)
+		{
+			_yaw = Mathf.Min(_yaw + _turn_speed * Time.deltaTime, _target_yaw);
+			transform.localEulerAngles = new Vector3(0f, _yaw, 0f);
+			rotating = _yaw < _target_yaw;
+		}
+		else if (Input.GetMouseButtonDown(0) && !_is_game_over)
+		{
+			takeCoconut();
+		}
+	}
+
+	/// <summary>
+	/// A press on the coconut icon ("Coconut_fake_icon") while the hint is closed takes a coconut
+	/// out: the icon and its count ("x5") hide, the count goes one down, and "Coconut" shows under
+	/// the mouse for DragCoconut to pick up.
+	/// </summary>
+	private void takeCoconut()
+	{
+		RaycastHit hit;
+		if (!Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) || hit.collider.gameObject.name != "Coconut_fake_icon")
+		{
+			return;
+		}
+		if (GameObject.Find("?").GetComponent<MiniGameHint>().activeB)
+		{
+			return;
+		}
+		hit.collider.gameObject.renderer.enabled = false;
+		hit.collider.enabled = false;
+		GameObject count_icon = GameObject.Find("x5");
+		count_icon.renderer.enabled = false;
+		count_icon.GetComponent<CoconutInventoryIcon>().appripiateTexture--;
+		GameObject coconut = GameObject.Find("Coconut");
+		coconut.renderer.enabled = true;
+		coconut.collider.enabled = true;
+	}
 
 	/// <summary>
 	/// Ends the game once every level is filled; otherwise previousT moves to the first level still
-	/// empty.
+	/// empty and the stone turns on to that level's snap angle.
 	/// </summary>
 	public void CheckEndGame()
 	{
@@ -30,6 +83,8 @@ public class CoconutGameManager : MonoBehaviour
 			if (waterLevels[i].transform.parent == null)
 			{
 				previousT = i;
+				_target_yaw = snapAngle[i];
+				rotating = true;
 				return;
 			}
 		}

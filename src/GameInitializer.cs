@@ -38,6 +38,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "SORT":
 			createGame();
 			break;
+		case "Match3":
+			createMatch3();
+			break;
+		case "Coconut":
+			createCoconut();
+			break;
 		}
 	}
 

@@ -144,7 +144,7 @@ namespace UnityEngine
 			return Host.Objects.Where (g => g.activeInHierarchy).SelectMany (g => g.LiveComponents ().OfType<Collider> ()).Where (c => c.enabled).ToList ();
 		}
 
-		/// <summary>The point where the ray enters the box, or null.</summary>
+		/// <summary>The point where the ray enters the box, or null; as in Unity, a box that holds the ray's origin is not hit.</summary>
 		static float? Enter (Ray ray, Bounds b)
 		{
 			float tmin = float.MinValue, tmax = float.MaxValue;
@@ -158,8 +158,8 @@ namespace UnityEngine
 				tmin = Math.Max (tmin, Math.Min (t1, t2));
 				tmax = Math.Min (tmax, Math.Max (t1, t2));
 			}
-			if (tmax < Math.Max (tmin, 0f)) return null;
-			return Math.Max (tmin, 0f);
+			if (tmin < 0f || tmax < tmin) return null;
+			return tmin;
 		}
 
 		static RaycastHit Hit (Ray ray, Collider c, float t)

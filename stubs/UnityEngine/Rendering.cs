@@ -167,12 +167,13 @@ namespace UnityEngine
 
 		public bool Play () { return Play (clip != null ? clip.name : "default"); }
 
+		/// <summary>Stops the other clips; a clip that is already playing goes on without a rewind.</summary>
 		public bool Play (string animation)
 		{
 			AnimationState s = this[animation];
-			foreach (AnimationState other in _states.Values) other.enabled = false;
+			foreach (AnimationState other in _states.Values) if (other != s) other.enabled = false;
+			if (!s.enabled) s.time = 0f;
 			s.enabled = true;
-			s.time = 0f;
 			Host.Animations.Add (this);
 			return true;
 		}

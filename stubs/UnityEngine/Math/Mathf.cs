@@ -24,6 +24,10 @@ namespace UnityEngine
 			return a < b ? a : b;
 		}
 
+		public static float Min(float a, float b) {
+			return a < b ? a : b;
+		}
+
 		public static float Sin(float f) {
 			return (float)Math.Sin(f);
 		}
