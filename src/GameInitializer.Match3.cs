@@ -7,7 +7,9 @@ public partial class GameInitializer {
 	/// "big_gem" itself, which wins at _points_to_win.
 	/// </summary>
 	private void createMatch3 () {
-		createMiniGameCamera(new Vector3(0f, 533f, -500f), Quaternion.identity, 384f);
+		createMiniGameCommon();
+		// bigGem shows the end animation at (0, 533), the middle of the screen.
+		Camera.main.transform.position = new Vector3(0f, 533f, -1000f);
 
 		Material[] cell_materials = new Material[5];
 		string[] gem_names = { "gem_red", "gem_green", "gem_blue", "gem_yellow", "gem_purple" };
@@ -55,7 +57,15 @@ public partial class GameInitializer {
 	/// draggable "Coconut" with the planes its drag looks at ("drag" above, "MyHitArea" below).
 	/// </summary>
 	private void createCoconut () {
-		GameObject camera = createMiniGameCamera(new Vector3(0f, 2f, 0.3f), Quaternion.Euler(90f, 0f, 0f), 0.5f);
+		createMiniGameCommon();
+		// DragCoconut works in hundredths of a unit: the camera looks down on them, 768 pixels a
+		// unit, and its scale brings the common UI (its children) to the same size on screen.
+		GameObject camera = Camera.main.gameObject;
+		camera.transform.position = new Vector3(0f, 2f, 0.3f);
+		camera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+		camera.transform.localScale = Vector3.one / 768f;
+		camera.GetComponent<Camera>().orthographicSize = 0.5f;
+		camera.GetComponent<Camera>().nearClipPlane = 0.01f;
 		camera.AddComponent<AudioSource>();
 		CoconutAudioManager audio_manager = camera.AddComponent<CoconutAudioManager>();
 		audio_manager.breakCoconutSound = (AudioClip)Resources.Load("Inspector/Coconut/break_coconut", typeof(AudioClip));
@@ -110,18 +120,6 @@ public partial class GameInitializer {
 		coconut_to_drag.AddComponent<Rigidbody>();
 		coconut_to_drag.AddComponent<Drag>();
 		coconut_to_drag.AddComponent<DragCoconut>();
-	}
-
-	/// <summary>
-	/// Camera.main of a mini-game level, orthographic with the given half height.
-	/// </summary>
-	private GameObject createMiniGameCamera (Vector3 position, Quaternion rotation, float orthographic_size) {
-		GameObject camera = new GameObject("Main Camera", typeof(Camera));
-		camera.tag = "MainCamera";
-		camera.transform.position = position;
-		camera.transform.rotation = rotation;
-		camera.GetComponent<Camera>().orthographicSize = orthographic_size;
-		return camera;
 	}
 
 	/// <summary>
