@@ -48,8 +48,8 @@ public class CoconutGameManager : MonoBehaviour
 
 	/// <summary>
 	/// A press on the coconut icon ("Coconut_fake_icon") while the hint is closed takes a coconut
-	/// out: the icon and its count ("x5") hide, the count goes one down, and "Coconut" shows under
-	/// the mouse for DragCoconut to pick up.
+	/// out: the icon and its count ("x5") hide, the count goes one down, and "Coconut" shows in
+	/// the icon's place for DragCoconut to pick up.
 	/// </summary>
 	private void takeCoconut()
 	{
