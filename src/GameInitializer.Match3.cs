@@ -2,9 +2,9 @@ using UnityEngine;
 
 public partial class GameInitializer {
 	/// <summary>
-	/// The Match3 level: a camera on the board, the grid's CellManager with the cell prefab (each
-	/// cell a quad with CellInput), the cube prefab that flies matched cells to "big_gem", and
-	/// "big_gem" itself, which wins at _points_to_win.
+	/// The Match3 level: the common objects with the camera moved onto the board, the grid's
+	/// CellManager with the cell prefab (each cell a quad with CellInput), the cube prefab that flies
+	/// matched cells to "big_gem", and "big_gem" itself, which wins at _points_to_win.
 	/// </summary>
 	private void createMatch3 () {
 		createMiniGameCommon();
@@ -14,7 +14,7 @@ public partial class GameInitializer {
 		Material[] cell_materials = new Material[5];
 		string[] gem_names = { "gem_red", "gem_green", "gem_blue", "gem_yellow", "gem_purple" };
 		for (int i = 0; i < gem_names.Length; i++) {
-			cell_materials[i] = createMaterial("Inspector/Match3/" + gem_names[i]);
+			cell_materials[i] = createTextureMaterial("Inspector/Match3/" + gem_names[i]);
 		}
 
 		GameObject trail = new GameObject("trail");
@@ -42,11 +42,7 @@ public partial class GameInitializer {
 		manager.cellMaterials = cell_materials;
 
 		// cubeAnimation pins its cubes at z -150 and they arrive only at that depth.
-		GameObject big_gem = new GameObject("big_gem", typeof(MeshRenderer));
-		big_gem.transform.position = new Vector3(-400f, 533f, -150f);
-		big_gem.transform.rotation = Quaternion.Euler(90f, -180f, 0f);
-		big_gem.transform.localScale = new Vector3(150f, 1f, 150f);
-		big_gem.renderer.material = createMaterial("Inspector/Match3/big_gem");
+		GameObject big_gem = createMiniGameSprite("big_gem", "Match3/big_gem", new Vector3(-400f, 533f, -150f), 150f, 150f, null, false);
 		big_gem.AddComponent<bigGem>()._points_to_win = 9;
 	}
 
@@ -73,7 +69,7 @@ public partial class GameInitializer {
 
 		GameObject stone_detect = new GameObject("Revolving_stone_position detect");
 		stone_detect.transform.position = new Vector3(-0.08f, 0f, 0.3f);
-		GameObject stone = createQuad("Revolving_stone", new Vector3(-0.08f, 0f, 0.3f), new Vector3(0.3f, 1f, 0.3f), "Inspector/Coconut/revolving_stone");
+		GameObject stone = createCoconutQuad("Revolving_stone", new Vector3(-0.08f, 0f, 0.3f), new Vector3(0.3f, 1f, 0.3f), "Inspector/Coconut/revolving_stone");
 		stone.transform.parent = stone_detect.transform;
 		CoconutGameManager manager = stone_detect.AddComponent<CoconutGameManager>();
 		manager.waterLevels = new GameObject[5];
@@ -90,8 +86,8 @@ public partial class GameInitializer {
 		coconut.transform.position = new Vector3(-0.08f, 0.12f, 0.06f);
 		coconut.animation.clip = new AnimationClip { name = "Take 001" };
 		coconut.animation["Take 001"].length = 2.5f;
-		createQuad("coconut_half_1", new Vector3(-0.1f, 0.12f, 0.06f), new Vector3(0.04f, 1f, 0.04f), "Inspector/Coconut/coconut_half").transform.parent = coconut.transform;
-		createQuad("coconut_half_2", new Vector3(-0.06f, 0.12f, 0.06f), new Vector3(0.04f, 1f, 0.04f), "Inspector/Coconut/coconut_half").transform.parent = coconut.transform;
+		createCoconutQuad("coconut_half_1", new Vector3(-0.1f, 0.12f, 0.06f), new Vector3(0.04f, 1f, 0.04f), "Inspector/Coconut/coconut_half").transform.parent = coconut.transform;
+		createCoconutQuad("coconut_half_2", new Vector3(-0.06f, 0.12f, 0.06f), new Vector3(0.04f, 1f, 0.04f), "Inspector/Coconut/coconut_half").transform.parent = coconut.transform;
 
 		// A coconut breaks when it is let go within 0.06 of this box at its own height.
 		GameObject target = new GameObject("coconut_target", typeof(BoxCollider));
@@ -105,8 +101,8 @@ public partial class GameInitializer {
 		hit_area.transform.position = new Vector3(0f, -0.02f, 0.3f);
 		hit_area.transform.localScale = new Vector3(2f, 0.02f, 2f);
 
-		createQuad("Coconut_fake_icon", new Vector3(0.1f, 0.1f, 0.6f), new Vector3(0.08f, 0.08f, 0.08f), "Inspector/Coconut/coconut_icon").AddComponent<BoxCollider>();
-		GameObject count_icon = createQuad("x5", new Vector3(0.2f, 0.1f, 0.6f), new Vector3(0.06f, 0.06f, 0.06f), "Inspector/Coconut/x5");
+		createCoconutQuad("Coconut_fake_icon", new Vector3(0.1f, 0.1f, 0.6f), new Vector3(0.08f, 0.08f, 0.08f), "Inspector/Coconut/coconut_icon").AddComponent<BoxCollider>();
+		GameObject count_icon = createCoconutQuad("x5", new Vector3(0.2f, 0.1f, 0.6f), new Vector3(0.06f, 0.06f, 0.06f), "Inspector/Coconut/x5");
 		CoconutInventoryIcon inventory_icon = count_icon.AddComponent<CoconutInventoryIcon>();
 		inventory_icon.textures = new Texture[5];
 		for (int i = 0; i < inventory_icon.textures.Length; i++) {
@@ -115,7 +111,7 @@ public partial class GameInitializer {
 		inventory_icon.appripiateTexture = 4;
 
 		// Comes after the manager, so a press on the icon shows it before its own Update looks.
-		GameObject coconut_to_drag = createQuad("Coconut", new Vector3(0.1f, 0.1f, 0.6f), new Vector3(0.06f, 0.06f, 0.06f), "Inspector/Coconut/coconut");
+		GameObject coconut_to_drag = createCoconutQuad("Coconut", new Vector3(0.1f, 0.1f, 0.6f), new Vector3(0.06f, 0.06f, 0.06f), "Inspector/Coconut/coconut");
 		coconut_to_drag.AddComponent<BoxCollider>();
 		coconut_to_drag.AddComponent<Rigidbody>();
 		coconut_to_drag.AddComponent<Drag>();
@@ -125,7 +121,7 @@ public partial class GameInitializer {
 	/// <summary>
 	/// A material showing the texture at the given Resources path, named as the texture.
 	/// </summary>
-	private static Material createMaterial (string texture_path) {
+	private static Material createTextureMaterial (string texture_path) {
 		Texture2D texture = (Texture2D)Resources.Load(texture_path, typeof(Texture2D));
 		Material material = new Material(Shader.Find("Diffuse"));
 		material.name = texture.name;
@@ -136,11 +132,11 @@ public partial class GameInitializer {
 	/// <summary>
 	/// A unit quad in local x/z with a renderer showing the given texture.
 	/// </summary>
-	private static GameObject createQuad (string name, Vector3 position, Vector3 scale, string texture_path) {
+	private static GameObject createCoconutQuad (string name, Vector3 position, Vector3 scale, string texture_path) {
 		GameObject quad = new GameObject(name, typeof(MeshRenderer));
 		quad.transform.position = position;
 		quad.transform.localScale = scale;
-		quad.renderer.material = createMaterial(texture_path);
+		quad.renderer.material = createTextureMaterial(texture_path);
 		return quad;
 	}
 }
