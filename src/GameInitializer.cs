@@ -44,6 +44,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Level Editor":
 			createLevelEditor();
 			break;
+		case "Match3":
+			createMatch3();
+			break;
+		case "Coconut":
+			createCoconut();
+			break;
 		}
 	}
 
