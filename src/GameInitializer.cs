@@ -38,6 +38,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "SORT":
 			createGame();
 			break;
+		case "Bugs":
+			createBugs();
+			break;
+		case "Collect Medal":
+			createCollectMedal();
+			break;
 		}
 	}
 

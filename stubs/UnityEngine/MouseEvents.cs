@@ -52,10 +52,12 @@ namespace UnityEngine
 			return string.Format (CultureInfo.InvariantCulture, "[{0:0},{1:0} {2:0}x{3:0}]", r.x, r.y, r.width, r.height);
 		}
 
-		/// <summary>Screen rect (origin bottom left) of the unit plane (local x/z) that a sprite is drawn on.</summary>
+		/// <summary>Screen rect (origin bottom left) of the unit plane (local x/z) that a sprite is drawn on; a quad
+		/// (local x/y) where that plane would be seen edge-on.</summary>
 		internal static Rect SpriteRect (Renderer r, Camera cam)
 		{
-			Bounds b = Collider.BoxBounds (r.transform, Vector3.zero, new Vector3 (1f, 0f, 1f));
+			bool edge_on = Math.Abs (Vector3.Dot (r.transform.rotation * Vector3.up, cam.transform.rotation * Vector3.forward)) < 0.01f;
+			Bounds b = Collider.BoxBounds (r.transform, Vector3.zero, edge_on ? new Vector3 (1f, 1f, 0f) : new Vector3 (1f, 0f, 1f));
 			Vector3 a = cam.WorldToScreenPoint (b.min), c = cam.WorldToScreenPoint (b.max);
 			return Rect.MinMaxRect (Math.Min (a.x, c.x), Math.Min (a.y, c.y), Math.Max (a.x, c.x), Math.Max (a.y, c.y));
 		}
@@ -73,7 +75,7 @@ namespace UnityEngine
 					.OrderBy (r => r.transform.position.z);
 				foreach (Renderer r in sprites) {
 					Color c = r.sharedMaterial.color;
-					sb.AppendLine ("sprite " + r.sharedMaterial.mainTexture.name + " " + R (SpriteRect (r, cam)) + " (" + r.gameObject.name + ")" + (c.a < 0.01f ? " transparent" : ""));
+					sb.AppendLine ("sprite " + r.sharedMaterial.mainTexture.name + " " + R (SpriteRect (r, cam)) + " (" + r.gameObject.name + ")" + (c.a < 0.01f ? " transparent" : c.a < 0.99f ? " alpha " + c.a.ToString ("0.##", CultureInfo.InvariantCulture) : ""));
 				}
 			}
 			foreach (GUITexture t in Host.Objects.Where (g => g.activeInHierarchy).Select (g => g.guiTexture).Where (t => t != null && t.enabled && t.texture != null))

@@ -46,11 +46,11 @@ namespace UnityEngine
 
 		public Material sharedMaterial { get { return _shared; } }
 
-		/// <summary>As in Unity, the first use gives this renderer its own copy of the shared material.</summary>
+		/// <summary>As in Unity, the first use gives this renderer its own copy of the shared material, named "&lt;name&gt; (Instance)".</summary>
 		public Material material
 		{
 			get {
-				if (!_own_material) { _shared = new Material (_shared); _own_material = true; }
+				if (!_own_material) { _shared = new Material (_shared); _shared.name += " (Instance)"; _own_material = true; }
 				return _shared;
 			}
 			set { _shared = value; _own_material = true; }
