@@ -47,6 +47,9 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Collect Medal":
 			createCollectMedal();
 			break;
+		case "Level Editor":
+			createLevelEditor();
+			break;
 		}
 	}
 
