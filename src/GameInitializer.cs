@@ -50,6 +50,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Coconut":
 			createCoconut();
 			break;
+		case "Bugs":
+			createBugs();
+			break;
+		case "Collect Medal":
+			createCollectMedal();
+			break;
 		}
 	}
 
