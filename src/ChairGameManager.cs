@@ -281,7 +281,13 @@ public class ChairGameManager : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 	}
 	
+	/// <summary>
+	/// A click on the close button of the chair hint panel closes the panel.
+	/// </summary>
 	void drawHint() {
+		if(ChairHint.Instance.closeBtn.enabled && Input.GetMouseButtonDown(0) && ChairHint.Instance.closeBtn.HitTest(Input.mousePosition)){
+			ChairHint.Instance.EnableBG(false);
+		}
 	}
 	
 	

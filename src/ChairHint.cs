@@ -19,6 +19,7 @@ public class ChairHint : MonoBehaviour {
 		guiTexture.enabled = true;
 		closeBtn.enabled = true;
 		hintText.enabled = true;
+		UI_Buttons.hintOn = true;
 		
 		TextAsset asset = (TextAsset)Resources.Load("hint");
 		if(asset != null){
@@ -47,6 +48,7 @@ public class ChairHint : MonoBehaviour {
 	}
 	
 	public void EnableBG(bool on){
+		UI_Buttons.hintOn = on;
 		if(on){
 			this.guiTexture.enabled = true;
 			this.closeBtn.enabled = true;

@@ -38,6 +38,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "SORT":
 			createGame();
 			break;
+		case "Chair":
+			createChair();
+			break;
+		case "Pump":
+			createPump();
+			break;
 		}
 	}
 

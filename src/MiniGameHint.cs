@@ -69,6 +69,7 @@ public class MiniGameHint : MonoBehaviour
 		{
 			if(activeB)
 			{
+				UI_Buttons.hintOn = true;
 				_mini_game_hint.GetComponent<MeshRenderer>().enabled = true;
 				_x_button_object.GetComponent<MeshRenderer>().enabled = true;
 				_x_button_object.GetComponent<Collider>().enabled = true;
@@ -103,6 +104,7 @@ public class MiniGameHint : MonoBehaviour
 		if(gameObject.name == "x")
 		{
 			GameObject.Find("?").GetComponent<MiniGameHint>().activeB = false;			
+			UI_Buttons.hintOn = false;
 		}
 		
 	}

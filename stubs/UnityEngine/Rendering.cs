@@ -85,6 +85,10 @@ namespace UnityEngine
 
 	public class Light : Behaviour { }
 
+	/// <summary>The glow around a light or object. Not a public scripting type in Unity 4: scripts reach it
+	/// by name, (Behaviour)GetComponent("Halo"), and switch it with enabled.</summary>
+	internal sealed class Halo : Behaviour { }
+
 	public class Font : Object { }
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
