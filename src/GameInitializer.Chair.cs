@@ -135,7 +135,6 @@ public partial class GameInitializer {
 		GameObject frames = new GameObject("GameOveranimator", typeof(GUITexture), typeof(GameOveranimator));
 		frames.transform.parent = game_over.transform;
 		frames.transform.localPosition = new Vector3(0.5f, 0.5f, 10f);
-		frames.guiTexture.pixelInset = new Rect(-512f, -384f, 1024f, 768f);
 		return game_over;
 	}
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Attached both to the "?" hint button and the "x" close button; the panel state lives only on the
-/// "?" instance's activeB.
+/// Attached both to the "?" hint button and the "x" close button; the panel state lives on the
+/// "?" instance's activeB, which UI_Buttons.hintOn follows for the games that read it.
 /// </summary>
 public class MiniGameHint : MonoBehaviour
 {
