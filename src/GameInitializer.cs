@@ -56,6 +56,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Collect Medal":
 			createCollectMedal();
 			break;
+		case "Chair":
+			createChair();
+			break;
+		case "Pump":
+			createPump();
+			break;
 		}
 	}
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Attached both to the "?" hint button and the "x" close button; the panel state lives only on the
-/// "?" instance's activeB.
+/// Attached both to the "?" hint button and the "x" close button; the panel state lives on the
+/// "?" instance's activeB, which UI_Buttons.hintOn follows for the games that read it.
 /// </summary>
 public class MiniGameHint : MonoBehaviour
 {
@@ -69,6 +69,7 @@ public class MiniGameHint : MonoBehaviour
 		{
 			if(activeB)
 			{
+				UI_Buttons.hintOn = true;
 				_mini_game_hint.GetComponent<MeshRenderer>().enabled = true;
 				_x_button_object.GetComponent<MeshRenderer>().enabled = true;
 				_x_button_object.GetComponent<Collider>().enabled = true;
@@ -103,6 +104,7 @@ public class MiniGameHint : MonoBehaviour
 		if(gameObject.name == "x")
 		{
 			GameObject.Find("?").GetComponent<MiniGameHint>().activeB = false;			
+			UI_Buttons.hintOn = false;
 		}
 		
 	}
