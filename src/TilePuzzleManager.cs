@@ -57,6 +57,20 @@ public class TilePuzzleManager : MonoBehaviour {
 			}
 		}
 		
+		// On three columns a slide keeps the parity of the ids' inversions in reading order, so
+		// only an even deal can be solved; an odd one swaps the first two ids.
+		int inversions = 0;
+		foreach(var a in Tiles){
+			foreach(var b in Tiles){
+				if((a.transform.position.y > b.transform.position.y || (a.transform.position.y == b.transform.position.y && a.transform.position.x < b.transform.position.x)) && a.GetComponent<PuzzleTile>().tileID > b.GetComponent<PuzzleTile>().tileID)
+					inversions ++;
+			}
+		}
+		if(inversions % 2 == 1){
+			cubesPosition[0].GetComponent<PuzzleTile>().tileID = 1;
+			cubesPosition[1].GetComponent<PuzzleTile>().tileID = 0;
+		}
+		
 	}
 	
 	// Update is called once per frame
