@@ -88,7 +88,7 @@ public partial class GameInitializer {
 		new GameObject("NecklaceManager").AddComponent<NecklaceManager>()._mini_game_end_animation = end_animation;
 		GameObject pieces = new GameObject("Puzzle Pieces");
 		for (int i = 0; i < 19; i++) {
-			GameObject piece = createMiniGameSprite("piece_" + (i + 1), "Necklace/necklace_piece", new Vector3(i * 50 - 450, 320f, 10f), 36f, 36f, null, true);
+			GameObject piece = createMiniGameSprite("piece_" + (i + 1), "Necklace/necklace_piece", new Vector3(i * 50 - 450, 280f, 10f), 36f, 36f, null, true);
 			piece.transform.parent = pieces.transform;
 			piece.AddComponent<Necklace>()._correct_pos = new Vector3(i * 40 - 360, (i - 9) * (i - 9) * 4 - 150, 10f);
 		}

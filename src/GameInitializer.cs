@@ -41,6 +41,15 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Leaves":
 			createLeaves();
 			break;
+		case "Tile Puzzle":
+			createTilePuzzle();
+			break;
+		case "Sudoku":
+			createSudoku();
+			break;
+		case "Necklace":
+			createNecklace();
+			break;
 		}
 	}
 
