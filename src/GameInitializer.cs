@@ -50,6 +50,9 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Necklace":
 			createNecklace();
 			break;
+		case "Level Editor":
+			createLevelEditor();
+			break;
 		}
 	}
 
