@@ -62,6 +62,15 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Pump":
 			createPump();
 			break;
+		case "Tile Puzzle":
+			createTilePuzzle();
+			break;
+		case "Sudoku":
+			createSudoku();
+			break;
+		case "Necklace":
+			createNecklace();
+			break;
 		}
 	}
 
