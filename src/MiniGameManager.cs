@@ -127,7 +127,7 @@ public class MiniGameManager : MonoBehaviour {
 	}
 
 	public void onMiniGameSkip(BaseEvent evt) {
-		if( GoogleAnalytics.instance && _current_mini_game != null && _current_mini_game.name != null ) {
+		if( _current_mini_game != null && _current_mini_game.name != null ) {
 			GoogleAnalytics.instance.LogScreen(_current_mini_game.name + " Skip");
 		}
 		
@@ -155,7 +155,7 @@ public class MiniGameManager : MonoBehaviour {
 	}
 	
 	private void onMiniGameWon(BaseEvent evt) {
-		if( GoogleAnalytics.instance && _current_mini_game != null && _current_mini_game.name != null ) {
+		if( _current_mini_game != null && _current_mini_game.name != null ) {
 			GoogleAnalytics.instance.LogScreen(_current_mini_game.name + " Complete");
 		}
 
