@@ -41,6 +41,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Leaves":
 			createLeaves();
 			break;
+		case "ShellMatch":
+			createShellMatch();
+			break;
+		case "Solar System":
+			createSolarSystem();
+			break;
 		}
 	}
 

@@ -6,8 +6,8 @@ public class GemWinCondition : MonoBehaviour {
     #region Fields
     public TopGemInput_test2[] topGems;
     /// <summary>
-    /// isGameOver and score are static, so every GemWinCondition shares them and they survive a
-    /// scene reload.
+    /// isGameOver and score are static, so every GemWinCondition shares them; the one on "Movable
+    /// Gems" starts them afresh each visit.
     /// </summary>
     public static bool isGameOver;
     #region PRIVATE
@@ -47,6 +47,8 @@ public class GemWinCondition : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
+        score = 0;
+        isGameOver = false;
         if (GameOverText)
         {
             GameOverText.renderer.enabled = false;

@@ -13,9 +13,8 @@ public class Shells : MonoBehaviour {
     private bool isGameOver;
 
     /// <summary>
-    /// Score is static and shared by every shell, and it is not reset in the shown code, so
-    /// reloading the scene keeps the previous count. It starts at 8, which matches eight closed
-    /// shells, with each open shell counting one down.
+    /// Score is static and shared by every shell; each visit starts it at 8 in Awake, which
+    /// matches eight closed shells, with each open shell counting one down.
     /// </summary>
     private static int Score=8; //if it's not 0, the user has not won yet
     public Font Consolas;
@@ -31,6 +30,7 @@ public class Shells : MonoBehaviour {
     #region Unity Event Methods
 
     void Awake() {
+        Score = 8;
         // Both lookups run in Awake and throw if the tagged object or the main camera's
         // ShellManager is missing.
         controllerToSkip = GameObject.FindGameObjectWithTag("MINIGAME_MAIN").GetComponent<MiniGameController>();
@@ -136,13 +136,12 @@ public class Shells : MonoBehaviour {
                     shells[i]._shadow.SetActive(true);
                     shells[i]._shadow.GetComponent<Shadow>().transparency = 0.0f;
 				    Score--;
-				    // The win is checked only when a linked shell opens, and it can be invoked
-				    // more than once; onGameOver's flag keeps that harmless.
-				    if(Score<=0)
-				    {
-					    Invoke("gameWon",0.5f);
-				    }
 			    }
+		    }
+		    // The win is checked once every linked shell has been toggled.
+		    if(Score<=0)
+		    {
+			    Invoke("gameWon",0.5f);
 		    }
 
 		
