@@ -47,6 +47,9 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Solar System":
 			createSolarSystem();
 			break;
+		case "Level Editor":
+			createLevelEditor();
+			break;
 		}
 	}
 
