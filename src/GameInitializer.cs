@@ -74,6 +74,12 @@ public partial class GameInitializer : MonoBehaviour {
 		case "Necklace":
 			createNecklace();
 			break;
+		case "ShellMatch":
+			createShellMatch();
+			break;
+		case "Solar System":
+			createSolarSystem();
+			break;
 		}
 	}
 
