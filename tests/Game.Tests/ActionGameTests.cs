@@ -7,12 +7,6 @@ namespace Game.Tests
 	/// <summary>Bugs and Collect Medal, reached from their stands in the jungle.</summary>
 	public class ActionGameTests : GameTest
 	{
-		static bool Shown (string name)
-		{
-			GameObject go = GameObject.Find (name);
-			return go != null && go.renderer.enabled;
-		}
-
 		/// <summary>Clicks a bug of the colour where it is now, once no other collider lies over it.</summary>
 		static GameObject ClickBug (string colour, GameObject other = null)
 		{

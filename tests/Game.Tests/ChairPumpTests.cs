@@ -10,7 +10,6 @@ namespace Game.Tests
 		/// <summary>The target order of the chairs, slot 0 to 5.</summary>
 		static readonly string[] Chairs = { "chairBull", "chairEagle", "chairElephant", "chairLion", "chairTiger", "chairSnake" };
 
-		static bool Shown (string name) { return GameObject.Find (name).renderer.enabled; }
 
 		static Vector3 OnScreen (string name) { return GameObject.Find (name).transform.position + new Vector3 (512f, 384f, 0f); }
 

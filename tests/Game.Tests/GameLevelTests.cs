@@ -11,12 +11,6 @@ namespace Game.Tests
 	{
 		static string WorkingFile (string name) { return File.ReadAllText (FileIO.getGameDataFolderPath () + "/Game Data/" + name); }
 
-		static bool Shown (string name)
-		{
-			GameObject go = GameObject.Find (name);
-			return go != null && go.renderer.enabled;
-		}
-
 		/// <summary>Selects the key in the inventory bar and lets go of it over the chest, as the Flash UI and the mouse do.</summary>
 		void DropKeyOnTheChest ()
 		{

@@ -95,6 +95,24 @@ namespace Game.Tests
 			Host.Run (2f);
 		}
 
+		protected static bool Shown (string name)
+		{
+			GameObject go = GameObject.Find (name);
+			return go != null && go.renderer.enabled;
+		}
+
+		/// <summary>The left button pressed at one point, moved to another in one frame and let go there.</summary>
+		protected static void Drag (float x1, float y1, float x2, float y2)
+		{
+			Input.mousePosition = new Vector3 (x1, y1, 0f);
+			Input.Press (KeyCode.Mouse0);
+			Host.Frame ();
+			Input.mousePosition = new Vector3 (x2, y2, 0f);
+			Host.Frame ();
+			Input.Release (KeyCode.Mouse0);
+			Host.Frame ();
+		}
+
 		protected static void Click (float x, float y)
 		{
 			Input.mousePosition = new Vector3 (x, y, 0f);

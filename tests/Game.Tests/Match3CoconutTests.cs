@@ -6,14 +6,8 @@ namespace Game.Tests
 	/// <summary>Match3 and Coconut, reached from their stands in the jungle, their hint closed with "x".</summary>
 	public class Match3CoconutTests : GameTest
 	{
-		static bool Shown (string name)
-		{
-			GameObject go = GameObject.Find (name);
-			return go != null && go.renderer.enabled;
-		}
-
 		/// <summary>Presses at the first point, moves to the second in steps, lets go there.</summary>
-		static void Drag (float x1, float y1, float x2, float y2)
+		new static void Drag (float x1, float y1, float x2, float y2)
 		{
 			Input.mousePosition = new Vector3 (x1, y1, 0f);
 			Input.Press (KeyCode.Mouse0);

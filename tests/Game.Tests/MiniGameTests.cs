@@ -8,23 +8,6 @@ namespace Game.Tests
 	/// <summary>The mini-game framework and Leaves, reached from the village's leaves as a player does.</summary>
 	public class MiniGameTests : GameTest
 	{
-		static void Drag (float x1, float y1, float x2, float y2)
-		{
-			Input.mousePosition = new Vector3 (x1, y1, 0f);
-			Input.Press (KeyCode.Mouse0);
-			Host.Frame ();
-			Input.mousePosition = new Vector3 (x2, y2, 0f);
-			Host.Frame ();
-			Input.Release (KeyCode.Mouse0);
-			Host.Frame ();
-		}
-
-		static bool Shown (string name)
-		{
-			GameObject go = GameObject.Find (name);
-			return go != null && go.renderer.enabled;
-		}
-
 		/// <summary>Leaves, its hint closed with "x".</summary>
 		void EnterLeaves ()
 		{

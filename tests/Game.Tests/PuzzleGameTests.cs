@@ -15,17 +15,6 @@ namespace Game.Tests
 			Click (792, 564);
 		}
 
-		static void Drag (float x1, float y1, float x2, float y2)
-		{
-			Input.mousePosition = new Vector3 (x1, y1, 0f);
-			Input.Press (KeyCode.Mouse0);
-			Host.Frame ();
-			Input.mousePosition = new Vector3 (x2, y2, 0f);
-			Host.Frame ();
-			Input.Release (KeyCode.Mouse0);
-			Host.Frame ();
-		}
-
 		/// <summary>Back in the jungle, the stand's sprite hidden by its MINI_GAME_WIN responses.</summary>
 		static void AssertWonBackInTheJungle (string stand)
 		{
