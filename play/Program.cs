@@ -4,6 +4,7 @@
 //   type TEXT | wait SECONDS | flash METHOD ARG... | screen | quit
 // Coordinates are Input.mousePosition's (origin bottom left). rclick is the right button. key presses the named
 // KeyCodes together (e.g. LeftShift+UpArrow) and holds them one frame, or SECONDS (e.g. key W 1).
+// The argument "debug" makes a debug build (Debug.isDebugBuild).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -47,6 +48,8 @@ static class Program
 		for (; _flash_printed < Movie.FlashCalls.Count; _flash_printed++) Console.WriteLine ("flash " + Movie.FlashCalls[_flash_printed]);
 		foreach (GoogleMobileAds.Api.BannerView b in GoogleMobileAds.Api.BannerView.Views.Where (v => !v.IsDestroyed))
 			Console.WriteLine ("banner " + (b.IsShown ? "shown" : "hidden") + (b.IsLoaded ? ", an ad was asked for" : ""));
+		foreach (HighlightableObject h in Host.Objects.Where (g => g.activeInHierarchy).Select (g => g.GetComponent<HighlightableObject> ()).Where (h => h != null && h.enabled))
+			Console.WriteLine ("highlighted " + h.name);
 		if (Soomla.StoreInventory.PurchaseRequests.Count > 0)
 			Console.WriteLine ("store purchase requests: " + string.Join (", ", Soomla.StoreInventory.PurchaseRequests));
 		Console.WriteLine ("--");
@@ -62,6 +65,7 @@ static class Program
 	{
 		bool editor = args.Contains ("editor");
 		Debug.Echo = args.Contains ("--log");
+		Debug.isDebugBuild = args.Contains ("debug");
 		Application.dataPath = FindAssets ();
 		Host.Reset ();
 		Host.Levels = editor ? new List<string> { "Level Editor", "Hint Editor", "Sound Editor" } : GameLevels ();

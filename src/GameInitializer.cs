@@ -24,6 +24,9 @@ public partial class GameInitializer : MonoBehaviour {
 		if (GameObject.Find("AdsManager") == null) {
 			new GameObject("AdsManager").AddComponent<AdsManager>();
 		}
+		if (GoogleAnalytics.instance == null) {
+			new GameObject("GoogleAnalytics").AddComponent<GoogleAnalytics>();
+		}
 		if (GameObject.Find("InAppManager") == null) {
 			new GameObject("InAppManager").AddComponent<InAppPurchaseManager>();
 		}
@@ -38,11 +41,47 @@ public partial class GameInitializer : MonoBehaviour {
 		case "SORT":
 			createGame();
 			break;
+		case "Leaves":
+			createLeaves();
+			break;
 		case "Level Editor":
 			createLevelEditor();
 			break;
 		case "Hint Editor":
 			createHintEditor();
+			break;
+		case "Match3":
+			createMatch3();
+			break;
+		case "Coconut":
+			createCoconut();
+			break;
+		case "Bugs":
+			createBugs();
+			break;
+		case "Collect Medal":
+			createCollectMedal();
+			break;
+		case "Chair":
+			createChair();
+			break;
+		case "Pump":
+			createPump();
+			break;
+		case "Tile Puzzle":
+			createTilePuzzle();
+			break;
+		case "Sudoku":
+			createSudoku();
+			break;
+		case "Necklace":
+			createNecklace();
+			break;
+		case "ShellMatch":
+			createShellMatch();
+			break;
+		case "Solar System":
+			createSolarSystem();
 			break;
 		}
 	}
@@ -110,6 +149,8 @@ public partial class GameInitializer : MonoBehaviour {
 
 		GameObject game_globals = new GameObject("GameGlobals");
 		game_globals.SetActive(false);
+		// SoundManager resumes the music through it after a mini-game, so it goes along with GameGlobals.
+		bg_sound_player.transform.parent = game_globals.transform;
 		ResolutionManager resolution_manager = game_globals.AddComponent<ResolutionManager>();
 		resolution_manager._hit_blocker_objects = new GameObject[] { separator, pause_blocker, hud_blocker };
 		resolution_manager._gui_texture_objects = new GameObject[0];
@@ -149,6 +190,11 @@ public partial class GameInitializer : MonoBehaviour {
 		game_globals.AddComponent<Tutorial>();
 		game_globals.AddComponent<ProfileManager>();
 		game_globals.SetActive(true);
+
+		// The debug build's list that loads any mini-game; it keeps itself across loads.
+		if (Debug.isDebugBuild && GameObject.Find("MiniGames") == null) {
+			new GameObject("MiniGames").AddComponent<MiniGames>();
+		}
 	}
 
 	/// <summary>

@@ -46,11 +46,11 @@ namespace UnityEngine
 
 		public Material sharedMaterial { get { return _shared; } }
 
-		/// <summary>As in Unity, the first use gives this renderer its own copy of the shared material.</summary>
+		/// <summary>As in Unity, the first use gives this renderer its own copy of the shared material, named "&lt;name&gt; (Instance)".</summary>
 		public Material material
 		{
 			get {
-				if (!_own_material) { _shared = new Material (_shared); _own_material = true; }
+				if (!_own_material) { _shared = new Material (_shared); _shared.name += " (Instance)"; _own_material = true; }
 				return _shared;
 			}
 			set { _shared = value; _own_material = true; }
@@ -84,6 +84,10 @@ namespace UnityEngine
 	}
 
 	public class Light : Behaviour { }
+
+	/// <summary>The glow around a light or object. Not a public scripting type in Unity 4: scripts reach it
+	/// by name, (Behaviour)GetComponent("Halo"), and switch it with enabled.</summary>
+	internal sealed class Halo : Behaviour { }
 
 	public class Font : Object { }
 
@@ -167,12 +171,13 @@ namespace UnityEngine
 
 		public bool Play () { return Play (clip != null ? clip.name : "default"); }
 
+		/// <summary>Stops the other clips; a clip that is already playing goes on without a rewind.</summary>
 		public bool Play (string animation)
 		{
 			AnimationState s = this[animation];
-			foreach (AnimationState other in _states.Values) other.enabled = false;
+			foreach (AnimationState other in _states.Values) if (other != s) other.enabled = false;
+			if (!s.enabled) s.time = 0f;
 			s.enabled = true;
-			s.time = 0f;
 			Host.Animations.Add (this);
 			return true;
 		}

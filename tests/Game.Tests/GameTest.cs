@@ -36,6 +36,7 @@ namespace Game.Tests
 			Soomla.StoreInventory.PurchaseRequests.Clear ();
 			GoogleMobileAds.Api.BannerView.Views.Clear ();
 			Screen.fullScreen = true;
+			Debug.isDebugBuild = false;
 		}
 
 		/// <summary>Starts the game build at a level, as the start program does.</summary>
@@ -77,6 +78,39 @@ namespace Game.Tests
 			Flash ("onSelectProfile", "ANN");
 			Flash ("onPlayClick");
 			Host.Run (2.5f);
+		}
+
+		/// <summary>A new game to a mini-game: the door to the village, through the signpost to the jungle if asked,
+		/// then the stand's click; returns once MiniGameManager has started the level's game.</summary>
+		protected void EnterMiniGame (float stand_x, float stand_y, bool via_jungle)
+		{
+			EnterGame ();
+			Click (512, 438);
+			Host.Run (3f);
+			if (via_jungle) {
+				Click (400, 318);
+				Host.Run (3f);
+			}
+			Click (stand_x, stand_y);
+			Host.Run (2f);
+		}
+
+		protected static bool Shown (string name)
+		{
+			GameObject go = GameObject.Find (name);
+			return go != null && go.renderer.enabled;
+		}
+
+		/// <summary>The left button pressed at one point, moved to another in one frame and let go there.</summary>
+		protected static void Drag (float x1, float y1, float x2, float y2)
+		{
+			Input.mousePosition = new Vector3 (x1, y1, 0f);
+			Input.Press (KeyCode.Mouse0);
+			Host.Frame ();
+			Input.mousePosition = new Vector3 (x2, y2, 0f);
+			Host.Frame ();
+			Input.Release (KeyCode.Mouse0);
+			Host.Frame ();
 		}
 
 		protected static void Click (float x, float y)
