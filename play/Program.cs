@@ -4,7 +4,8 @@
 //   type TEXT | wait SECONDS | flash METHOD ARG... | screen | quit
 // Coordinates are Input.mousePosition's (origin bottom left). rclick is the right button. key presses the named
 // KeyCodes together (e.g. LeftShift+UpArrow) and holds them one frame, or SECONDS (e.g. key W 1).
-// The argument "debug" makes a debug build (Debug.isDebugBuild).
+// The argument "debug" makes a debug build (Debug.isDebugBuild). An argument naming a level of the build (e.g. SORT)
+// starts there, as Unity's editor plays the scene that is open.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -71,7 +72,7 @@ static class Program
 		Host.Levels = editor ? new List<string> { "Level Editor", "Hint Editor", "Sound Editor" } : GameLevels ();
 		Application.isEditor = editor;
 		Host.LevelLoader = level => new GameObject ("GameInitializer").AddComponent<GameInitializer> ();
-		Host.LoadLevelNow (Host.Levels[0]);
+		Host.LoadLevelNow (args.FirstOrDefault (a => Host.Levels.Contains (a)) ?? Host.Levels[0]);
 		Frames (1);
 
 		string line;
