@@ -155,21 +155,7 @@ public partial class GameInitializer : MonoBehaviour {
 		resolution_manager._hit_blocker_objects = new GameObject[] { separator, pause_blocker, hud_blocker };
 		resolution_manager._gui_texture_objects = new GameObject[0];
 		resolution_manager._gui_text_objects = new GameObject[0];
-		game_globals.AddComponent<DepthManager>();
-		SpriteManager sprite_manager = game_globals.AddComponent<SpriteManager>();
-		sprite_manager._sprite_prefab = createSpritePrefab();
-		sprite_manager._button_texture = (Texture2D)Resources.Load("Inspector/button_hotspot", typeof(Texture2D));
-		game_globals.AddComponent<AnimManager>();
-		game_globals.AddComponent<LoadScene>();
-		game_globals.AddComponent<SceneManager>();
-		game_globals.AddComponent<QuestManager>();
-		GameObject dialogue_box = new GameObject("DialogueBox", typeof(DialogueBox));
-		dialogue_box.SetActive(false);
-		game_globals.AddComponent<DialogueManager>()._dialogue_box_prefab = dialogue_box;
-		game_globals.AddComponent<SoundManager>();
-		game_globals.AddComponent<CommandManager>();
-		game_globals.AddComponent<MiniGameManager>();
-		game_globals.AddComponent<Inventory>();
+		addSceneManagers(game_globals);
 		game_globals.AddComponent<CameraFade>().fadeTexture = (Texture2D)Resources.Load("Inspector/fade", typeof(Texture2D));
 		game_globals.AddComponent<VideoPlayer>();
 		game_globals.AddComponent<Hint>();
@@ -195,6 +181,33 @@ public partial class GameInitializer : MonoBehaviour {
 		if (Debug.isDebugBuild && GameObject.Find("MiniGames") == null) {
 			new GameObject("MiniGames").AddComponent<MiniGames>();
 		}
+	}
+
+	/// <summary>
+	/// The managers that load and run a scene, shared by the game level and the level editor, in
+	/// the order of their Starts: depths, sprites (the sprite prefab and the button texture),
+	/// animations, the scene loader (with the sprite-sheet loader it hands a loaded scene's
+	/// library to), scene, quests, dialogues (the dialogue box prefab), sounds, commands,
+	/// mini-games and the inventory.
+	/// </summary>
+	private void addSceneManagers (GameObject game_globals) {
+		game_globals.AddComponent<DepthManager>();
+		SpriteManager sprite_manager = game_globals.AddComponent<SpriteManager>();
+		sprite_manager._sprite_prefab = createSpritePrefab();
+		sprite_manager._button_texture = (Texture2D)Resources.Load("Inspector/button_hotspot", typeof(Texture2D));
+		game_globals.AddComponent<AnimManager>();
+		GameObject load_all_sprites = new GameObject("LoadAllSprites", typeof(LoadAllSprites));
+		load_all_sprites.SetActive(false);
+		game_globals.AddComponent<LoadScene>()._load_all_sprite_prefab = load_all_sprites;
+		game_globals.AddComponent<SceneManager>();
+		game_globals.AddComponent<QuestManager>();
+		GameObject dialogue_box = new GameObject("DialogueBox", typeof(DialogueBox));
+		dialogue_box.SetActive(false);
+		game_globals.AddComponent<DialogueManager>()._dialogue_box_prefab = dialogue_box;
+		game_globals.AddComponent<SoundManager>();
+		game_globals.AddComponent<CommandManager>();
+		game_globals.AddComponent<MiniGameManager>();
+		game_globals.AddComponent<Inventory>();
 	}
 
 	/// <summary>
