@@ -70,6 +70,8 @@ public partial class GameInitializer {
 			manager._inv_cursors[i] = createMiniGameSprite("icon_" + icons[i], texture, new Vector3(380f, 180 - i * 120, 100f), 100f, 100f, null, true);
 			cursors[i] = createMiniGameSprite("cursor_" + icons[i], texture, Vector3.zero, 80f, 80f, null, false);
 			cursors[i].AddComponent<SudokuCursorManager>().type = "icon_" + icons[i];
+			// The cursor is placed unturned (Quaternion.identity), so it faces the camera in its local x/y.
+			cursors[i].transform.localScale = new Vector3(80f, 80f, 1f);
 			cursors[i].SetActive(false);
 		}
 		manager.cursor_circle = cursors[0];
