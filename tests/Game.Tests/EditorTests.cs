@@ -142,6 +142,27 @@ namespace Game.Tests
 			Assert.Matches ("<hiddenObjects>\\s*<object id = \"2\" n = \"key.png\" dn = \"0\" hst = \"Neutral\" isAn = \"False\" lpAn = \"False\" isVs = \"False\" invName = \"key_icon\"", xml);
 		}
 
+		/// <summary>The open "Add Sprites" menu keeps the panel's clicks from clearing the selection.</summary>
+		[Fact]
+		public void DisplayNameToolTipAndSceneNamePickedFromTheirListsAreSaved ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Sprites");
+			ClickGui ("Button", "Add Button");
+			Host.Frame ();
+			ClickGui ("Button", "Set ToolTip");
+			ClickGui ("Button", "A locked chest");
+			ClickGui ("Button", "Set Dis Name");
+			ClickGui ("Button", "Cup");
+			ClickGui ("Button", "Set Scene Name");
+			ClickGui ("Button", "Village");
+			SaveAs ("named_room");
+
+			string xml = SavedScene ("named_room");
+			Assert.Contains ("<scene n = \"named_room\" display_name = \"2\"", xml);
+			Assert.Contains ("n = \"Button\" dn = \"3\" tt = \"2\"", xml);
+		}
+
 		[Fact]
 		public void ASavedSceneLoadsBackWithItsSheetsLayersEventsAndQuestsAndPlaysInTheGame ()
 		{
