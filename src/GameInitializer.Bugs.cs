@@ -1,6 +1,9 @@
 using UnityEngine;
 
-public partial class GameInitializer : MonoBehaviour {
+/// <summary>
+/// The levels of the bugs and the collect-medal mini-games.
+/// </summary>
+public partial class GameInitializer {
 	/// <summary>
 	/// The colours of the bugs, in the order of the bug prefabs the manager holds.
 	/// </summary>

@@ -1,7 +1,9 @@
 using UnityEngine;
 
-public partial class GameInitializer
-{
+/// <summary>
+/// The level editor level of the editor build.
+/// </summary>
+public partial class GameInitializer {
 	/// <summary>
 	/// The level editor: the camera over the 1024x768 scene, "GameGlobals" with the managers the
 	/// editor and the scene loader use, "ToolsGlobals" (layers, animation editor), "Load All
@@ -33,7 +35,6 @@ public partial class GameInitializer
 		new GameObject("Move Objects").AddComponent<MoveObjects>();
 		PlaceObjects place_objects = new GameObject("Place Objects").AddComponent<PlaceObjects>();
 		place_objects.style = new GUISkin();
-		place_objects.style.GetStyle("TransparentButton");
 		foreach (string icon in new string[] { "lock", "unlock", "visible_eye", "invisible_eye" }) {
 			place_objects.style.GetStyle(icon).normal.background = (Texture2D)Resources.Load("Inspector/" + icon, typeof(Texture2D));
 		}

@@ -1,7 +1,9 @@
 using UnityEngine;
 
-public partial class GameInitializer
-{
+/// <summary>
+/// The hint editor level of the editor build.
+/// </summary>
+public partial class GameInitializer {
 	/// <summary>
 	/// The hint editor: "GameGlobals" with QuestManager, which loads the scenes' quests, and the
 	/// HUD and Inventory that it and the quests it builds read; then the HintEditor, whose Awake

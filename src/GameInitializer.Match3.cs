@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The levels of the match-three and the coconut mini-games.
+/// </summary>
 public partial class GameInitializer {
 	/// <summary>
 	/// The Match3 level: the common objects with the camera moved onto the board, the grid's

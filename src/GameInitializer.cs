@@ -24,9 +24,7 @@ public partial class GameInitializer : MonoBehaviour {
 		if (GameObject.Find("AdsManager") == null) {
 			new GameObject("AdsManager").AddComponent<AdsManager>();
 		}
-		if (GoogleAnalytics.instance == null) {
-			new GameObject("GoogleAnalytics").AddComponent<GoogleAnalytics>();
-		}
+		new GameObject("GoogleAnalytics").AddComponent<GoogleAnalytics>();
 		if (GameObject.Find("InAppManager") == null) {
 			new GameObject("InAppManager").AddComponent<InAppPurchaseManager>();
 		}

@@ -53,8 +53,8 @@ public class LoadScene : MonoBehaviour
     }
     /// <summary>
     /// Reads the saved scene description, rebuilds every object in it and returns the parsed info.
-    /// The per-library arrays are sized to the library count; loadSceneData fills them once the
-    /// objects exist.
+    /// The per-library arrays are sized to the library count; in the level editor, loadSceneData
+    /// fills the JSON readers and sprite-sheet loaders once the objects exist.
     /// </summary>
     public SceneInfo loadSavedScene(string scene_name)
     {

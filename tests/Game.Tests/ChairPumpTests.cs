@@ -48,23 +48,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AClickHighlightsAChairAndAClickOnAnotherSwapsThem ()
-		{
-			EnterMiniGame (350, 568, true);
-			Click (736, 538);
-			Vector3 bull = OnScreen ("chairBull"), snake = OnScreen ("chairSnake");
-			ClickChair ("chairBull");
-			Assert.True (Highlighted ("chairBull"));
-
-			ClickChair ("chairSnake");
-			Host.Run (0.5f);
-			Assert.Equal (snake, OnScreen ("chairBull"));
-			Assert.Equal (bull, OnScreen ("chairSnake"));
-			Assert.False (Highlighted ("chairBull"));
-			Assert.False (Highlighted ("chairSnake"));
-		}
-
-		[Fact]
 		public void AClickOnTheFloorDropsThePickedChair ()
 		{
 			EnterMiniGame (350, 568, true);
@@ -82,10 +65,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SixChairsInTheirSequenceWinAndTheChairStandIsGone ()
+		public void AClickHighlightsAChairAClickOnAnotherSwapsThemAndSixInTheirSequenceWin ()
 		{
 			EnterMiniGame (350, 568, true);
 			Click (736, 538);
+			Vector3 bull = OnScreen ("chairBull"), snake = OnScreen ("chairSnake");
+			ClickChair ("chairBull");
+			Assert.True (Highlighted ("chairBull"));
+			ClickChair ("chairSnake");
+			Host.Run (0.5f);
+			Assert.Equal (snake, OnScreen ("chairBull"));
+			Assert.Equal (bull, OnScreen ("chairSnake"));
+			Assert.False (Highlighted ("chairBull"));
+			Assert.False (Highlighted ("chairSnake"));
+
 			for (int slot = 0; slot < 6; slot++) {
 				Vector3 place = new Vector3 (-250f + 250f * (slot % 3), slot < 3 ? 130f : -150f, 0f);
 				string there = Chairs.First (c => GameObject.Find (c).transform.position == place);
@@ -122,7 +115,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AHitMovesThatBladesDentByOneHalfASecondLater ()
+		public void AHitMovesThatBladesDentByOneHalfASecondLaterAndAllBladesAtPlateTwoWin ()
 		{
 			EnterMiniGame (550, 168, true);
 			Click (792, 564);
@@ -131,16 +124,9 @@ namespace Game.Tests
 			Hit (2, raise);
 			Assert.True (GameObject.Find ("Hammer").animation.IsPlaying ("Hit"));
 			Assert.Equal (before, Plate (2));
-
 			Host.Run (0.5f);
 			Assert.Equal (raise ? before + 1 : before - 1, Plate (2));
-		}
 
-		[Fact]
-		public void AllBladesAtPlateTwoWinAndThePumpStandIsGone ()
-		{
-			EnterMiniGame (550, 168, true);
-			Click (792, 564);
 			for (int blade = 0; blade < 5; blade++) {
 				while (Plate (blade) != 2) {
 					Hit (blade, Plate (blade) < 2);

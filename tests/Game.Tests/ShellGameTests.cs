@@ -15,19 +15,8 @@ namespace Game.Tests
 
 		static float GemY (int gem) { return GameObject.Find ("Gem" + gem).transform.localPosition.y; }
 
-		static void Drag (float x, float y1, float y2)
-		{
-			Input.mousePosition = new Vector3 (x, y1, 0f);
-			Input.Press (KeyCode.Mouse0);
-			Host.Frame ();
-			Input.mousePosition = new Vector3 (x, y2, 0f);
-			Host.Frame ();
-			Input.Release (KeyCode.Mouse0);
-			Host.Frame ();
-		}
-
 		/// <summary>A gem from its home (screen y 69) to the middle (39).</summary>
-		static void DragToMiddle (int gem) { Drag (112 + 100 * gem, 69, 39); }
+		static void DragToMiddle (int gem) { Drag (112 + 100 * gem, 69, 112 + 100 * gem, 39); }
 
 		void EnterShellMatch ()
 		{
@@ -66,7 +55,7 @@ namespace Game.Tests
 
 		static void AllGemsToTheMiddle ()
 		{
-			Drag (512, 69, 9);
+			Drag (512, 69, 512, 9);
 			foreach (int gem in new[] { 3, 1, 0, 5, 6, 7, 8 }) DragToMiddle (gem);
 		}
 
@@ -92,7 +81,7 @@ namespace Game.Tests
 		public void AGemDraggedToTheMiddleTakesItsLinkedGemAlongAndNineInTheMiddleWin ()
 		{
 			EnterSolarSystem ();
-			Drag (512, 69, 9);
+			Drag (512, 69, 512, 9);
 			Assert.Equal (9f, GemY (4));
 			DragToMiddle (3);
 			Assert.Equal (39f, GemY (3));
