@@ -43,10 +43,7 @@ namespace Game.Tests
 			Host.Run (0.2f);
 			Assert.NotNull (GameObject.Find ("MiniGameEndAnimation(Clone)"));
 
-			Host.Run (4f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.True (Shown ("bg_jungle.png"));
-			Assert.False (Shown ("mg_bugs.png"));
+			AssertWonBackInTheJungle ("mg_bugs.png");
 		}
 
 		[Fact]
@@ -93,9 +90,7 @@ namespace Game.Tests
 			Assert.Equal (1f, GameObject.Find ("Game Camera/Medal_icon/objects").renderer.material.color.a);
 			Assert.NotNull (GameObject.Find ("MiniGameEndAnimation(Clone)"));
 
-			Host.Run (4f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.False (Shown ("mg_collect_medal.png"));
+			AssertWonBackInTheJungle ("mg_collect_medal.png");
 		}
 
 		/// <summary>Steers sideways until the player is sent back; returns how far out it came.</summary>

@@ -89,10 +89,7 @@ namespace Game.Tests
 			}
 			Assert.NotNull (GameObject.Find ("gameOver(Clone)"));
 
-			Host.Run (8f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.True (Shown ("bg_jungle.png"));
-			Assert.False (Shown ("mg_chair.png"));
+			AssertWonBackInTheJungle ("mg_chair.png", 8f);
 		}
 
 		[Fact]
@@ -135,10 +132,7 @@ namespace Game.Tests
 			}
 			Assert.NotNull (GameObject.Find ("gameOver(Clone)"));
 
-			Host.Run (8f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.True (Shown ("bg_jungle.png"));
-			Assert.False (Shown ("mg_pump.png"));
+			AssertWonBackInTheJungle ("mg_pump.png", 8f);
 		}
 	}
 }

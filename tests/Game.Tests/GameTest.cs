@@ -113,6 +113,15 @@ namespace Game.Tests
 			Host.Frame ();
 		}
 
+		/// <summary>After the end animation, back in the jungle, the stand's sprite hidden by its MINI_GAME_WIN responses.</summary>
+		protected static void AssertWonBackInTheJungle (string stand, float seconds = 4f)
+		{
+			Host.Run (seconds);
+			Assert.Equal ("SORT", Application.loadedLevelName);
+			Assert.True (Shown ("bg_jungle.png"));
+			Assert.False (GameObject.Find (stand).renderer.enabled);
+		}
+
 		protected static void Click (float x, float y)
 		{
 			Input.mousePosition = new Vector3 (x, y, 0f);

@@ -51,9 +51,7 @@ namespace Game.Tests
 			}
 			Assert.NotNull (GameObject.Find ("MiniGameEndAnimation(Clone)"));
 
-			Host.Run (4f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.False (Shown ("mg_match3.png"));
+			AssertWonBackInTheJungle ("mg_match3.png");
 		}
 
 		[Fact]
@@ -93,9 +91,7 @@ namespace Game.Tests
 			}
 			Assert.NotNull (GameObject.Find ("MiniGameEndAnimation(Clone)"));
 
-			Host.Run (4f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.False (Shown ("mg_coconut.png"));
+			AssertWonBackInTheJungle ("mg_coconut.png");
 		}
 
 		[Fact]

@@ -15,15 +15,6 @@ namespace Game.Tests
 			Click (792, 564);
 		}
 
-		/// <summary>Back in the jungle, the stand's sprite hidden by its MINI_GAME_WIN responses.</summary>
-		static void AssertWonBackInTheJungle (string stand)
-		{
-			Host.Run (4f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.True (GameObject.Find ("bg_jungle.png").renderer.enabled);
-			Assert.False (GameObject.Find (stand).renderer.enabled);
-		}
-
 		// ---------------------------------------------------------------- Tile Puzzle
 
 		static Vector3 ScreenOf (Vector3 world) { return new Vector3 (world.x + 512, world.y + 384, 0f); }

@@ -72,9 +72,7 @@ namespace Game.Tests
 			Host.Run (1f);
 			Assert.NotNull (GameObject.Find ("MiniGameEndAnimation(Clone)"));
 
-			Host.Run (4f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.False (GameObject.Find ("mg_shellmatch.png").renderer.enabled);
+			AssertWonBackInTheJungle ("mg_shellmatch.png");
 		}
 
 		[Fact]
@@ -93,9 +91,7 @@ namespace Game.Tests
 			Host.Run (1f);
 			Assert.NotNull (GameObject.Find ("MiniGameEndAnimation(Clone)"));
 
-			Host.Run (4f);
-			Assert.Equal ("SORT", Application.loadedLevelName);
-			Assert.False (GameObject.Find ("mg_solar_system.png").renderer.enabled);
+			AssertWonBackInTheJungle ("mg_solar_system.png");
 		}
 
 		[Fact]
