@@ -27,6 +27,10 @@ public partial class GameInitializer {
 		resolution_manager._gui_texture_objects = new GameObject[0];
 		resolution_manager._gui_text_objects = new GameObject[0];
 		addSceneManagers(game_globals);
+		// The sprite-sheet loader that LoadScene hands a loaded scene's library to.
+		GameObject load_all_sprites = new GameObject("LoadAllSprites", typeof(LoadAllSprites));
+		load_all_sprites.SetActive(false);
+		game_globals.GetComponent<LoadScene>()._load_all_sprite_prefab = load_all_sprites;
 		game_globals.AddComponent<HUD>();
 		game_globals.AddComponent<MouseInteractionModule>();
 		game_globals.SetActive(true);

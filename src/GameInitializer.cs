@@ -184,8 +184,7 @@ public partial class GameInitializer : MonoBehaviour {
 	/// <summary>
 	/// The managers that load and run a scene, shared by the game level and the level editor, in
 	/// the order of their Starts: depths, sprites (the sprite prefab and the button texture),
-	/// animations, the scene loader (with the sprite-sheet loader it hands a loaded scene's
-	/// library to), scene, quests, dialogues (the dialogue box prefab), sounds, commands,
+	/// animations, the scene loader, scene, quests, dialogues (the dialogue box prefab), sounds, commands,
 	/// mini-games and the inventory.
 	/// </summary>
 	private void addSceneManagers (GameObject game_globals) {
@@ -194,9 +193,7 @@ public partial class GameInitializer : MonoBehaviour {
 		sprite_manager._sprite_prefab = createSpritePrefab();
 		sprite_manager._button_texture = (Texture2D)Resources.Load("Inspector/button_hotspot", typeof(Texture2D));
 		game_globals.AddComponent<AnimManager>();
-		GameObject load_all_sprites = new GameObject("LoadAllSprites", typeof(LoadAllSprites));
-		load_all_sprites.SetActive(false);
-		game_globals.AddComponent<LoadScene>()._load_all_sprite_prefab = load_all_sprites;
+		game_globals.AddComponent<LoadScene>();
 		game_globals.AddComponent<SceneManager>();
 		game_globals.AddComponent<QuestManager>();
 		GameObject dialogue_box = new GameObject("DialogueBox", typeof(DialogueBox));
