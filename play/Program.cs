@@ -49,6 +49,8 @@ static class Program
 		for (; _flash_printed < Movie.FlashCalls.Count; _flash_printed++) Console.WriteLine ("flash " + Movie.FlashCalls[_flash_printed]);
 		foreach (GoogleMobileAds.Api.BannerView b in GoogleMobileAds.Api.BannerView.Views.Where (v => !v.IsDestroyed))
 			Console.WriteLine ("banner " + (b.IsShown ? "shown" : "hidden") + (b.IsLoaded ? ", an ad was asked for" : ""));
+		foreach (AudioSource a in Host.Objects.Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<AudioSource> ()).Where (a => a.enabled && a.isPlaying))
+			Console.WriteLine ("sound " + a.Heard.name + (a.Heard == a.clip && a.loop ? " loop" : "") + " volume " + a.volume.ToString ("0.##", CultureInfo.InvariantCulture) + " (" + a.name + ")");
 		foreach (HighlightableObject h in Host.Objects.Where (g => g.activeInHierarchy).Select (g => g.GetComponent<HighlightableObject> ()).Where (h => h != null && h.enabled))
 			Console.WriteLine ("highlighted " + h.name);
 		if (Soomla.StoreInventory.PurchaseRequests.Count > 0)

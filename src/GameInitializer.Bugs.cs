@@ -16,8 +16,6 @@ public partial class GameInitializer {
 	/// </summary>
 	private void createBugs () {
 		GameObject end_animation = createMiniGameCommon();
-		// The game shows it as it is, unturned and unscaled: a full-screen quad.
-		end_animation.transform.localScale = new Vector3(1024f, 768f, 1f);
 
 		GameObject main_camera = Camera.main.gameObject;
 		BugsAudioManager audio_manager = main_camera.AddComponent<BugsAudioManager>();

@@ -10,7 +10,7 @@ public partial class GameInitializer {
 	/// one world unit a pixel, with the hint panel ("?", "x", "mini game hint", "hint text") and the
 	/// skip button ("nex_button_animation", "nex_button" and their texts) as its children, and the
 	/// MINIGAME_MAIN object with MiniGameController. Returns the end-animation prefab
-	/// "MiniGameEndAnimation", which each game's own win prefab field takes.
+	/// "MiniGameEndAnimation" (a full-screen quad), which each game's own win prefab field takes.
 	/// </summary>
 	private GameObject createMiniGameCommon () {
 		GameObject main_camera = new GameObject("Main Camera", typeof(Camera));
@@ -20,6 +20,8 @@ public partial class GameInitializer {
 
 		GameObject end_animation = new GameObject("MiniGameEndAnimation", typeof(MeshFilter), typeof(MeshRenderer));
 		end_animation.SetActive(false);
+		// A quad that covers the 1024x768 view, as the games that show it unscaled expect.
+		end_animation.transform.localScale = new Vector3(1024f, 768f, 1f);
 		end_animation.AddComponent<MiniGameEndAnimation>().FPS = 25f;
 
 		// OverSkipButton finds it in Awake.

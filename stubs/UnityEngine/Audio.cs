@@ -1,5 +1,5 @@
 // Stand-in for the Unity 4 engine's audio: nothing is heard; a source keeps its clip, volume and loop,
-// and isPlaying holds for the clip's length (read from the WAV header).
+// and isPlaying holds for the clip's length (read from the WAV header), a one shot's too.
 using System;
 using System.Collections.Generic;
 
@@ -29,27 +29,29 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		float _started = -1f;
+		float _started = -1f, _one_shot_started;
+		AudioClip _one_shot;
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
 		public bool playOnAwake = true;
 		public float minDistance = 1f, maxDistance = 500f;
 
-		/// <summary>Clips started with PlayOneShot, newest last.</summary>
-		public readonly List<AudioClip> OneShots = new List<AudioClip> ();
-
-		public bool isPlaying
+		/// <summary>The clip heard now: the one Play started while it lasts (always if it loops), else the newest
+		/// PlayOneShot's while it lasts; null when silent.</summary>
+		public AudioClip Heard
 		{
 			get {
-				if (_started < 0f || clip == null) return false;
-				return loop || Time.time - _started < clip.length;
+				if (_started >= 0f && clip != null && (loop || Time.time - _started < clip.length)) return clip;
+				return _one_shot != null && Time.time - _one_shot_started < _one_shot.length ? _one_shot : null;
 			}
 		}
 
+		public bool isPlaying { get { return Heard != null; } }
+
 		public void Play () { _started = Time.time; }
-		public void Stop () { _started = -1f; }
-		public void PlayOneShot (AudioClip clip) { OneShots.Add (clip); }
+		public void Stop () { _started = -1f; _one_shot = null; }
+		public void PlayOneShot (AudioClip clip) { _one_shot = clip; _one_shot_started = Time.time; }
 	}
 
 	public class AudioListener : Behaviour

@@ -53,11 +53,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Screen rect (origin bottom left) of the unit plane (local x/z) that a sprite is drawn on; a quad
-		/// (local x/y) where that plane would be seen edge-on.</summary>
+		/// (local x/y) where the quad would show larger than that plane.</summary>
 		internal static Rect SpriteRect (Renderer r, Camera cam)
 		{
-			bool edge_on = Math.Abs (Vector3.Dot (r.transform.rotation * Vector3.up, cam.transform.rotation * Vector3.forward)) < 0.01f;
-			Bounds b = Collider.BoxBounds (r.transform, Vector3.zero, edge_on ? new Vector3 (1f, 1f, 0f) : new Vector3 (1f, 0f, 1f));
+			Vector3 view = cam.transform.rotation * Vector3.forward, scale = r.transform.lossyScale;
+			bool quad = Math.Abs (scale.y * Vector3.Dot (r.transform.rotation * Vector3.forward, view)) > Math.Abs (scale.z * Vector3.Dot (r.transform.rotation * Vector3.up, view));
+			Bounds b = Collider.BoxBounds (r.transform, Vector3.zero, quad ? new Vector3 (1f, 1f, 0f) : new Vector3 (1f, 0f, 1f));
 			Vector3 a = cam.WorldToScreenPoint (b.min), c = cam.WorldToScreenPoint (b.max);
 			return Rect.MinMaxRect (Math.Min (a.x, c.x), Math.Min (a.y, c.y), Math.Max (a.x, c.x), Math.Max (a.y, c.y));
 		}

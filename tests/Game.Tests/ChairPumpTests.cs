@@ -87,7 +87,8 @@ namespace Game.Tests
 				ClickChair (there);
 				Host.Run (0.5f);
 			}
-			Assert.NotNull (GameObject.Find ("gameOver(Clone)"));
+			Host.Run (1f);
+			Assert.NotNull (GameObject.Find ("gameOver(Clone)").GetComponentsInChildren<GameOveranimator> ()[0].guiTexture.texture);
 
 			AssertWonBackInTheJungle ("mg_chair.png", 8f);
 		}

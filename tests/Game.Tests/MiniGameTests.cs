@@ -114,6 +114,7 @@ namespace Game.Tests
 			controller.addEventListener (CUSTOM_EVENT.MINIGAME_WON, e => won = true);
 			controller.addEventListener (CUSTOM_EVENT.MINIGAME_SKIP, e => skipped = true);
 			Host.Run (170f);
+			Assert.NotNull (GameObject.Find ("nex_button_animation").renderer.material.mainTexture);
 			Click (942, 34);
 			Host.Run (4f);
 			Assert.Equal ("Leaves", Application.loadedLevelName);

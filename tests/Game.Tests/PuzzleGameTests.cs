@@ -73,7 +73,11 @@ namespace Game.Tests
 			foreach (int cell in Solve (Board ())) ClickCell (cell);
 			Assert.Equal ("012345678", string.Concat (Board ()));
 			Assert.Equal (1f, GameObject.Find ("tile_9").renderer.material.color.a);
-			Assert.NotNull (GameObject.Find ("MiniGameEndAnimation(Clone)"));
+			// The end animation covers the view and shows a frame after its first.
+			GameObject end_animation = GameObject.Find ("MiniGameEndAnimation(Clone)");
+			Assert.Equal (new Vector3 (1024f, 768f, 1f), end_animation.transform.localScale);
+			Host.Run (0.5f);
+			Assert.NotNull (end_animation.renderer.material.mainTexture);
 			AssertWonBackInTheJungle ("mg_tile_puzzle.png");
 		}
 
