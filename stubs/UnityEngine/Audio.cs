@@ -1,7 +1,6 @@
 // Stand-in for the Unity 4 engine's audio: nothing is heard; a source keeps its clip, volume and loop,
 // and isPlaying holds for the clip's length (read from the WAV header), a one shot's too.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
