@@ -97,8 +97,7 @@ public class AnimSprite : Sprite
 			Debug.Log("There are no frames to play animation" + _name);
 			return;
 		}
-		// Start fires only once per run, on the first frame; stop resets nothing, so
-		// _is_animation_started stays true afterwards.
+		// Start fires only once per run, on the first frame; stop resets the flag for the next run.
 		if(_index == 0 && _frame_time == 0 && !_is_animation_started)
 		{
 			animationStart();
@@ -195,6 +194,7 @@ public class AnimSprite : Sprite
 	private void stop()
 	{
 		_play_animation = false;
+		_is_animation_started = false;
 	}
 
 

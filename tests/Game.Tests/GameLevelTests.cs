@@ -61,6 +61,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheCandleFlickerStartsAgainAfterEachRandomPause ()
+		{
+			EnterGame ();
+			int starts = 0;
+			GameObject.Find ("candle.png").GetComponent<AnimSprite> ().animationStartEvent += g => starts++;
+			Host.Run (12f);
+			Assert.True (starts >= 2);
+		}
+
+		[Fact]
 		public void AMoviePauseRunsItsResponseAtItsSecondAndHoldsTheEnd ()
 		{
 			EnterGame ();
