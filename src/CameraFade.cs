@@ -173,9 +173,8 @@ public class CameraFade : MonoBehaviour {
 
     public static CameraFade GetInstance()
     {
-        // The component is looked up by the name "FadeInOut" and cast to this type. The result is
-        // null when no component of that name is on the main camera.
-        CameraFade fade = (CameraFade) Camera.main.GetComponent("FadeInOut");
+        // The result is null when no CameraFade is on the main camera.
+        CameraFade fade = Camera.main.GetComponent<CameraFade>();
 
         if(fade == null)
         {
