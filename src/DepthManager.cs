@@ -33,11 +33,12 @@ public class DepthManager : MonoBehaviour {
 		if (force) {
 			increaseDepth();
 			desired_depth = _depth_count;
-			// Shifting starts from the top so no sprite is overwritten before it moves. The Sprite
-			// components keep their old depth numbers here.
+			// Shifting starts from the top so no sprite is overwritten before it moves. Each moved
+			// Sprite takes its new depth number.
 			if (depth < _depth_count) {
 				for (uint i = _depth_count; i > depth; i--) {
 					_sprite_list[i] = _sprite_list[i - 1];
+					_sprite_list[i].GetComponent<Sprite>().changeDepth(i);
 				}
 				desired_depth = depth;
 			}
@@ -65,9 +66,8 @@ public class DepthManager : MonoBehaviour {
 				}
 				else {
 					desired_depth++;
-					// The recursive call's result is discarded, so the caller gets the first depth
-					// tried, not the depth finally used.
-					addSprite(game_object, desired_depth, force);
+					// The caller gets the depth finally used.
+					desired_depth = addSprite(game_object, desired_depth, force);
 				}
 			}
 			else {
@@ -147,7 +147,8 @@ public class DepthManager : MonoBehaviour {
 					_sprite_list.Remove(current_depth);
 					sprite.setDepth(empty_depth);
 				}
-				empty_depth = current_depth;
+				// The next gap is just above where this sprite now sits.
+				empty_depth = sprite.getDepth() + 1;
 			}
 		}
 	}

@@ -121,6 +121,18 @@ namespace Game.Tests
 			Assert.True (!top.GetComponent<Sprite> ()._is_locked && top.renderer.enabled);
 		}
 
+		/// <summary>The dialogue's gem button stays one depth above its gem as both move down.</summary>
+		[Fact]
+		public void ADeletedSpriteMovesTheSpritesAboveItDownInOrder ()
+		{
+			BootEditor ("Level Editor");
+			LoadSaved ("storeroom.xml");
+			Click (300, 128);
+			Keys (0f, KeyCode.Delete);
+
+			Assert.Equal (new uint[] { 26, 27 }, new[] { Placed ("gem.png"), Placed ("btn_dlg_gem.png") }.Select (g => g.GetComponent<Sprite> ().getDepth ()));
+		}
+
 		[Fact]
 		public void PropertyTogglesAndTheInventoryIconAreSaved ()
 		{
