@@ -174,12 +174,17 @@ public class DialogueManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Intended to show sprites outside any dialogue box and hide those inside one. The loop breaks
-	/// at the first box that holds the sprite, so the last write wins.
+	/// Shows sprites outside any dialogue box and hides those inside one. Each sprite is shown
+	/// first, so with no boxes left every sprite is shown; the loop breaks at the first box that
+	/// holds the sprite.
 	/// </summary>
 	public void activateObjectsNotInDialogueBox () {
 		foreach (GameObject go in _sprite_manager.getSpriteList().Values) {
 			Sprite sprite = go.GetComponent<Sprite>();
+			go.renderer.enabled = true;
+			foreach(Transform child in go.transform) {
+				child.renderer.enabled = true;
+			}
 			foreach (DialogueBox dialogue_box in dialogue_box_list.Values) {
 				if (dialogue_box.sprite_list.Contains(go)) {
 					go.renderer.enabled = false;
