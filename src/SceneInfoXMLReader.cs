@@ -1446,8 +1446,6 @@ public class SceneInfoXMLReader
         _xml_doc.Load(FileIO.getProfilesFolderPath() + "/Profiles/profiles.xml");
         XmlNode _profile_node = _xml_doc.SelectSingleNode("profiles/currentProfile");        
         string _user_name = _profile_node.InnerText.ToString();
-        // The current profile name is passed into an XPath literal, so a name containing an
-        // apostrophe breaks the query.
         Profile _profile = getUserProfile( _user_name);
         return _profile;
     }
@@ -1465,8 +1463,16 @@ public class SceneInfoXMLReader
 
         Profile _profile = new Profile();
 
-        /// get the profile node with the given user name
-        XmlNode _profile_node = _xml_doc.SelectSingleNode("profiles/profile[@n='" + user_name + "']");
+        /// get the profile node with the given user name, compared as text, not put into the query
+        XmlNode _profile_node = null;
+        foreach (XmlNode _node in _xml_doc.SelectNodes("profiles/profile[@n]"))
+        {
+            if (_node.Attributes["n"].Value == user_name)
+            {
+                _profile_node = _node;
+                break;
+            }
+        }
         if(_profile_node != null)
         {
             _profile.setUserName(user_name);

@@ -61,6 +61,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ANameWithAnApostropheIsSelectedAndPlayed ()
+		{
+			Boot ("Menu");
+			Flash ("onCreateNewProfile", "O'NEIL");
+			Flash ("onSelectProfile", "O'NEIL");
+			Assert.True (Called ("root.onReceiveCurrentProfile(\"O'NEIL\")"));
+
+			Flash ("onPlayClick");
+			Host.Run (2.5f);
+			Assert.Equal ("SORT", Application.loadedLevelName);
+		}
+
+		[Fact]
 		public void OptionsAreKeptAndTheScreenModeIsAppliedOnTheNextStart ()
 		{
 			Boot ("Menu");
