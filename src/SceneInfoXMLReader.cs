@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using System.Collections;
@@ -88,15 +89,15 @@ public class SceneInfoXMLReader
         {
             _scene_info._scene_objects[_loop]._name = _sceneObjectNode[0].ChildNodes[_loop].Attributes["n"].Value.ToString();
             _scene_info._scene_objects[_loop]._display_name_id = uint.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["dn"].Value.ToString());
-            _scene_info._scene_objects[_loop]._position = new Vector2(float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["x"].Value),
-                                                            float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["y"].Value));
+            _scene_info._scene_objects[_loop]._position = new Vector2(float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["y"].Value, CultureInfo.InvariantCulture));
             _scene_info._scene_objects[_loop]._depth = uint.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["d"].Value);
 
             _scene_info._scene_objects[_loop]._id = uint.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["id"].Value);
 
-            _scene_info._scene_objects[_loop]._rotation = new Vector3(float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["rx"].Value),
-                                                                        float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["ry"].Value),
-                                                                        float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["rz"].Value));
+            _scene_info._scene_objects[_loop]._rotation = new Vector3(float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                                        float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                                        float.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["rz"].Value, CultureInfo.InvariantCulture));
             _scene_info._scene_objects[_loop]._is_animated = bool.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["isAn"].Value);
             _scene_info._scene_objects[_loop]._loop_animation = bool.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["lpAn"].Value);
             _scene_info._scene_objects[_loop]._is_visible = bool.Parse(_sceneObjectNode[0].ChildNodes[_loop].Attributes["isVs"].Value);
@@ -112,15 +113,15 @@ public class SceneInfoXMLReader
         {
             _scene_info._hidden_objects[_loop]._name = _hiddenObjectNode[0].ChildNodes[_loop].Attributes["n"].Value.ToString();
             _scene_info._hidden_objects[_loop]._display_name_id = uint.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["dn"].Value.ToString());
-            _scene_info._hidden_objects[_loop]._position = new Vector2(float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["x"].Value),
-                                                            float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["y"].Value));
+            _scene_info._hidden_objects[_loop]._position = new Vector2(float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["y"].Value, CultureInfo.InvariantCulture));
             _scene_info._hidden_objects[_loop]._depth = uint.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["d"].Value);
 
             _scene_info._hidden_objects[_loop]._id = uint.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["id"].Value);
 
-            _scene_info._hidden_objects[_loop]._rotation = new Vector3(float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["rx"].Value),
-                                                                        float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["ry"].Value),
-                                                                        float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["rz"].Value));
+            _scene_info._hidden_objects[_loop]._rotation = new Vector3(float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                                        float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                                        float.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["rz"].Value, CultureInfo.InvariantCulture));
             _scene_info._hidden_objects[_loop]._is_animated = bool.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["isAn"].Value);
             _scene_info._hidden_objects[_loop]._loop_animation = bool.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["lpAn"].Value);
             _scene_info._hidden_objects[_loop]._is_visible = bool.Parse(_hiddenObjectNode[0].ChildNodes[_loop].Attributes["isVs"].Value);
@@ -278,15 +279,15 @@ public class SceneInfoXMLReader
             SceneObject _scene_object = new SceneObject();
             _scene_object._name = _scene_object_node.Attributes["n"].Value.ToString();
             _scene_object._display_name_id = uint.Parse(_scene_object_node.Attributes["dn"].Value.ToString());
-            _scene_object._position = new Vector2(float.Parse(_scene_object_node.Attributes["x"].Value),
-                                                  float.Parse(_scene_object_node.Attributes["y"].Value));
+            _scene_object._position = new Vector2(float.Parse(_scene_object_node.Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                  float.Parse(_scene_object_node.Attributes["y"].Value, CultureInfo.InvariantCulture));
             _scene_object._depth = uint.Parse(_scene_object_node.Attributes["d"].Value);
 
             _scene_object._id = uint.Parse(_scene_object_node.Attributes["id"].Value);
 
-            _scene_object._rotation = new Vector3(float.Parse(_scene_object_node.Attributes["rx"].Value),
-                                                  float.Parse(_scene_object_node.Attributes["ry"].Value),
-                                                  float.Parse(_scene_object_node.Attributes["rz"].Value));
+            _scene_object._rotation = new Vector3(float.Parse(_scene_object_node.Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                  float.Parse(_scene_object_node.Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                  float.Parse(_scene_object_node.Attributes["rz"].Value, CultureInfo.InvariantCulture));
             _scene_object._is_animated = bool.Parse(_scene_object_node.Attributes["isAn"].Value);
             _scene_object._loop_animation = bool.Parse(_scene_object_node.Attributes["lpAn"].Value);
             _scene_object._is_visible = bool.Parse(_scene_object_node.Attributes["isVs"].Value);
@@ -329,15 +330,15 @@ public class SceneInfoXMLReader
 
             _hidden_object._name = _hidden_object_node.Attributes["n"].Value.ToString();
             _hidden_object._display_name_id = uint.Parse(_hidden_object_node.Attributes["dn"].Value.ToString());
-            _hidden_object._position = new Vector2(float.Parse(_hidden_object_node.Attributes["x"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["y"].Value));
+            _hidden_object._position = new Vector2(float.Parse(_hidden_object_node.Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["y"].Value, CultureInfo.InvariantCulture));
             _hidden_object._depth = uint.Parse(_hidden_object_node.Attributes["d"].Value);
 
             _hidden_object._id = uint.Parse(_hidden_object_node.Attributes["id"].Value);
             
-            _hidden_object._rotation = new Vector3(float.Parse(_hidden_object_node.Attributes["rx"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["ry"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["rz"].Value));
+            _hidden_object._rotation = new Vector3(float.Parse(_hidden_object_node.Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["rz"].Value, CultureInfo.InvariantCulture));
             _hidden_object._is_animated = bool.Parse(_hidden_object_node.Attributes["isAn"].Value);
             _hidden_object._loop_animation = bool.Parse(_hidden_object_node.Attributes["lpAn"].Value);
             _hidden_object._is_visible = bool.Parse(_hidden_object_node.Attributes["isVs"].Value);
@@ -407,15 +408,15 @@ public class SceneInfoXMLReader
 
             _hidden_object._name = _hidden_object_node.Attributes["n"].Value.ToString();
             _hidden_object._display_name_id = uint.Parse(_hidden_object_node.Attributes["dn"].Value.ToString());
-            _hidden_object._position = new Vector2(float.Parse(_hidden_object_node.Attributes["x"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["y"].Value));
+            _hidden_object._position = new Vector2(float.Parse(_hidden_object_node.Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["y"].Value, CultureInfo.InvariantCulture));
             _hidden_object._depth = uint.Parse(_hidden_object_node.Attributes["d"].Value);
 
             _hidden_object._id = uint.Parse(_hidden_object_node.Attributes["id"].Value);            
 
-            _hidden_object._rotation = new Vector3(float.Parse(_hidden_object_node.Attributes["rx"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["ry"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["rz"].Value));
+            _hidden_object._rotation = new Vector3(float.Parse(_hidden_object_node.Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["rz"].Value, CultureInfo.InvariantCulture));
             _hidden_object._is_animated = bool.Parse(_hidden_object_node.Attributes["isAn"].Value);
             _hidden_object._loop_animation = bool.Parse(_hidden_object_node.Attributes["lpAn"].Value);
             _hidden_object._is_visible = bool.Parse(_hidden_object_node.Attributes["isVs"].Value);
@@ -444,15 +445,15 @@ public class SceneInfoXMLReader
 
             _hidden_object._name = _hidden_object_node.Attributes["n"].Value.ToString();
             _hidden_object._display_name_id = uint.Parse(_hidden_object_node.Attributes["dn"].Value.ToString());
-            _hidden_object._position = new Vector2(float.Parse(_hidden_object_node.Attributes["x"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["y"].Value));
+            _hidden_object._position = new Vector2(float.Parse(_hidden_object_node.Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["y"].Value, CultureInfo.InvariantCulture));
             _hidden_object._depth = uint.Parse(_hidden_object_node.Attributes["d"].Value);
 
             _hidden_object._id = uint.Parse(_hidden_object_node.Attributes["id"].Value);            
 
-            _hidden_object._rotation = new Vector3(float.Parse(_hidden_object_node.Attributes["rx"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["ry"].Value),
-                                                            float.Parse(_hidden_object_node.Attributes["rz"].Value));
+            _hidden_object._rotation = new Vector3(float.Parse(_hidden_object_node.Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_hidden_object_node.Attributes["rz"].Value, CultureInfo.InvariantCulture));
             _hidden_object._is_animated = bool.Parse(_hidden_object_node.Attributes["isAn"].Value);
             _hidden_object._loop_animation = bool.Parse(_hidden_object_node.Attributes["lpAn"].Value);
             _hidden_object._is_visible = bool.Parse(_hidden_object_node.Attributes["isVs"].Value);
@@ -507,15 +508,15 @@ public class SceneInfoXMLReader
 
             _movie_object._name = _movie_object_node.Attributes["n"].Value.ToString();
             _movie_object._display_name_id = uint.Parse(_movie_object_node.Attributes["dn"].Value.ToString());
-            _movie_object._position = new Vector2(float.Parse(_movie_object_node.Attributes["x"].Value),
-                                                            float.Parse(_movie_object_node.Attributes["y"].Value));
+            _movie_object._position = new Vector2(float.Parse(_movie_object_node.Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_movie_object_node.Attributes["y"].Value, CultureInfo.InvariantCulture));
             _movie_object._depth = uint.Parse(_movie_object_node.Attributes["d"].Value);
 
             _movie_object._id = uint.Parse(_movie_object_node.Attributes["id"].Value);
 
-            _movie_object._rotation = new Vector3(float.Parse(_movie_object_node.Attributes["rx"].Value),
-                                                            float.Parse(_movie_object_node.Attributes["ry"].Value),
-                                                            float.Parse(_movie_object_node.Attributes["rz"].Value));
+            _movie_object._rotation = new Vector3(float.Parse(_movie_object_node.Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_movie_object_node.Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_movie_object_node.Attributes["rz"].Value, CultureInfo.InvariantCulture));
             _movie_object._is_mov = bool.Parse(_movie_object_node.Attributes["isMov"].Value);
             _movie_object._loop_movie = bool.Parse(_movie_object_node.Attributes["lpMov"].Value);
             _movie_object._is_visible = bool.Parse(_movie_object_node.Attributes["isVs"].Value);
@@ -608,22 +609,22 @@ public class SceneInfoXMLReader
                 _button_object._display_name_id = uint.Parse(_button_object_node.Attributes["dn"].Value.ToString());
             }
             _button_object._tool_tip_msg_id = uint.Parse(_button_object_node.Attributes["tt"].Value.ToString());            
-            _button_object._position = new Vector2(float.Parse(_button_object_node.Attributes["x"].Value),
-                                                            float.Parse(_button_object_node.Attributes["y"].Value));
+            _button_object._position = new Vector2(float.Parse(_button_object_node.Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_button_object_node.Attributes["y"].Value, CultureInfo.InvariantCulture));
             _button_object._depth = uint.Parse(_button_object_node.Attributes["d"].Value);
 
             _button_object._id = uint.Parse(_button_object_node.Attributes["id"].Value);
 
-            _button_object._rotation = new Vector3(float.Parse(_button_object_node.Attributes["rx"].Value),
-                                                            float.Parse(_button_object_node.Attributes["ry"].Value),
-                                                            float.Parse(_button_object_node.Attributes["rz"].Value));
+            _button_object._rotation = new Vector3(float.Parse(_button_object_node.Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_button_object_node.Attributes["ry"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_button_object_node.Attributes["rz"].Value, CultureInfo.InvariantCulture));
 
-            _button_object._base_position = new Vector2(float.Parse(_button_object_node.Attributes["bx"].Value),
-                                                            float.Parse(_button_object_node.Attributes["by"].Value));
+            _button_object._base_position = new Vector2(float.Parse(_button_object_node.Attributes["bx"].Value, CultureInfo.InvariantCulture),
+                                                            float.Parse(_button_object_node.Attributes["by"].Value, CultureInfo.InvariantCulture));
 
-            _button_object._button_base_scale = new Vector3(float.Parse(_button_object_node.Attributes["sx"].Value),
-                                                    float.Parse(_button_object_node.Attributes["sy"].Value),
-                                                    float.Parse(_button_object_node.Attributes["sz"].Value));
+            _button_object._button_base_scale = new Vector3(float.Parse(_button_object_node.Attributes["sx"].Value, CultureInfo.InvariantCulture),
+                                                    float.Parse(_button_object_node.Attributes["sy"].Value, CultureInfo.InvariantCulture),
+                                                    float.Parse(_button_object_node.Attributes["sz"].Value, CultureInfo.InvariantCulture));
 
             _button_object._is_visible = bool.Parse(_button_object_node.Attributes["isVs"].Value);
             _button_object._layer = uint.Parse(_button_object_node.Attributes["layer"].Value);
@@ -1010,17 +1011,17 @@ public class SceneInfoXMLReader
             {
                 frameStruct _frame_data = new frameStruct();
 
-                _frame_data._position = new Vector3(float.Parse(_frame_node.Attributes["x"].Value),
-                                                  float.Parse(_frame_node.Attributes["y"].Value), 
-                                                  float.Parse(_frame_node.Attributes["z"].Value));
+                _frame_data._position = new Vector3(float.Parse(_frame_node.Attributes["x"].Value, CultureInfo.InvariantCulture),
+                                                  float.Parse(_frame_node.Attributes["y"].Value, CultureInfo.InvariantCulture), 
+                                                  float.Parse(_frame_node.Attributes["z"].Value, CultureInfo.InvariantCulture));
 
-                _frame_data._rotation = new Vector3(float.Parse(_frame_node.Attributes["rx"].Value),
-                                                  float.Parse(_frame_node.Attributes["ry"].Value), 
-                                                  float.Parse(_frame_node.Attributes["rz"].Value));
+                _frame_data._rotation = new Vector3(float.Parse(_frame_node.Attributes["rx"].Value, CultureInfo.InvariantCulture),
+                                                  float.Parse(_frame_node.Attributes["ry"].Value, CultureInfo.InvariantCulture), 
+                                                  float.Parse(_frame_node.Attributes["rz"].Value, CultureInfo.InvariantCulture));
 
-                _frame_data._scale = new Vector3(float.Parse(_frame_node.Attributes["sx"].Value),
-                                                  float.Parse(_frame_node.Attributes["sy"].Value), 
-                                                  float.Parse(_frame_node.Attributes["sz"].Value));
+                _frame_data._scale = new Vector3(float.Parse(_frame_node.Attributes["sx"].Value, CultureInfo.InvariantCulture),
+                                                  float.Parse(_frame_node.Attributes["sy"].Value, CultureInfo.InvariantCulture), 
+                                                  float.Parse(_frame_node.Attributes["sz"].Value, CultureInfo.InvariantCulture));
                 _frame_list_data.Add(_frame_data);
             }
 
@@ -1477,8 +1478,8 @@ public class SceneInfoXMLReader
         {
             _profile.setUserName(user_name);
             _profile.setCurrentScene(_profile_node.Attributes["currentScene"].Value);
-            _profile.setMusicVolume(float.Parse(_profile_node.Attributes["music"].Value));
-            _profile.setSfxVolume(float.Parse(_profile_node.Attributes["sfx"].Value));
+            _profile.setMusicVolume(float.Parse(_profile_node.Attributes["music"].Value, CultureInfo.InvariantCulture));
+            _profile.setSfxVolume(float.Parse(_profile_node.Attributes["sfx"].Value, CultureInfo.InvariantCulture));
             _profile.setScreenType((GameConstants.SCREEN_MODE) System.Enum.Parse(typeof(GameConstants.SCREEN_MODE), _profile_node.Attributes["screenMode"].Value));
             _profile.setDifficulty((GameConstants.DIFFICULTY) System.Enum.Parse(typeof(GameConstants.DIFFICULTY), _profile_node.Attributes["difficulty"].Value));
             _profile.setIsTutorialOn(bool.Parse(_profile_node.Attributes["isTutorialOn"].Value));
@@ -1999,7 +2000,7 @@ public class SceneInfoXMLReader
 				// 0*3600 + 1*60 = 60, then 5.37 is rounded to one decimal as 5.4, so the start is
 				// 65.4. The third field must exist, or indexing [2] throws.
 				float _start_time = int.Parse (_temp_start_time_value [0]) * 3600 + int.Parse (_temp_start_time_value [1]) * 60;
-				float _start_msecond = float.Parse (_temp_start_time_value [2]);
+				float _start_msecond = float.Parse (_temp_start_time_value [2], CultureInfo.InvariantCulture);
 				// The seconds part is formatted with "0.#" and parsed again, which rounds it to
 				// one decimal place; both steps use the current culture, so the text and the parse
 				// have to agree on the decimal separator.
@@ -2013,7 +2014,7 @@ public class SceneInfoXMLReader
 				// Same conversion for the end time: "00:00:12.04" gives 0 + 0 + 12.0, so the end
 				// is 12.0 seconds.
 				float _end_time = int.Parse (_temp_end_time_value [0]) * 3600 + int.Parse (_temp_end_time_value [1]) * 60;
-				float _end_msecond = float.Parse (_temp_end_time_value [2]);
+				float _end_msecond = float.Parse (_temp_end_time_value [2], CultureInfo.InvariantCulture);
 				float _end = _end_time + float.Parse (_end_msecond.ToString ("0.#"));
 
 				MovieSubtitleStruct _ms = new MovieSubtitleStruct ();
@@ -2057,7 +2058,7 @@ public class SceneInfoXMLReader
 				// The movie end time uses the same "hh:mm:ss.f" layout as subtitles. Example:
 				// "00:02:30.55" gives 120 + 30.6 = 150.6 seconds.
 				float _end_time = int.Parse (_temp_end_time_value [0]) * 3600 + int.Parse (_temp_end_time_value [1]) * 60;
-				float _end_msecond = float.Parse (_temp_end_time_value [2]);
+				float _end_msecond = float.Parse (_temp_end_time_value [2], CultureInfo.InvariantCulture);
 				float _movie_end_time = _end_time + float.Parse (_end_msecond.ToString ("0.#"));
 
 				_cinematics._cinematic_end_time = _movie_end_time;
@@ -2074,7 +2075,7 @@ public class SceneInfoXMLReader
                 string[] _temp_start_time_value = _temp_start_time.Split(new char[] { ':' });
                 // Frame begin times follow the same rule: "01:00:00.0" gives 3600 seconds.
                 float _start_time = int.Parse(_temp_start_time_value[0])*3600 + int.Parse(_temp_start_time_value[1]) * 60;
-                float _start_msecond = float.Parse(_temp_start_time_value[2]);
+                float _start_msecond = float.Parse(_temp_start_time_value[2], CultureInfo.InvariantCulture);
                 float _start = _start_time + float.Parse(_start_msecond.ToString("0.#"));
 
                 CinematicsFrameStruct _temp_cine = new CinematicsFrameStruct();

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Writes game progress into the scene, quest, command, inventory, game-data and profile XML files.
@@ -955,11 +956,11 @@ public class SceneXMLWriter
 			newProfileNode.Attributes.Append(currentSceneAttribute);
 			
 			XmlAttribute musicAttribute = profileXML.CreateAttribute("music");
-			musicAttribute.Value = profile.music_volume.ToString();
+			musicAttribute.Value = profile.music_volume.ToString(CultureInfo.InvariantCulture);
 			newProfileNode.Attributes.Append(musicAttribute);
 		
 			XmlAttribute sfxAttribute = profileXML.CreateAttribute("sfx");
-			sfxAttribute.Value = profile.sfx_volume.ToString();
+			sfxAttribute.Value = profile.sfx_volume.ToString(CultureInfo.InvariantCulture);
 			newProfileNode.Attributes.Append(sfxAttribute);
 			
 			XmlAttribute screenModeAttribute = profileXML.CreateAttribute("screenMode");
@@ -984,8 +985,8 @@ public class SceneXMLWriter
 		{
 			newProfileNode.Attributes["n"].Value = profile.user_name;
 			newProfileNode.Attributes["currentScene"].Value = profile.current_scene;
-			newProfileNode.Attributes["music"].Value = profile.music_volume.ToString();
-			newProfileNode.Attributes["sfx"].Value = profile.sfx_volume.ToString();
+			newProfileNode.Attributes["music"].Value = profile.music_volume.ToString(CultureInfo.InvariantCulture);
+			newProfileNode.Attributes["sfx"].Value = profile.sfx_volume.ToString(CultureInfo.InvariantCulture);
 			newProfileNode.Attributes["screenMode"].Value = profile.screen_mode.ToString();
 			newProfileNode.Attributes["difficulty"].Value = profile.difficulty.ToString();
 			newProfileNode.Attributes["isTutorialOn"].Value = profile.is_tutorial_on.ToString();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using GoogleMobileAds.Api;
@@ -87,6 +88,23 @@ namespace Game.Tests
 			Click (512, 518);
 			Host.Run (2.5f);
 			Assert.False (Shown ("cs_village"));
+		}
+
+		[Fact]
+		public void AMoviesFrameTimesReadAsWrittenUnderACommaDecimalCulture ()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+			try {
+				EnterGame ();
+				Click (512, 438);
+				Host.Run (2f);
+				Click (512, 518);
+				Host.Run (1.2f);
+				Assert.Equal ("frame_0002", GameObject.Find ("cs_village").renderer.material.mainTexture.name);
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -19,6 +20,20 @@ namespace Game.Tests
 			Assert.NotEmpty (info._quest_list);
 			Assert.NotEmpty (info._dialogue_box_list);
 			Assert.Contains (info._hidden_objects, h => !string.IsNullOrEmpty (h._inventory_item_name));
+		}
+
+		[Fact]
+		public void GetSceneInfoReadsNumbersAsWrittenUnderACommaDecimalCulture ()
+		{
+			CopyScene ("storeroom");
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+			try {
+				SceneInfo info = new SceneInfoXMLReader ().getSceneInfo ("storeroom");
+				Assert.Equal (0.01f, info._animation_data[0]._frame_list_data[0]._scale.y);
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 	}
 }
