@@ -358,10 +358,10 @@ public class SceneXMLWriter
 		XmlNode curQuestNode = gameDataXML.SelectSingleNode("root/currentQuest");
 		curQuestNode.RemoveAll();
 
-		// When there is no current quest, this returns before saving, so nothing is written to the
-		// file.
+		// When there is no current quest, the emptied node is saved and nothing more is written.
 		if(_quest_manager._current_quest == null)
 		{
+			gameDataXML.Save(FileIO.getGameDataFolderPath()+"/Game Data/gameData.xml");
 			return;
 		}
 		

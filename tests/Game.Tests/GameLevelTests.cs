@@ -178,6 +178,9 @@ namespace Game.Tests
 			EnterGame ();
 			Click (300, 128);
 			DropKeyOnTheChest ();
+			Host.SendToAll ("OnApplicationPause", true);
+			Host.SendToAll ("OnApplicationPause", false);
+			Host.Frame ();
 
 			Click (420, 208);
 			Click (640, 288);
@@ -189,6 +192,9 @@ namespace Game.Tests
 			Assert.True (Called ("root.onReceiveIHoComplete()"));
 			Assert.True (Called ("root.onReceiveDeityUnlocked(\"Vihanga\", 1"));
 			Assert.True (Called ("root.OnReceiveJournalData(1, "));
+
+			Host.SendToAll ("OnApplicationQuit");
+			Assert.DoesNotContain ("<quest ", File.ReadAllText (FileIO.getProfilesFolderPath () + "/Profiles/ANN/Game Data/gameData.xml"));
 		}
 
 		[Fact]
