@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using System.Globalization;
+using System.Security;
 
 /// <summary>
 /// Writes game progress into the scene, quest, command, inventory, game-data and profile XML files.
@@ -124,7 +125,7 @@ public class SceneXMLWriter
 	
 	/// <summary>
 	/// Rebuilds questInfo.xml from scratch for every quest in the manager by joining strings
-	/// together, not by building a DOM. Values go into the output exactly as they are.
+	/// together, not by building a DOM. Hint and action texts are escaped for XML.
 	/// </summary>
 	public void saveAllStartedQuest()
 	{
@@ -191,7 +192,7 @@ public class SceneXMLWriter
 				List<ResponseObject> reponseList = pair.Value;
 				foreach(ResponseObject response in reponseList)
 				{
-					dataString += "\t\t\t\t\t\t<response id = \"" + response.id + "\" action = \"" + response.action  + "\" />\n";
+					dataString += "\t\t\t\t\t\t<response id = \"" + response.id + "\" action = \"" + SecurityElement.Escape(response.action)  + "\" />\n";
 				}
 				dataString += "\t\t\t\t\t</questEvent>\n";
 			}
@@ -218,14 +219,14 @@ public class SceneXMLWriter
 							dataString += "\t\t\t\t\t\t\t<quest_item id = \"" + hint.quest_item_id + "\" ";
 							// The hint type is used as the attribute name. Each type therefore has
 							// to be a valid XML name.
-							dataString += hint.hint_type + "= \"" + hint.hint + "\" ";
+							dataString += hint.hint_type + "= \"" + SecurityElement.Escape(hint.hint) + "\" ";
 							foreach(QuestHint hint2 in hintList)
 							{
 								if(hint2.Equals(hint)==false)
 								{
 									if(hint2.quest_item_id == hint.quest_item_id)
 									{
-										dataString += hint2.hint_type + "= \"" + hint2.hint + "\" ";
+										dataString += hint2.hint_type + "= \"" + SecurityElement.Escape(hint2.hint) + "\" ";
 										checkedList.Add(hint2);
 										
 									}
@@ -244,7 +245,7 @@ public class SceneXMLWriter
 					List<QuestHint> hintList = pair.Value;
 					foreach(QuestHint hint in hintList)
 					{
-						dataString += hint.hint_type + "= \"" + hint.hint + "\" ";
+						dataString += hint.hint_type + "= \"" + SecurityElement.Escape(hint.hint) + "\" ";
 					}
 					dataString +=" />\n";
 				}
