@@ -45,6 +45,7 @@ public class Sprite : MonoBehaviour {
     DialogueManager _dialogue_manager;
     ResolutionManager _resolution_manager;
     Vector3 _actual_pos;
+    bool _is_button_scaled;
 
     public AnimationData animation_data
     {
@@ -153,9 +154,10 @@ public class Sprite : MonoBehaviour {
             if (!_is_button) {
                 transform.localScale = new Vector3((float)_sprite_image.width / 1f * _resolution_manager.x_resolution_ration, 0.01f, (float)_sprite_image.height / 1f *_resolution_manager.y_resolution_ration);
             }
-            else {
-                // Buttons keep their authored scale, multiplied by the ratios. Each call
-                // multiplies again, so repeated calls compound.
+            else if (!_is_button_scaled) {
+                // Buttons keep their authored scale, multiplied by the ratios once; a later
+                // texture leaves the scale as it is.
+                _is_button_scaled = true;
                 transform.localScale = new Vector3(transform.localScale.x * _resolution_manager.x_resolution_ration, 1f, transform.localScale.z * _resolution_manager.y_resolution_ration);
             }
         }
