@@ -17,7 +17,7 @@ public class SoundManager : MonoBehaviour
     Dictionary<GameConstants.EVENT_ID, string> _event_sound_list = new Dictionary<GameConstants.EVENT_ID, string>();
     /// <summary>
     /// One entry per sound name: a second play of the same name replaces the object, so only the
-    /// latest one can be stopped.
+    /// latest one can be stopped; a looping sound object it replaces is released.
     /// </summary>
     Dictionary<string, GameObject> _playing_sound_list = new Dictionary<string, GameObject>();
 
@@ -201,6 +201,13 @@ public class SoundManager : MonoBehaviour
             }
             else
             {
+                // A loop on a sound object of its own that is replaced here could no longer be
+                // stopped or muted, so it is released.
+                GameObject replaced = _playing_sound_list[sound_name];
+                if (replaced != null && replaced.GetComponent<Sprite>() == null && replaced.audio != null && replaced.audio.loop)
+                {
+                    Destroy(replaced);
+                }
                 _playing_sound_list[sound_name] = go;
             }
         }
@@ -215,7 +222,8 @@ public class SoundManager : MonoBehaviour
     GameObject playSoundWithNewObject(string sound_name, Boolean loop_sound)
     {
         // A sphere primitive is used as the sound container and is created even when the clip
-        // fails to load; nothing here destroys it.
+        // fails to load. It is released once its sound is done: at once with no clip, after the
+        // clip unless it loops, and a loop when stopSound stops it.
         GameObject container_sound = GameObject.CreatePrimitive(PrimitiveType.Sphere);
 
         AudioClip clip = (AudioClip)Resources.Load("Sounds/" + sound_name, typeof(AudioClip));
@@ -230,6 +238,10 @@ public class SoundManager : MonoBehaviour
             container_sound.audio.loop = loop_sound;
             container_sound.audio.Play();
         }
+        if (clip == null || !loop_sound)
+        {
+            Destroy(container_sound, clip == null ? 0f : clip.length);
+        }
 
         return container_sound;
     }
@@ -239,9 +251,17 @@ public class SoundManager : MonoBehaviour
         if (_playing_sound_list.ContainsKey(sound_name))
         {
             // The stored object can be a destroyed one after a scene change; clearSoundManager
-            // empties the list to avoid that.
+            // empties the list to avoid that. A sound object of its own, not a sprite, is
+            // released once stopped, and one already released is skipped.
             GameObject container_sound = _playing_sound_list[sound_name];
-            container_sound.audio.Stop();
+            if (container_sound != null)
+            {
+                container_sound.audio.Stop();
+                if (container_sound.GetComponent<Sprite>() == null)
+                {
+                    Destroy(container_sound);
+                }
+            }
 
             removeSoundPlayingInLoop(sound_name);
         }
@@ -257,13 +277,14 @@ public class SoundManager : MonoBehaviour
 
             if (clip != null)
             {
-                // Every click creates a new object, and nothing here destroys it.
+                // Every click creates a new object, released once the clip has played.
                 GameObject container_sound = GameObject.CreatePrimitive(PrimitiveType.Sphere);
                 if (container_sound.GetComponent<AudioSource>() == null)
                 {
                     configerAudioSource(container_sound);
                 }
                 container_sound.audio.PlayOneShot(clip);
+                Destroy(container_sound, clip.length);
             }
         }
     }

@@ -209,6 +209,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ClickAndVolumeSoundsLeaveNoObjectBehindOnceDone ()
+		{
+			EnterGame ();
+			Flash ("onPauseClick");
+			Flash ("onContinueClick");
+			Flash ("onSfxVolumeChange", "0.5");
+			Assert.Equal (3, Host.Objects.Count (g => g.name == "Sphere" && g.audio.isPlaying));
+
+			Host.Run (1f);
+			Assert.DoesNotContain (Host.Objects, g => g.name == "Sphere");
+		}
+
+		[Fact]
 		public void TheBannerFollowsPauseAndContinue ()
 		{
 			EnterGame ();
