@@ -325,9 +325,8 @@ public class MovieSprite : Sprite {
             if (_cinematics_start_time_list.Contains(time))
             {
                 CinematicsFrameStruct cinematic_frame = getCinematicFrameAtTime(time);
-                // A frame name missing from _cinematics_list makes the dictionary indexer throw,
-                // not return null.
-                if (cinematic_frame != null && _cinematics_list[cinematic_frame._frame_name] != null)
+                // A frame name missing from _cinematics_list is skipped.
+                if (cinematic_frame != null && _cinematics_list.ContainsKey(cinematic_frame._frame_name) && _cinematics_list[cinematic_frame._frame_name] != null)
                 {
                     setCinemeticTexture(_cinematics_list[cinematic_frame._frame_name]);
                 }
