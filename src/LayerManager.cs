@@ -137,7 +137,7 @@ public class LayerManager : MonoBehaviour
             _layer_list[i].setLayerNo(i);
         }
 
-        Destroy(removed_layer);
+        Destroy(removed_layer.gameObject);
         _layer_list.Remove(_layer_count);
         setLayerCount(_layer_count - 1);
 
