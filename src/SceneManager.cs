@@ -257,7 +257,7 @@ public class SceneManager : MonoBehaviour
             }
             catch (System.Exception exception)
             {
-                Debug.Log("file copy exception " + exception.Data);
+                Debug.Log("file copy exception " + exception.Message);
             }
         }
     }
