@@ -160,7 +160,7 @@ public class BugsGameManager : MonoBehaviour {
 			if(xORy2 == 3) 
 			{ 
 				if(xORy != 3)
-				{vel.y = Random.Range(-maxVelocity/2,maxVelocity);}
+				{vel.y = Random.Range(-maxVelocity/2,maxVelocity/2);}
 				else
 				{
 					int different3 = Random.Range(1,3);
@@ -203,8 +203,9 @@ public class BugsGameManager : MonoBehaviour {
 				// Only the begin phase counts, so a held finger does not select again every frame.
 				if(Physics.Raycast (intersect, out hit) && touch.phase == TouchPhase.Began) 
 				{
-					// No selection is taken while the hint is showing.
-					if(hit.collider.gameObject.tag == "Player" && !GameObject.Find("?").GetComponent<MiniGameHint>().activeB)
+					// No selection is taken while the hint is showing, nor a third while a pair is flying
+					// or during the mismatch delay.
+					if(hit.collider.gameObject.tag == "Player" && bugsList.Count < 2 && !GameObject.Find("?").GetComponent<MiniGameHint>().activeB)
 					{
 						if(bugsList.Count == 1)
 						{

@@ -81,7 +81,8 @@ public class BugsPlayer : MonoBehaviour
 			dist = Vector3.Distance(transform.position, new Vector3(0, 0, 5));
 			
 			// Both bugs of the pair must be within 0.4 of the centre before the first is switched
-			// inactive, which signals both to head for the icon.
+			// inactive: it is hidden there, as the pair meets, and that signals the second to head
+			// for the icon.
 			if(GameObject.Find("gamemanager").GetComponent<BugsGameManager>().bugsList[0].GetComponent<BugsPlayer>().dist < 0.4f && GameObject.Find("gamemanager").GetComponent<BugsGameManager>().bugsList[1].GetComponent<BugsPlayer>().dist < 0.4f)
 			{
 				GameObject.Find("gamemanager").GetComponent<BugsGameManager>().bugsList[0].active = false;
@@ -162,10 +163,10 @@ public class BugsPlayer : MonoBehaviour
 		{
 			foreach (ContactPoint contact in coll.contacts) 
 			{
-				// Reflecting once per contact point, so two contacts with the same normal cancel
-				// the bounce.
+				// One reflection per collision, off the first contact's normal: reflecting once per
+				// contact point would let two contacts with the same normal cancel the bounce.
 				mainVelocity = Vector3.Reflect(mainVelocity,contact.normal); 
-				
+				break;
 			}
 		}
 	}

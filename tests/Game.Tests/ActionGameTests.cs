@@ -7,8 +7,8 @@ namespace Game.Tests
 	/// <summary>Bugs and Collect Medal, reached from their stands in the jungle.</summary>
 	public class ActionGameTests : GameTest
 	{
-		/// <summary>Clicks a bug of the colour where it is now, once no other collider lies over it.</summary>
-		static GameObject ClickBug (string colour, GameObject other = null)
+		/// <summary>Clicks (or, on a touch screen, taps) a bug of the colour where it is now, once no other collider lies over it.</summary>
+		static GameObject ClickBug (string colour, GameObject other = null, bool tap = false)
 		{
 			for (int i = 0; i < 300; i++) {
 				foreach (GameObject bug in GameObject.FindGameObjectsWithTag ("Player").Where (b => b.name == "bug" + colour + "(Clone)" && b != other)) {
@@ -16,7 +16,12 @@ namespace Game.Tests
 					RaycastHit hit;
 					if (p.x > 20 && p.x < 1004 && p.y > 20 && p.y < 748
 						&& Physics.Raycast (Camera.main.ScreenPointToRay (p), out hit) && hit.collider.gameObject == bug) {
-						Click (p.x, p.y);
+						if (!tap) Click (p.x, p.y);
+						else {
+							Input.touches = new[] { new Touch { position = p, phase = TouchPhase.Began } };
+							Host.Frame ();
+							Input.touches = new Touch[0];
+						}
 						return bug;
 					}
 				}
@@ -61,6 +66,22 @@ namespace Game.Tests
 			Assert.Null (OutlineOf (green));
 			Assert.Empty (GameObject.Find ("gamemanager").GetComponent<BugsGameManager> ().bugsList);
 			Assert.Equal (10, GameObject.FindGameObjectsWithTag ("Player").Length);
+		}
+
+		[Fact]
+		public void OnATouchScreenAThirdBugTappedWhileTwoArePickedIsNotTaken ()
+		{
+			EnterMiniGame (150, 568, true);
+			Click (792, 564);
+			Application.platform = RuntimePlatform.Android;
+			try {
+				ClickBug ("Red", null, true);
+				ClickBug ("Green", null, true);
+				ClickBug ("Blue", null, true);
+				Assert.Equal (2, GameObject.Find ("gamemanager").GetComponent<BugsGameManager> ().bugsList.Count);
+			} finally {
+				Application.platform = RuntimePlatform.LinuxPlayer;
+			}
 		}
 
 		/// <summary>Collect Medal after the camera's glide, its hint closed, the joystick held at its centre.</summary>
