@@ -113,6 +113,7 @@ public class ChairGameManager : MonoBehaviour {
 		hintArray = new string[2,3];
 		
 		chairArray = ArrayRandomSwap.Instance.SwapRandomTransform(chairArray);
+		reshuffleArray();
 		
 		// Slots 0-2 face 0 degrees. Slots 3-5 are turned 180 degrees to face them.
 		for(int u= 0; u<2; u++){
@@ -125,7 +126,6 @@ public class ChairGameManager : MonoBehaviour {
 					chairArray[number].transform.eulerAngles = new Vector3(0,180,0);
 			}
 		}
-		reshuffleArray();
 	}
 	
 	/// <summary>

@@ -43,8 +43,10 @@ public class ChairHint : MonoBehaviour {
 		}
 		
 		
-		// Needs GameGlobals with a ResolutionManager, since the scaling dereferences it.
-		fitUIAsPerResolution();
+		// Without GameGlobals and its ResolutionManager the panel keeps its design size.
+		if(_resolution_manager != null){
+			fitUIAsPerResolution();
+		}
 	}
 	
 	public void EnableBG(bool on){

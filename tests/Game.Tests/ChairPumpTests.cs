@@ -94,6 +94,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EveryDealStandsEachChairAtItsSlot ()
+		{
+			EnterMiniGame (350, 568, true);
+			// A deal that comes out solved (1 in 720) is dealt again; a few thousand deals meet one.
+			ChairGameManager manager = ChairGameManager.instance;
+			for (int i = 0; i < 3000; i++) {
+				manager.StartCoroutine ("InitGame");
+				Host.Frame ();
+				for (int slot = 0; slot < 6; slot++) Assert.Equal (manager.positionArray[slot], manager.chairArray[slot].position);
+			}
+		}
+
+		[Fact]
 		public void TheMouseSteersTheHammerAndHoveringAnAreaLeansTheCamera ()
 		{
 			EnterMiniGame (550, 168, true);
