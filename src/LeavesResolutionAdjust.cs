@@ -19,7 +19,11 @@ public class LeavesResolutionAdjust : MonoBehaviour {
 		// Sets one world unit to one screen pixel so positions can be scaled by the resolution
 		// ratios.
 		Camera.main.orthographicSize = Screen.height/2;
-		adjustObjectAsPerResolution();
+		// Without GameGlobals there are no ratios, so the objects keep their places and sizes.
+		if(_resolution_manager != null)
+		{
+			adjustObjectAsPerResolution();
+		}
 	}
 
 	void Update () {

@@ -53,8 +53,8 @@ public class Necklace : MonoBehaviour
         {
             Vector3 mouse_pos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screen_point.z);
             // Lifts the piece 75 scaled pixels above the cursor so the finger or cursor does not
-            // hide it. This requires GameGlobals to provide a ResolutionManager.
-            mouse_pos += new Vector3(0.0f, 75f * _resolution_manager.y_resolution_ration, 0.0f);
+            // hide it; without GameGlobals' ResolutionManager the 75 pixels are not scaled.
+            mouse_pos += new Vector3(0.0f, 75f * (_resolution_manager != null ? _resolution_manager.y_resolution_ration : 1f), 0.0f);
             Vector3 cursor_point = Camera.main.ScreenToWorldPoint(mouse_pos) + _offset;
             transform.position = cursor_point;
             // Dragging happens at z -300 so the piece draws in front of the others.
