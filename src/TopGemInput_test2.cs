@@ -105,8 +105,8 @@ public class TopGemInput_test2 : MonoBehaviour {
 		
 		if(numberOfLinkedGems>0)
 		{
-			// Linked and cross-linked gems share this one array, so a gem with both kinds keeps
-			// only the cross-linked set, which is sized second.
+			// Linked and cross-linked gems share these arrays: the linked ones first, then the
+			// cross-linked ones from index numberOfLinkedGems.
 			connectedToHigherGems = new TopGemInput_test2[numberOfLinkedGems];
 			linkedGemPercentage = new float[numberOfLinkedGems];
 		}
@@ -116,8 +116,8 @@ public class TopGemInput_test2 : MonoBehaviour {
 		
 		if(numberOfCrossLinkedGems>0)
 		{
-			connectedToHigherGems = new TopGemInput_test2[numberOfCrossLinkedGems];
-			linkedGemPercentage = new float[numberOfCrossLinkedGems];
+			connectedToHigherGems = new TopGemInput_test2[numberOfLinkedGems + numberOfCrossLinkedGems];
+			linkedGemPercentage = new float[numberOfLinkedGems + numberOfCrossLinkedGems];
 		}
 		
 		
@@ -151,9 +151,9 @@ public class TopGemInput_test2 : MonoBehaviour {
 		
 		if(numberOfCrossLinkedGems > 0)
 		{
-			for(int i=0;i<numberOfCrossLinkedGems;i++)
+			for(int i=numberOfLinkedGems;i<numberOfLinkedGems+numberOfCrossLinkedGems;i++)
 			{
-				connectedToHigherGems[i] =  CrossLinkedGems[i].GetComponent<TopGemInput_test2>();
+				connectedToHigherGems[i] =  CrossLinkedGems[i-numberOfLinkedGems].GetComponent<TopGemInput_test2>();
 			}
 		}
 		
@@ -365,7 +365,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 				// end-slot partner at 1 - 0.3 = 0.7.
 				if(CrossLinkedGems != null)	// move in opposite direction
 				{
-					for(int i=0;i<numberOfCrossLinkedGems;i++)
+					for(int i=numberOfLinkedGems;i<numberOfLinkedGems+numberOfCrossLinkedGems;i++)
 					{
 						if(currentGemSlot == 1 && connectedToHigherGems[i].currentGemSlot == 1)
 						{
@@ -468,7 +468,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 				linkedGemPercentage[i] = 1;
 			}
 		}
-		for(int i=0;i<numberOfCrossLinkedGems;i++)
+		for(int i=numberOfLinkedGems;i<numberOfLinkedGems+numberOfCrossLinkedGems;i++)
 		{
 			if(linkedGemPercentage[i]<.01f)
 			{
@@ -490,9 +490,9 @@ public class TopGemInput_test2 : MonoBehaviour {
 		}
 		if(numberOfCrossLinkedGems>0)
 		{
-			for(int i=0;i<numberOfCrossLinkedGems;i++)
+			for(int i=numberOfLinkedGems;i<numberOfLinkedGems+numberOfCrossLinkedGems;i++)
 			{
-				iTween.PutOnPath(CrossLinkedGems[i],connectedToHigherGems[i].path,linkedGemPercentage[i]);
+				iTween.PutOnPath(CrossLinkedGems[i-numberOfLinkedGems],connectedToHigherGems[i].path,linkedGemPercentage[i]);
 			}
 		}
 		
@@ -565,24 +565,24 @@ public class TopGemInput_test2 : MonoBehaviour {
 				}
 			}
 			
-			for(int i=0;i<numberOfCrossLinkedGems;i++)
+			for(int i=numberOfLinkedGems;i<numberOfLinkedGems+numberOfCrossLinkedGems;i++)
 			{
-				if(Vector3.Distance(CrossLinkedGems[i].transform.localPosition,connectedToHigherGems[i].childHomeSphere) < 4)
+				if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childHomeSphere) < 4)
 				{
-					CrossLinkedGems[i].transform.localPosition = connectedToHigherGems[i].childHomeSphere;
+					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childHomeSphere;
 					connectedToHigherGems[i].currentGemSlot = 1;
 					connectedToHigherGems[i].lastPercentage = 0;
 				}
-				else if(Vector3.Distance(CrossLinkedGems[i].transform.localPosition,connectedToHigherGems[i].childMidSphereY) < 4)
+				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childMidSphereY) < 4)
 				{
-					CrossLinkedGems[i].transform.localPosition = connectedToHigherGems[i].childMidSphereY;
+					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childMidSphereY;
 					connectedToHigherGems[i].lastPercentage  = .5f;
 					connectedToHigherGems[i].currentGemSlot = 2;
 				}
-				else if(Vector3.Distance(CrossLinkedGems[i].transform.localPosition,connectedToHigherGems[i].childHigherSphereY) < 4)
+				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childHigherSphereY) < 4)
 				{
 					connectedToHigherGems[i].isMovingUp = true;	
-					CrossLinkedGems[i].transform.localPosition = connectedToHigherGems[i].childHigherSphereY;
+					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childHigherSphereY;
 					connectedToHigherGems[i].lastPercentage = 1;
 					connectedToHigherGems[i].currentGemSlot = 3;
 				}
@@ -615,11 +615,11 @@ public class TopGemInput_test2 : MonoBehaviour {
 		
 		
 		// if gem 5-8 is in third position then and gem 5 is in 2 or gem 5 is in 1 and gem 5-8 is in 3 then move gem 5 (taken of from another section that means there was a comparision of position from another section of path
-		if(this.gameObject.name == "Gem4_8" && Gem5 != null && (Gem5.currentGemSlot == 2||Gem5.currentGemSlot == 1) && currentGemSlot ==3 || currentGemSlot == 2)
+		if(this.gameObject.name == "Gem4_8" && Gem5 != null && (Gem5.currentGemSlot == 2||Gem5.currentGemSlot == 1) && (currentGemSlot ==3 || currentGemSlot == 2))
 		{
 			moveGem5 = true;
 		}
-		else if(this.gameObject.name == "Gem4_8" && Gem5 != null && Gem5.currentGemSlot == 3 && currentGemSlot == 2 || currentGemSlot == 1)
+		else if(this.gameObject.name == "Gem4_8" && Gem5 != null && Gem5.currentGemSlot == 3 && (currentGemSlot == 2 || currentGemSlot == 1))
 		{
 			moveGem5 = true;	
 		}
