@@ -103,6 +103,7 @@ public class DentRemover : MonoBehaviour {
 	/// of 5.
 	/// </summary>
 	void CheckDisks(){
+		cleanBladeCounter = 0;
 		for(int i = 0; i<bladePoints.Length; i++){
 			if(dentNo[i] == 2){
 				cleanBladeCounter++;
@@ -113,8 +114,11 @@ public class DentRemover : MonoBehaviour {
 		}
 		
 		if(cleanBladeCounter == 5){
-			levelComplete = true;
-			OnLevelComplete();
+			// Only the hit that completes the level shows the effect; a later one leaves it complete.
+			if(!levelComplete){
+				levelComplete = true;
+				OnLevelComplete();
+			}
 		}else{
 			levelComplete = false;
 		}

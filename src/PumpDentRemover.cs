@@ -137,6 +137,7 @@ public class PumpDentRemover : MonoBehaviour
 
     void CheckDisks()
     {
+        cleanBladeCounter = 0;
         for (int i = 0; i < bladePoints.Length; i++)
         {
             if (dentNo[i] == 2)
@@ -153,8 +154,12 @@ public class PumpDentRemover : MonoBehaviour
         }
         if (cleanBladeCounter == 5)
         {
-            levelComplete = true;
-            OnLevelComplete();
+            // Only the hit that completes the level shows the effect; a later one leaves it complete.
+            if (!levelComplete)
+            {
+                levelComplete = true;
+                OnLevelComplete();
+            }
         }
         else
         {
@@ -176,7 +181,7 @@ public class PumpDentRemover : MonoBehaviour
     void OnLevelComplete()
     {
 
-        // Runs on every hit that leaves all blades flat.
+        // Runs on the hit that leaves all blades flat.
         Instantiate(gameoverEffect);
     }
 
