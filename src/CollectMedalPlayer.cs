@@ -223,8 +223,8 @@ public class CollectMedalPlayer : MonoBehaviour {
 	IEnumerator redTextureFunct(){
 		diplayGui = true;
 
-		yield return GUIFade (0f,1f,0.25f);
-		yield return GUIFade (1f,0f,0.25f);
+		yield return StartCoroutine (GUIFade (0f,1f,0.25f));
+		yield return StartCoroutine (GUIFade (1f,0f,0.25f));
 		
 		diplayGui = false;
 	}

@@ -70,8 +70,9 @@ public class MiniGameEndAnimation : MonoBehaviour {
                 }
             }
 
-            else
+            else if (currentFrame >= frames.Length)
             {
+                // Looping wraps once the last frame has been shown.
                 currentFrame = 0;
             }
         }

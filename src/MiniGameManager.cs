@@ -97,7 +97,9 @@ public class MiniGameManager : MonoBehaviour {
 		_scene_manager.saveScene(_scene_manager.getCurrentSceneName());
 		_scene_manager.unloadScene();
 		
-		_sort_ui.disableHint();
+		if( _sort_ui != null ) {
+			_sort_ui.disableHint();
+		}
 		
 		Application.LoadLevel(_mini_game_to_load);
 	}
