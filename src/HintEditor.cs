@@ -319,9 +319,9 @@ public class HintEditor : MonoBehaviour {
 			
 			GUI.skin.button.alignment = TextAnchor.MiddleLeft;
 			
-			GUI.Box (new Rect (5, 25, _hint_editor_rect.width/2 - 5, _hint_editor_rect.height - 30), "Added Hint");
+			GUI.Box (new Rect (5, 25, _hint_editor_rect.width/2 - 5, _hint_editor_rect.height - 30), "Hint List");
 			
-			GUI.Box (new Rect (_hint_editor_rect.width/2 + 5, 25, _hint_editor_rect.width/2 - 10, _hint_editor_rect.height - 30), "Hint List");
+			GUI.Box (new Rect (_hint_editor_rect.width/2 + 5, 25, _hint_editor_rect.width/2 - 10, _hint_editor_rect.height - 30), "Added Hint");
 			
 			_left_panel_scroll_value = GUI.VerticalScrollbar (new Rect (_hint_editor_rect.width/2 - 20, 30, 15, _hint_editor_rect.height - 15), _left_panel_scroll_value, 0.0f, 1.0f, 0.0f);
 			

@@ -396,9 +396,9 @@ public class MoveObjects : MonoBehaviour {
 				MovieSprite temp_button = selectedObject.GetComponent<MovieSprite>();
 				_hidden_object_config = temp_button.config;
 			}
-            // Delete and Backspace both remove the selected object, even while a text field has
-            // focus.
-            if (Input.GetKeyDown(KeyCode.Delete) || Input.GetKeyDown(KeyCode.Backspace))
+            // Delete and Backspace both remove the selected object, but not while a text field has
+            // keyboard focus, where they edit the text.
+            if (GUIUtility.keyboardControl == 0 && (Input.GetKeyDown(KeyCode.Delete) || Input.GetKeyDown(KeyCode.Backspace)))
             {
                 _sprite_manager.removeSprite(selectedObject);
             }
@@ -639,7 +639,7 @@ public class MoveObjects : MonoBehaviour {
             }
             // Window id 0 is fixed. Any other GUI.Window in the same OnGUI pass using id 0 would
             // clash with it.
-            GUI.Window(0, _object_property_popup_rect, objectPropertyPopup, _object_propert_popup_name);
+            _object_property_popup_rect = GUI.Window(0, _object_property_popup_rect, objectPropertyPopup, _object_propert_popup_name);
 		}	
 		
         // Opening the mini-game list clears the sprite selection. After that the event list offers
@@ -668,6 +668,8 @@ public class MoveObjects : MonoBehaviour {
 			_show_object_property_popup = false;
 			_is_popup_on = false;
             SCREEN_ID = HIDE_MENU;
+			// A sprite's event list opened later offers no mini-game events.
+			_selected_mini_game = null;
 		}
 		
 		switch(SCREEN_ID) {
@@ -804,9 +806,7 @@ public class MoveObjects : MonoBehaviour {
 					uint count = 0;
 					foreach (MiniGame mini_game in _mini_game_manager.mini_game_list.Values)
 					{
-						// The scroll term here scales by the running count, not the list size. The
-						// first row therefore never scrolls, and later rows scroll more.
-						if(GUI.Button(new Rect(5, 50 + count*30 + ((_left_panel_scroll_value - 1)*30 * count), 300, 25), mini_game.name)) {
+						if(GUI.Button(new Rect(5, 50 + count*30 + ((_left_panel_scroll_value - 1)*30 * _mini_game_manager.mini_game_list.Count), 300, 25), mini_game.name)) {
 							// Picking a mini-game points _hidden_object_config at that game's
 							// config. The event pages below then edit the mini-game's responses.
 							_selected_mini_game = _mini_game_manager.mini_game_list[mini_game.id];
@@ -1273,13 +1273,17 @@ public class MoveObjects : MonoBehaviour {
 						foreach(GameObject anim_sprite_object in anim_sprite_list.Values) {
 							AnimSprite anim_sprite = anim_sprite_object.GetComponent<AnimSprite>();
 							foreach(string anim_label in anim_sprite._anim_info.Keys) {
-								// Matches on the label, not the sprite. The same label on another
-								// sprite also shows as added.
-								if(anim_label_list.Contains(anim_label)) {
+								// Matches on the pair, sprite id and label, so the same label on
+								// another sprite stays on the left.
+								int pos_to_remove = -1;
+								for(int j = 0; j < anim_label_list.Count; j++) {
+									if(sprite_id_list[j] == anim_sprite._id.ToString() && anim_label_list[j] == anim_label) {
+										pos_to_remove = j;
+									}
+								}
+								if(pos_to_remove >= 0) {
 									if(GUI.Button(new Rect(_object_property_popup_rect.width-60, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * anim_sprite_list.Values.Count), 25, 25), "X")) {
-										// Finds the pair by sprite id. If this sprite's id is not
-										// in the list, IndexOf returns -1 and RemoveAt throws.
-										int pos_to_remove = sprite_id_list.IndexOf(anim_sprite._id.ToString());
+										// Removes this row's own pair.
 										sprite_id_list.RemoveAt(pos_to_remove);
 										anim_label_list.RemoveAt(pos_to_remove);
 										if(sprite_id_list.Count <= 0) {
@@ -2867,7 +2871,7 @@ public class MoveObjects : MonoBehaviour {
 								}
 							}
 							else {
-								if(GUI.Button(new Rect(5, 50 + left_panel_count * 30 + ((_left_panel_scroll_value-1)*30 * _voice_over_list.Count), 300, 25), scene_name._scene_name)) {
+								if(GUI.Button(new Rect(5, 50 + left_panel_count * 30 + ((_left_panel_scroll_value-1)*30 * _scene_name_list.Count), 300, 25), scene_name._scene_name)) {
 									_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, scene_name._id.ToString());
 									response_list =  getResponseListOfEvent(_hidden_object_config, _event_id, _pause_time);
 									setResponseObject(response_list, (GameConstants.RESPONSE_ID)_response_id, _pause_time);								
@@ -2927,7 +2931,10 @@ public class MoveObjects : MonoBehaviour {
 						}
 						if(GUI.Button(new Rect(_object_property_popup_rect.width - 60, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * Enum.GetValues(typeof(GameConstants.EVENT_ID)).Length), 25, 25), "X"))
 						{
+							// removeResponsesAtTime drops the time from the list this loop walks, so
+							// the loop ends here; the rest of the list is drawn again next frame.
 							removeResponsesAtTime(pause_time);
+							break;
 						}
 						
 						right_panel_count++;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Security;
 using UnityEngine;
 using System;
 using System.Xml;
@@ -506,7 +507,7 @@ public class PlaceObjects : MonoBehaviour
 					string _xml_string = _saved_scene_list[i];
 					// Strips ".xml" so the stored name matches what Start passes to
 					// loadSavedScene.
-					if(_xml_string.Substring(_xml_string.Length-4,4)==".xml")
+					if(_xml_string.EndsWith(".xml"))
 					{
 						_xml_string = _xml_string.Substring(0,_xml_string.Length-4);
 					}
@@ -551,7 +552,7 @@ public class PlaceObjects : MonoBehaviour
 		if (_draw_popup_menu) {
 			// Window id 1; popup() draws its contents and ends with DragWindow, which lets the
 			// user drag the window.
-			GUI.Window(1,_popup_rect,popup,_pop_up_name);
+			_popup_rect = GUI.Window(1,_popup_rect,popup,_pop_up_name);
 		}
 		
 		if(_selected_dialogue_box) 
@@ -745,7 +746,7 @@ public class PlaceObjects : MonoBehaviour
 					string _scene_name = _xml_string;
 					// Strips ".xml" only when present. After a response 0 or 4 click the list is
 					// rebuilt without extensions, and the name is then used unchanged.
-					if(_xml_string.Substring(_xml_string.Length-4,4)==".xml")
+					if(_xml_string.EndsWith(".xml"))
 					{
 						_scene_name = _xml_string.Substring(0,_xml_string.Length-4);
 					}
@@ -2406,7 +2407,8 @@ public class PlaceObjects : MonoBehaviour
 	/// <summary>
 	/// Writes the scene by string concatenation, in this section order: library, sceneObjects,
 	/// hiddenObjects, movieObjects, buttonObjects, layers, quests, dialogues, sounds, miniGames,
-	/// animationData. The loader reads the same short attribute names (n, dn, d, rx...).
+	/// animationData. The loader reads the same short attribute names (n, dn, d, rx...). Text values
+	/// are escaped as XML, so they read back as written.
 	/// </summary>
 	private void save()
 	{
@@ -2416,14 +2418,14 @@ public class PlaceObjects : MonoBehaviour
 		// The anim attribute names a separate "<scene>_anim.xml"; this method does not write that
 		// file.
 		xmlString = "<root>\n\t\t" +
-			"<scene "+"n = \""+sceneName+"\" display_name = \""+_scene_display_name_id+"\" am = \""+sceneName+"_anim.xml\"> "+"\n";
+			"<scene "+"n = \""+SecurityElement.Escape(sceneName)+"\" display_name = \""+_scene_display_name_id+"\" am = \""+SecurityElement.Escape(sceneName)+"_anim.xml\"> "+"\n";
 
 		xmlString += "\t\t\t"+"<library>"+"\n";
 		foreach(	KeyValuePair<string,List<Texture2D>>entry in _sprite_sheet_info)
 		{
 			
 			// One library entry per loaded sheet, naming its .png and .json by the sheet key.
-			xmlString+="\t\t\t\t"+"<sprite n = \""+entry.Key+".png\" m = \""+entry.Key+".json\" />"+"\n";
+			xmlString+="\t\t\t\t"+"<sprite n = \""+SecurityElement.Escape(entry.Key)+".png\" m = \""+SecurityElement.Escape(entry.Key)+".json\" />"+"\n";
 		}
 		xmlString += "\t\t\t"+"</library>"+"\n";
 
@@ -2437,7 +2439,7 @@ public class PlaceObjects : MonoBehaviour
 				_is_looping = _anim_sprite._loop_animation;
 			}
 			
-			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+s._name+"\" dn = \""+s._display_name_id+"\" isAn = \""+s._is_animated+"\" lpAn = \""+_is_looping+"\" isVs = \""+s._is_visible+"\"";
+			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" isAn = \""+s._is_animated+"\" lpAn = \""+_is_looping+"\" isVs = \""+s._is_visible+"\"";
 			
 			// Positions are world space, but rotations are local Euler angles.
 			float _position_x = s.transform.position.x;
@@ -2481,7 +2483,7 @@ public class PlaceObjects : MonoBehaviour
 			}
 			// invName holds the inventory icon's name; with no icon the null concatenates as an
 			// empty value.
-			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+s._name+"\" dn = \""+s._display_name_id+"\" hst = \""+_ho_config.current_state+"\" isAn = \""+s._is_animated+"\" lpAn = \""+_is_looping+"\" isVs = \""+s._is_visible+"\" invName = \""+_inventory_icon_type+"\"";
+			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" hst = \""+_ho_config.current_state+"\" isAn = \""+s._is_animated+"\" lpAn = \""+_is_looping+"\" isVs = \""+s._is_visible+"\" invName = \""+SecurityElement.Escape(_inventory_icon_type)+"\"";
 			
 			float _position_x = s.transform.position.x;
 			float _position_y = s.transform.position.y;
@@ -2507,7 +2509,7 @@ public class PlaceObjects : MonoBehaviour
 				List<ResponseObject> responses = response_object.Value;
 				foreach(ResponseObject response in responses)
 				{
-					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+response.action+"\" />\n";
+					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 				}
 				xmlString += "\t\t\t\t\t</event>\n";
 			}
@@ -2524,7 +2526,7 @@ public class PlaceObjects : MonoBehaviour
 			MovieSprite _ho_config = s.gameObject.GetComponent<MovieSprite>();
 			HiddenObject _hidden_object = s.gameObject.GetComponent<HiddenObject>();
 			
-			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+s._name+"\" dn = \""+s._display_name_id+"\" isMov = \""+s._is_movie+"\" lpMov = \""+_ho_config._loop_movie+"\" isVs = \""+s._is_visible+"\"";
+			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" isMov = \""+s._is_movie+"\" lpMov = \""+_ho_config._loop_movie+"\" isVs = \""+s._is_visible+"\"";
 			float _position_x = s.transform.position.x;
 			float _position_y = s.transform.position.y;
 			
@@ -2547,7 +2549,7 @@ public class PlaceObjects : MonoBehaviour
 				List<ResponseObject> responses = response_object.Value;
 				foreach(ResponseObject response in responses)
 				{
-					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" pauseTime = \""+response.time+"\" action = \""+response.action+"\" />\n";
+					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" pauseTime = \""+response.time+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 				}
 				xmlString += "\t\t\t\t\t</event>\n";
 			}
@@ -2570,7 +2572,7 @@ public class PlaceObjects : MonoBehaviour
 				_is_looping = _anim_sprite._loop_animation;
 			}
 			
-			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+s._name+"\" dn = \""+s._display_name_id+"\" tt = \""+_button._tooltip_message_id+"\" hst = \""+_button.current_state+"\" isVs = \""+s._is_visible+"\"";
+			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" tt = \""+_button._tooltip_message_id+"\" hst = \""+_button.current_state+"\" isVs = \""+s._is_visible+"\"";
 			
 			float _position_x = s.transform.position.x;
 			float _position_y = s.transform.position.y;
@@ -2601,7 +2603,7 @@ public class PlaceObjects : MonoBehaviour
 				List<ResponseObject> responses = response_object.Value;
 				foreach(ResponseObject response in responses)
 				{
-					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+response.action+"\" />\n";
+					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 				}
 				xmlString += "\t\t\t\t\t</event>\n";
 			}
@@ -2663,7 +2665,7 @@ public class PlaceObjects : MonoBehaviour
 				List<ResponseObject> responses = response_object.Value;
 				foreach(ResponseObject response in responses)
 				{
-					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+response.action+"\" />\n";
+					xmlString += "\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 				}
 				xmlString += "\t\t\t\t\t</questEvent>\n";
 			}
@@ -2686,12 +2688,12 @@ public class PlaceObjects : MonoBehaviour
 						if(!_duplicates.Contains(hint))
 						{
 							xmlString += "\t\t\t\t\t\t\t<quest_item id = \""+hint.quest_item_id+"\" ";
-							xmlString += hint.hint_type+"= \""+hint.hint+"\" ";
+							xmlString += hint.hint_type+"= \""+SecurityElement.Escape(hint.hint)+"\" ";
 							foreach(QuestHint _duplicate_hints in hint_list)
 							{
 								if(!_duplicate_hints.Equals(hint) && _duplicate_hints.quest_item_id == hint.quest_item_id)
 								{
-									xmlString += _duplicate_hints.hint_type+"= \""+_duplicate_hints.hint+"\" ";
+									xmlString += _duplicate_hints.hint_type+"= \""+SecurityElement.Escape(_duplicate_hints.hint)+"\" ";
 									_duplicates.Add(_duplicate_hints);
 								}
 							}
@@ -2708,7 +2710,7 @@ public class PlaceObjects : MonoBehaviour
 					List<QuestHint> hint_list = hint_object.Value;
 					foreach(QuestHint hint in hint_list)
 					{
-						xmlString += hint.hint_type+"= \""+hint.hint+"\" ";
+						xmlString += hint.hint_type+"= \""+SecurityElement.Escape(hint.hint)+"\" ";
 					}
 					xmlString += " />\n";
 				}
@@ -2739,7 +2741,7 @@ public class PlaceObjects : MonoBehaviour
 				// a button is written only under buttonObjects.
 				if(!_sprite._is_ho && !_sprite._is_button && !_sprite._is_movie)
 				{
-					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_sprite._id+"\" n = \""+_sprite._name+"\" dn = \""+_sprite._display_name_id+"\" isAn = \""+_sprite._is_animated+"\" lpAn = \""+_is_looping+"\" isVs = \""+_sprite._is_visible+"\"";
+					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_sprite._id+"\" n = \""+SecurityElement.Escape(_sprite._name)+"\" dn = \""+_sprite._display_name_id+"\" isAn = \""+_sprite._is_animated+"\" lpAn = \""+_is_looping+"\" isVs = \""+_sprite._is_visible+"\"";
 					
 					float _position_x = _sprite.transform.position.x;
 					float _position_y = _sprite.transform.position.y;
@@ -2779,7 +2781,7 @@ public class PlaceObjects : MonoBehaviour
 					{
 						_inventory_icon_type = _hidden_object.inventory_icon.name;
 					}
-					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_sprite._id+"\" n = \""+_sprite._name+"\" dn = \""+_sprite._display_name_id+"\" isAn = \""+_sprite._is_animated+"\" lpAn = \""+_is_looping+"\" hst = \""+_hidden_object.current_state+"\" isVs = \""+_sprite._is_visible+"\" invName = \""+_inventory_icon_type+"\"";
+					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_sprite._id+"\" n = \""+SecurityElement.Escape(_sprite._name)+"\" dn = \""+_sprite._display_name_id+"\" isAn = \""+_sprite._is_animated+"\" lpAn = \""+_is_looping+"\" hst = \""+_hidden_object.current_state+"\" isVs = \""+_sprite._is_visible+"\" invName = \""+SecurityElement.Escape(_inventory_icon_type)+"\"";
 					
 					float _position_x = _sprite.transform.position.x;
 					float _position_y = _sprite.transform.position.y;
@@ -2803,7 +2805,7 @@ public class PlaceObjects : MonoBehaviour
 						List<ResponseObject> responses = response_object.Value;
 						foreach(ResponseObject response in responses)
 						{
-							xmlString += "\t\t\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+response.action+"\" />\n";
+							xmlString += "\t\t\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 						}
 						xmlString += "\t\t\t\t\t\t\t</event>\n";
 					}
@@ -2821,7 +2823,7 @@ public class PlaceObjects : MonoBehaviour
 					MovieSprite _movie_sprite = _object.GetComponent<MovieSprite>();
 					// Not used; the movie element carries no clip attribute.
 					string _clip_name = null;
-					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_movie_sprite._id+"\" n = \""+_movie_sprite._name+"\" dn = \""+_movie_sprite._display_name_id+"\" isMov = \""+_movie_sprite._is_movie+"\" lpMov = \""+_movie_sprite._loop_movie+"\" isVs = \""+_sprite._is_visible+"\"";
+					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_movie_sprite._id+"\" n = \""+SecurityElement.Escape(_movie_sprite._name)+"\" dn = \""+_movie_sprite._display_name_id+"\" isMov = \""+_movie_sprite._is_movie+"\" lpMov = \""+_movie_sprite._loop_movie+"\" isVs = \""+_sprite._is_visible+"\"";
 
 					float _position_x = _sprite.transform.position.x;
 					float _position_y = _sprite.transform.position.y;
@@ -2846,7 +2848,7 @@ public class PlaceObjects : MonoBehaviour
 						List<ResponseObject> responses = response_object.Value;
 						foreach(ResponseObject response in responses)
 						{
-							xmlString += "\t\t\t\t\t\t\t\t<response id = \""+response.id+"\" pauseTime = \""+response.time+"\" action = \""+response.action+"\" />\n";
+							xmlString += "\t\t\t\t\t\t\t\t<response id = \""+response.id+"\" pauseTime = \""+response.time+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 						}
 						xmlString += "\t\t\t\t\t\t\t</event>\n";
 					}
@@ -2869,7 +2871,7 @@ public class PlaceObjects : MonoBehaviour
 				{
 					Button _button = _object.GetComponent<Button>();
 					GameObject _button_base = _object.transform.FindChild("BUTTON_BASE").gameObject;
-					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_sprite._id+"\" n = \""+_sprite._name+"\" dn = \""+_sprite._display_name_id+"\" tt = \""+_button._tooltip_message_id+"\" hst = \""+_button.current_state+"\" isVs = \""+_sprite._is_visible+"\"";
+					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_sprite._id+"\" n = \""+SecurityElement.Escape(_sprite._name)+"\" dn = \""+_sprite._display_name_id+"\" tt = \""+_button._tooltip_message_id+"\" hst = \""+_button.current_state+"\" isVs = \""+_sprite._is_visible+"\"";
 					
 					float _position_x = _sprite.transform.position.x;
 					float _position_y = _sprite.transform.position.y;
@@ -2898,7 +2900,7 @@ public class PlaceObjects : MonoBehaviour
 						List<ResponseObject> responses = response_object.Value;
 						foreach(ResponseObject response in responses)
 						{
-							xmlString += "\t\t\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+response.action+"\" />\n";
+							xmlString += "\t\t\t\t\t\t\t\t<response id = \""+response.id+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 						}
 						xmlString += "\t\t\t\t\t\t\t</event>\n";
 					}
@@ -2917,7 +2919,7 @@ public class PlaceObjects : MonoBehaviour
 		
 			foreach(KeyValuePair<GameConstants.EVENT_ID,string> _event_sound in _sound_manager.getEventSoundList())
 			{
-				xmlString += "\t\t\t\t\t"+"<sound etype = \""+_event_sound.Key+"\" snd = \""+_event_sound.Value+"\"/>\n";
+				xmlString += "\t\t\t\t\t"+"<sound etype = \""+_event_sound.Key+"\" snd = \""+SecurityElement.Escape(_event_sound.Value)+"\"/>\n";
 			}
 			
 			xmlString += "\t\t\t\t"+"</eventSounds>\n";
@@ -2930,7 +2932,7 @@ public class PlaceObjects : MonoBehaviour
 		foreach(MiniGame _mini_game in _mini_game_manager.mini_game_list.Values)
 		{
 			
-			xmlString += "\t\t\t\t\t"+"<miniGame id = \""+_mini_game.id+"\" n = \""+_mini_game.name+"\">\n";
+			xmlString += "\t\t\t\t\t"+"<miniGame id = \""+_mini_game.id+"\" n = \""+SecurityElement.Escape(_mini_game.name)+"\">\n";
 			
 			Dictionary<GameConstants.EVENT_ID,List<ResponseObject>> _event_response_object_list = _mini_game.config.getEventResponseList();
 			
@@ -2940,7 +2942,7 @@ public class PlaceObjects : MonoBehaviour
 				List<ResponseObject> responses = response_object.Value;
 				foreach(ResponseObject response in responses)
 				{
-					xmlString += "\t\t\t\t\t\t\t\t"+"<response id = \""+response.id+"\" action = \""+response.action+"\" />\n";
+					xmlString += "\t\t\t\t\t\t\t\t"+"<response id = \""+response.id+"\" action = \""+SecurityElement.Escape(response.action)+"\" />\n";
 				}
 				xmlString += "\t\t\t\t\t\t\t"+"</event>\n";
 			}

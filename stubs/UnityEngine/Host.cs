@@ -64,6 +64,7 @@ namespace UnityEngine
 			Application._loaded_level_name = "";
 			Input.Reset ();
 			GUI.ResetFrame ();
+			GUI.Unfocus ();
 			PlayerPrefs.Reload ();
 		}
 

@@ -65,6 +65,58 @@ namespace Game.Tests
 			Assert.Empty (GameObject.Find ("GameGlobals").GetComponent<SpriteManager> ().getSpriteList ().Values.Single ().GetComponent<Button> ().config._event_reponse_list);
 		}
 
+		/// <summary>Two candles share the label "flare"; each row is its own pair.</summary>
+		[Fact]
+		public void TheSameLabelOnTwoAnimatedSpritesIsAddedAndRemovedPerSprite ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Sprites");
+			ClickGui ("Button", "props.png");
+			Host.Run (0.1f);
+			ClickGui ("Label", "<flare_0001>");
+			ClickGui ("Label", "<flare_0001>");
+			ClickGui ("Button", "Add Sprites");
+			ButtonEvents ();
+			Pick ("CLICK");
+			Pick ("PLAY_ANIMATION_RANDOM_DELAY_LOOP");
+			Pick ("candle-1-flare");
+			Pick ("candle-2-flare");
+			Rect row = GUI.Draws.Last (d => d.text == "candle-1-flare").rect;
+			Rect x = GUI.Draws.Last (d => d.text == "X" && d.rect.y == row.y).rect;
+			Click (x.center.x, Screen.height - x.center.y);
+			SaveAs ("looped");
+
+			Assert.Contains ("<response id = \"PLAY_ANIMATION_RANDOM_DELAY_LOOP\" action = \"2,flare\" />", SavedScene ("looped"));
+		}
+
+		/// <summary>"is HO" makes the candle's events open on a right click; MOVIE_PAUSE groups them by pause time.</summary>
+		[Fact]
+		public void APauseTimeIsAddedAndRemoved ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Sprites");
+			ClickGui ("Button", "props.png");
+			Host.Run (0.1f);
+			ClickGui ("Label", "<flare_0001>");
+			Host.Frame ();
+			ClickGui ("Toggle", "[ ] is HO");
+			ClickGui ("Button", "Add Sprites");
+			Input.Press (KeyCode.Mouse1);
+			Host.Frame ();
+			Input.Release (KeyCode.Mouse1);
+			Host.Frame ();
+			Pick ("MOVIE_PAUSE");
+			ClickGui ("TextField", "0");
+			Input.inputString = "5";
+			Host.Frame ();
+			Pick ("Add Pause Time");
+			Assert.True (Drawn ("Button", "5"));
+			Pick ("X");
+
+			Assert.False (Drawn ("Button", "5"));
+			Assert.True (Drawn ("Box", "PAUSE TIMES"));
+		}
+
 		[Fact]
 		public void MiniGamesEventsWiresAMiniGamesStartToABackgroundSound ()
 		{
@@ -180,6 +232,8 @@ namespace Game.Tests
 			Pick ("SPECIFIC_HINT");
 			Pick ("2-->It is locked tight.");
 			Assert.Matches ("<quest_item id=\"10\" [^>]*SPECIFIC_HINT=\"2\" />", SavedScene ("storeroom"));
+			Rect added = GUI.Draws.Single (d => d.kind == "Box" && d.text == "Added Hint").rect;
+			Assert.True (added.Contains (GUI.Draws.Single (d => d.text == "2-->It is locked tight.").rect.center));
 
 			for (int i = 0; i < 4; i++) Pick ("<--");
 			Pick ("HO_2");

@@ -93,6 +93,22 @@ namespace Game.Tests
 			Assert.False (button);
 		}
 
+		/// <summary>The open "Add Sprites" menu keeps the click on the field from clearing the selection.</summary>
+		[Fact]
+		public void BackspaceInTheButtonNameFieldEditsTheNameAndKeepsTheButton ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Sprites");
+			ClickGui ("Button", "Add Button");
+			Host.Frame ();
+			ClickGui ("TextField", "Button");
+			Input.inputString = "\b";
+			Keys (0f, KeyCode.Backspace);
+
+			Assert.Equal ("Butto", Placed ("Butto").GetComponent<Sprite> ()._name);
+			Assert.NotNull (Mover.selectedObject);
+		}
+
 		[Fact]
 		public void LayersAreAddedSwappedSelectedLockedAndHiddenAndShiftArrowsReDepth ()
 		{
@@ -191,6 +207,19 @@ namespace Game.Tests
 			Boot ("SORT");
 			Host.Run (1f);
 			Assert.Equal (2, Host.Objects.Count (g => g.name == "ho_cup.png" && g.renderer.enabled));
+		}
+
+		[Fact]
+		public void ASceneNamedWithAnAmpersandIsSavedAndLoadsBack ()
+		{
+			BootEditor ("Level Editor");
+			ClickGui ("Button", "Add Button");
+			SaveAs ("R&D lab");
+			ClickGui ("Button", "Add Scene");
+			Host.Frame ();
+
+			LoadSaved ("R&D lab.xml");
+			Assert.Equal ("Button", Sprites.getSpriteList ().Values.Single ().GetComponent<Sprite> ()._name);
 		}
 
 		[Fact]
