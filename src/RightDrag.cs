@@ -53,12 +53,15 @@ public class RightDrag : MonoBehaviour
 				
 				GameObject game_object = hit.collider.gameObject;
 				
-				// Hidden handles never start a drag even when the ray hits their collider.
-				if(game_object.transform.renderer.enabled)
+				// Hidden handles never start a drag even when the ray hits their collider; a
+				// collider without a renderer is no handle.
+				if(game_object.transform.renderer != null && game_object.transform.renderer.enabled)
 				{
 					if(game_object == gameObject && Input.GetMouseButtonDown(0) )
 					{
 						_is_selected = true;
+						// The drag is measured from where it starts.
+						_old_mouse_pos = Input.mousePosition;
 					}
 					
 					

@@ -73,8 +73,10 @@ public class SpriteAnimation : MonoBehaviour {
 		animationTime = 0;
 		playAnimation = false;
 		
-		// Throws if called before the sprites are loaded, as spriteArray is still null.
-		renderer.material.mainTexture = spriteArray[0];
+		// Before the sprites are loaded there is no first frame to show yet.
+		if(spritesLoaded){
+			renderer.material.mainTexture = spriteArray[0];
+		}
 	}
 	
 	void OnGUI () {

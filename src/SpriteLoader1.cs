@@ -32,15 +32,15 @@ public class SpriteLoader1 : MonoBehaviour {
 		WWW www = new WWW(tileJSON);
 		yield return www;
 		
-		// A failed JSON load is only logged; jsonLoaded still becomes true, so GetSprite will then
-		// fail on null jsonTiles.
+		// A failed JSON load is only logged; jsonLoaded then stays false, as it does when the sheet
+		// image failed to load, so GetSprite is never called without both.
 		if(www.error == null){
 			jsonTiles = JsonMapper.ToObject(www.data);
 		}else{
 			Debug.Log("ERROR: "+ www.error);
 		}
 		
-		jsonLoaded = true;
+		jsonLoaded = www.error == null && marketSprite.error == null;
 	}
 	
 	public Texture GetSprite (string spriteName) {

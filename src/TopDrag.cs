@@ -46,11 +46,13 @@ public class TopDrag : MonoBehaviour
 				
 				GameObject game_object = hit.collider.gameObject;
 				
-				if(game_object.transform.renderer.enabled)
+				if(game_object.transform.renderer != null && game_object.transform.renderer.enabled)
 				{
 					if(game_object == gameObject && Input.GetMouseButtonDown(0) )
 					{
 						_is_selected = true;
+						// The drag is measured from where it starts.
+						_old_mouse_pos = Input.mousePosition;
 					}
 					
 					
