@@ -81,12 +81,12 @@ namespace Game.Tests
 			Pick ("PLAY_ANIMATION_RANDOM_DELAY_LOOP");
 			Pick ("candle-1-flare");
 			Pick ("candle-2-flare");
-			Rect row = GUI.Draws.Last (d => d.text == "candle-1-flare").rect;
+			Rect row = GUI.Draws.Last (d => d.text == "candle-2-flare").rect;
 			Rect x = GUI.Draws.Last (d => d.text == "X" && d.rect.y == row.y).rect;
 			Click (x.center.x, Screen.height - x.center.y);
 			SaveAs ("looped");
 
-			Assert.Contains ("<response id = \"PLAY_ANIMATION_RANDOM_DELAY_LOOP\" action = \"2,flare\" />", SavedScene ("looped"));
+			Assert.Contains ("<response id = \"PLAY_ANIMATION_RANDOM_DELAY_LOOP\" action = \"1,flare\" />", SavedScene ("looped"));
 		}
 
 		/// <summary>"is HO" makes the candle's events open on a right click; MOVIE_PAUSE groups them by pause time.</summary>
