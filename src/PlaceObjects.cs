@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Security;
 using UnityEngine;
@@ -2451,15 +2452,14 @@ public class PlaceObjects : MonoBehaviour
 			
 			
 
-			// float.ToString uses the current culture, so the decimal separator follows system
-			// settings.
-			xmlString+=" x = \""+_position_x.ToString()+"\"";
-			xmlString+=" y = \""+_position_y.ToString()+"\"";
+			// Numbers are written with the invariant culture, as SceneInfoXMLReader reads them.
+			xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" d = \""+s.getDepth()+"\"";
 
-			xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-			xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-			xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
+			xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" layer = \""+s.getLayerNo()+"\"";
 			xmlString+=" />\n";
 		}
@@ -2492,12 +2492,12 @@ public class PlaceObjects : MonoBehaviour
 			float _rotation_y = s.transform.localEulerAngles.y;
 			float _rotation_z = s.transform.localEulerAngles.z;
 			
-			xmlString+=" x = \""+_position_x.ToString()+"\"";
-			xmlString+=" y = \""+_position_y.ToString()+"\"";
+			xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" d = \""+s.getDepth()+"\"";
-			xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-			xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-			xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
+			xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 			// Hidden objects are written as open elements so their event and response children can
 			// nest inside.
 			xmlString+=" layer = \""+s.getLayerNo()+"\" >\n";
@@ -2534,12 +2534,12 @@ public class PlaceObjects : MonoBehaviour
 			float _rotation_y = s.transform.localEulerAngles.y;
 			float _rotation_z = s.transform.localEulerAngles.z;
 			
-			xmlString+=" x = \""+_position_x.ToString()+"\"";
-			xmlString+=" y = \""+_position_y.ToString()+"\"";
+			xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" d = \""+s.getDepth()+"\"";
-			xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-			xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-			xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
+			xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" layer = \""+s.getLayerNo()+"\" >\n";
 			
 			Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _ho_config.config.getEventResponseList();
@@ -2581,18 +2581,18 @@ public class PlaceObjects : MonoBehaviour
 			float _rotation_y = s.transform.localEulerAngles.y;
 			float _rotation_z = s.transform.localEulerAngles.z;
 			
-			xmlString+=" x = \""+_position_x.ToString()+"\"";
-			xmlString+=" y = \""+_position_y.ToString()+"\"";
+			xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" d = \""+s.getDepth()+"\"";
-			xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-			xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-			xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
+			xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 
-			xmlString+=" bx = \""+_button_base.transform.position.x.ToString()+"\"";
-			xmlString+=" by = \""+_button_base.transform.position.y.ToString()+"\"";
-			xmlString+=" sx = \""+_button_base.transform.lossyScale.x.ToString()+"\"";
-			xmlString+=" sy = \""+_button_base.transform.lossyScale.y.ToString()+"\"";
-			xmlString+=" sz = \""+_button_base.transform.lossyScale.z.ToString()+"\"";
+			xmlString+=" bx = \""+_button_base.transform.position.x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" by = \""+_button_base.transform.position.y.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" sx = \""+_button_base.transform.lossyScale.x.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" sy = \""+_button_base.transform.lossyScale.y.ToString(CultureInfo.InvariantCulture)+"\"";
+			xmlString+=" sz = \""+_button_base.transform.lossyScale.z.ToString(CultureInfo.InvariantCulture)+"\"";
 
 			xmlString+=" layer = \""+s.getLayerNo()+"\" >\n";
 
@@ -2751,12 +2751,12 @@ public class PlaceObjects : MonoBehaviour
 					float _rotation_z = _sprite.transform.localEulerAngles.z;
 					
 					
-					xmlString+=" x = \""+_position_x.ToString()+"\"";
-					xmlString+=" y = \""+_position_y.ToString()+"\"";
+					xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" d = \""+_sprite.getDepth()+"\"";
-					xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-					xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-					xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
+					xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" layer = \""+_sprite.getLayerNo()+"\" />\n";
 				}
 			}
@@ -2790,12 +2790,12 @@ public class PlaceObjects : MonoBehaviour
 					float _rotation_y = _sprite.transform.localEulerAngles.y;
 					float _rotation_z = _sprite.transform.localEulerAngles.z;
 					
-					xmlString+=" x = \""+_position_x.ToString()+"\"";
-					xmlString+=" y = \""+_position_y.ToString()+"\"";
+					xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" d = \""+_sprite.getDepth()+"\"";
-					xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-					xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-					xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
+					xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" layer = \""+_sprite.getLayerNo()+"\" >\n";
 
 					Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _hidden_object.config.getEventResponseList();
@@ -2833,12 +2833,12 @@ public class PlaceObjects : MonoBehaviour
 					float _rotation_z = _sprite.transform.localEulerAngles.z;
 
 
-					xmlString+=" x = \""+_position_x.ToString()+"\"";
-					xmlString+=" y = \""+_position_y.ToString()+"\"";
+					xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" d = \""+_sprite.getDepth()+"\"";
-					xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-					xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-					xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
+					xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" layer = \""+_sprite.getLayerNo()+"\" >\n";
 
 					Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _movie_sprite.config.getEventResponseList();
@@ -2880,17 +2880,17 @@ public class PlaceObjects : MonoBehaviour
 					float _rotation_y = _sprite.transform.localEulerAngles.y;
 					float _rotation_z = _sprite.transform.localEulerAngles.z;
 					
-					xmlString+=" x = \""+_position_x.ToString()+"\"";
-					xmlString+=" y = \""+_position_y.ToString()+"\"";
+					xmlString+=" x = \""+_position_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" y = \""+_position_y.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" d = \""+_sprite.getDepth()+"\"";
-					xmlString+=" rx = \""+_rotation_x.ToString()+"\"";
-					xmlString+=" ry = \""+_rotation_y.ToString()+"\"";
-					xmlString+=" rz = \""+_rotation_z.ToString()+"\"";
-					xmlString+=" bx = \""+_button_base.transform.position.x.ToString()+"\"";
-					xmlString+=" by = \""+_button_base.transform.position.y.ToString()+"\"";
-					xmlString+=" sx = \""+_button_base.transform.lossyScale.x.ToString()+"\"";
-					xmlString+=" sy = \""+_button_base.transform.lossyScale.y.ToString()+"\"";
-					xmlString+=" sz = \""+_button_base.transform.lossyScale.z.ToString()+"\"";
+					xmlString+=" rx = \""+_rotation_x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" ry = \""+_rotation_y.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" bx = \""+_button_base.transform.position.x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" by = \""+_button_base.transform.position.y.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" sx = \""+_button_base.transform.lossyScale.x.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" sy = \""+_button_base.transform.lossyScale.y.ToString(CultureInfo.InvariantCulture)+"\"";
+					xmlString+=" sz = \""+_button_base.transform.lossyScale.z.ToString(CultureInfo.InvariantCulture)+"\"";
 					xmlString+=" layer = \""+_sprite.getLayerNo()+"\" >\n";
 
 					Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _button.config.getEventResponseList();

@@ -2,6 +2,7 @@
 //If you add movieclips you should remember to add the correct reference in the flashfile
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System;
 using Scaleform;
@@ -338,7 +339,7 @@ public class SORT_UI : Movie
 	
 	public void onMusicVolumeChange(string music_volume_str){
 		//Change the music volume of the game.
-		float music_vol = float.Parse(music_volume_str);
+		float music_vol = float.Parse(music_volume_str, CultureInfo.InvariantCulture);
 		
 		if(_current_profile != null){						
 			_current_profile.setMusicVolume(music_vol);
@@ -364,7 +365,7 @@ public class SORT_UI : Movie
 	
 	public void onSfxVolumeChange(string sfx_volume_str){
 		//Change the sound effects volume of the game.
-		float sfx_vol = float.Parse (sfx_volume_str);
+		float sfx_vol = float.Parse (sfx_volume_str, CultureInfo.InvariantCulture);
 		
 		if(GameObject.Find("GameGlobals") != null ){	
 			_sound_manager = GameObject.Find("GameGlobals").GetComponent<SoundManager>();
@@ -615,7 +616,7 @@ public class SORT_UI : Movie
 		invokeFlashMethod("root.onReceiveCurrentProfile",arg,1);
 		
 		if(_current_profile != null){
-			onMusicVolumeChange(_current_profile.music_volume.ToString());
+			onMusicVolumeChange(_current_profile.music_volume.ToString(CultureInfo.InvariantCulture));
 		}
 		
 		SendHintInfo();

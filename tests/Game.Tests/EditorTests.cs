@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -221,17 +222,29 @@ namespace Game.Tests
 			Assert.Equal (2, Host.Objects.Count (g => g.name == "ho_cup.png" && g.renderer.enabled));
 		}
 
+		/// <summary>Saved on a system whose decimal separator is a comma, the moved button comes back in place.</summary>
 		[Fact]
 		public void ASceneNamedWithAnAmpersandIsSavedAndLoadsBack ()
 		{
-			BootEditor ("Level Editor");
-			ClickGui ("Button", "Add Button");
-			SaveAs ("R&D lab");
-			ClickGui ("Button", "Add Scene");
-			Host.Frame ();
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+			try {
+				BootEditor ("Level Editor");
+				ClickGui ("Button", "Add Button");
+				Click (30, 721);
+				Keys (1f, KeyCode.D);
+				float x = Mover.selectedObject.transform.position.x;
+				SaveAs ("R&D lab");
+				ClickGui ("Button", "Add Scene");
+				Host.Frame ();
 
-			LoadSaved ("R&D lab.xml");
-			Assert.Equal ("Button", Sprites.getSpriteList ().Values.Single ().GetComponent<Sprite> ()._name);
+				LoadSaved ("R&D lab.xml");
+				GameObject button = Sprites.getSpriteList ().Values.Single ();
+				Assert.Equal ("Button", button.GetComponent<Sprite> ()._name);
+				Assert.Equal (x, button.transform.position.x, 3);
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using com.soomla.unity.example;
 using Soomla;
@@ -79,7 +80,14 @@ namespace Game.Tests
 			Boot ("Menu");
 			Flash ("onCreateNewProfile", "ANN");
 			Flash ("onSelectProfile", "ANN");
-			Flash ("onMusicVolumeChange", "0.5");
+			// The Flash UI writes its numbers with a dot, also where the system's decimal separator is a comma.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+			try {
+				Flash ("onMusicVolumeChange", "0.5");
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 			Assert.Equal (0.5f, GameObject.Find ("Menu Camera").audio.volume);
 			Flash ("onScreenModeChange", "2");
 			Flash ("onChooseTutorial", "true");
