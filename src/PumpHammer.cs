@@ -27,9 +27,9 @@ public class PumpHammer : MonoBehaviour {
     {
         // Hides the system cursor for the rest of the session, so the hammer stands in for it.
         Screen.showCursor = false;
-        // Needs a ResolutionManager on GameGlobals. The 200 px lift keeps the selected blade
-        // visible below the hammer.
-        _offset = new Vector3(0, 200 * _resolution_manager.y_resolution_ration, 0); // to show selected blade
+        // The 200 px lift keeps the selected blade visible below the hammer; without GameGlobals'
+        // ResolutionManager the 200 px are not scaled.
+        _offset = new Vector3(0, 200 * (_resolution_manager != null ? _resolution_manager.y_resolution_ration : 1f), 0); // to show selected blade
         _instance = this;
     }
 
