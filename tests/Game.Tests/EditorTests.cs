@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -226,9 +225,7 @@ namespace Game.Tests
 		[Fact]
 		public void ASceneNamedWithAnAmpersandIsSavedAndLoadsBack ()
 		{
-			CultureInfo culture = CultureInfo.CurrentCulture;
-			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
-			try {
+			UnderACommaDecimalCulture (() => {
 				BootEditor ("Level Editor");
 				ClickGui ("Button", "Add Button");
 				Click (30, 721);
@@ -242,9 +239,7 @@ namespace Game.Tests
 				GameObject button = Sprites.getSpriteList ().Values.Single ();
 				Assert.Equal ("Button", button.GetComponent<Sprite> ()._name);
 				Assert.Equal (x, button.transform.position.x, 3);
-			} finally {
-				CultureInfo.CurrentCulture = culture;
-			}
+			});
 		}
 
 		[Fact]

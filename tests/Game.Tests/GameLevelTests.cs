@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using GoogleMobileAds.Api;
@@ -93,18 +92,14 @@ namespace Game.Tests
 		[Fact]
 		public void AMoviesFrameTimesReadAsWrittenUnderACommaDecimalCulture ()
 		{
-			CultureInfo culture = CultureInfo.CurrentCulture;
-			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
-			try {
+			UnderACommaDecimalCulture (() => {
 				EnterGame ();
 				Click (512, 438);
 				Host.Run (2f);
 				Click (512, 518);
 				Host.Run (1.2f);
 				Assert.Equal ("frame_0002", GameObject.Find ("cs_village").renderer.material.mainTexture.name);
-			} finally {
-				CultureInfo.CurrentCulture = culture;
-			}
+			});
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Scaleform;
@@ -144,6 +145,18 @@ namespace Game.Tests
 			string dest = FileIO.getXMLFilesFolderPath () + "/XML Files";
 			Directory.CreateDirectory (dest);
 			File.Copy (Application.streamingAssetsPath + "/Original XML Files/" + scene + ".xml", dest + "/" + scene + ".xml", true);
+		}
+
+		/// <summary>Runs the steps where the system's decimal separator is a comma, then restores the culture.</summary>
+		protected static void UnderACommaDecimalCulture (Action steps)
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+			try {
+				steps ();
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		public void Dispose ()

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using com.soomla.unity.example;
 using Soomla;
@@ -81,13 +80,9 @@ namespace Game.Tests
 			Flash ("onCreateNewProfile", "ANN");
 			Flash ("onSelectProfile", "ANN");
 			// The Flash UI writes its numbers with a dot, also where the system's decimal separator is a comma.
-			CultureInfo culture = CultureInfo.CurrentCulture;
-			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
-			try {
+			UnderACommaDecimalCulture (() => {
 				Flash ("onMusicVolumeChange", "0.5");
-			} finally {
-				CultureInfo.CurrentCulture = culture;
-			}
+			});
 			Assert.Equal (0.5f, GameObject.Find ("Menu Camera").audio.volume);
 			Flash ("onScreenModeChange", "2");
 			Flash ("onChooseTutorial", "true");

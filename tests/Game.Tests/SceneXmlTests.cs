@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -26,14 +25,10 @@ namespace Game.Tests
 		public void GetSceneInfoReadsNumbersAsWrittenUnderACommaDecimalCulture ()
 		{
 			CopyScene ("storeroom");
-			CultureInfo culture = CultureInfo.CurrentCulture;
-			CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
-			try {
+			UnderACommaDecimalCulture (() => {
 				SceneInfo info = new SceneInfoXMLReader ().getSceneInfo ("storeroom");
 				Assert.Equal (0.01f, info._animation_data[0]._frame_list_data[0]._scale.y);
-			} finally {
-				CultureInfo.CurrentCulture = culture;
-			}
+			});
 		}
 	}
 }
