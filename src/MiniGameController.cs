@@ -245,24 +245,24 @@ public class MiniGameController : MonoBehaviour {
     /// <param name="position">The world position of the end animation gameObject</param>
     public void showMinigameEndAnimation(Vector3 position, Quaternion rotation, Vector3 scale) {
         // The instance is not stored; it is left to run on its own.
-        GameObject emptyObj=(GameObject)Instantiate(_mini_game_end_animation, position, rotation);
+        GameObject end_animation=(GameObject)Instantiate(_mini_game_end_animation, position, rotation);
         // Vector3.zero acts as "keep the prefab scale", so a real zero scale cannot be requested.
         if (scale != Vector3.zero)
-            emptyObj.transform.localScale = scale;
+            end_animation.transform.localScale = scale;
         // Chair and Pump use GameOveranimator on a child, while all other scenes use
         // MiniGameEndAnimation on the root.
         if (Application.loadedLevelName == "Chair"|| Application.loadedLevelName == "Pump") {
             GameOveranimator gameover = null;
             // Indexing [0] throws if no child has a GameOveranimator, before the null check is
             // reached.
-            if (emptyObj.GetComponentsInChildren<GameOveranimator>()[0] != null)
-                gameover = emptyObj.GetComponentsInChildren<GameOveranimator>()[0];
+            if (end_animation.GetComponentsInChildren<GameOveranimator>()[0] != null)
+                gameover = end_animation.GetComponentsInChildren<GameOveranimator>()[0];
             if (gameover != null) {
                 gameover.setIsGameSkipped(true);
             }
         }else {
             MiniGameEndAnimation mini = null;
-            mini = emptyObj.GetComponent<MiniGameEndAnimation>();
+            mini = end_animation.GetComponent<MiniGameEndAnimation>();
             if (mini != null) {
                 mini.setIsGameSkipped(true);
             }
