@@ -109,11 +109,11 @@ public class MiniGameManager : MonoBehaviour {
 	}
 	
 	private void startGame() {
-		MiniGameController g = GameObject.FindGameObjectWithTag("MINIGAME_MAIN").GetComponent<MiniGameController>();
-		g.addEventListener(CUSTOM_EVENT.MINIGAME_START, onMiniGameStart);
-		g.addEventListener(CUSTOM_EVENT.MINIGAME_SKIP, onMiniGameSkip);
-		g.addEventListener(CUSTOM_EVENT.MINIGAME_WON, onMiniGameWon);
-		g.onGameStart();
+		MiniGameController controller = GameObject.FindGameObjectWithTag("MINIGAME_MAIN").GetComponent<MiniGameController>();
+		controller.addEventListener(CUSTOM_EVENT.MINIGAME_START, onMiniGameStart);
+		controller.addEventListener(CUSTOM_EVENT.MINIGAME_SKIP, onMiniGameSkip);
+		controller.addEventListener(CUSTOM_EVENT.MINIGAME_WON, onMiniGameWon);
+		controller.onGameStart();
 	}
 
 	private void onMiniGameStart(BaseEvent evt) {
