@@ -51,9 +51,7 @@ public class MiniGameManager : MonoBehaviour {
 	}
 
 	public void addMinigameToScene(uint id) {
-		MiniGame reading = _xml_reader.getMiniGameById(id);
-		
-		MiniGame newMiniGame = new MiniGame(id,reading.name);
+		MiniGame newMiniGame = new MiniGame(id,_xml_reader.getMiniGameById(id).name);
 		
 		if(!_mini_game_list.ContainsKey(newMiniGame.id)) {
 			_mini_game_list.Add(newMiniGame.id,newMiniGame);
@@ -84,8 +82,7 @@ public class MiniGameManager : MonoBehaviour {
 		
 		_camera_fade.FadeOut(0.5f);
 		Invoke("loadMiniGameAfterFadeout", 0.3f);
-		MiniGame game = _xml_reader.getMiniGameById(id);
-		_mini_game_to_load = game.name;
+		_mini_game_to_load = _xml_reader.getMiniGameById(id).name;
 
 		Invoke("startGame",1f);
 
