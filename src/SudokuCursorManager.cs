@@ -23,8 +23,7 @@ public class SudokuCursorManager : MonoBehaviour {
             // The position is only updated while the mouse ray hits a collider.
             if (Physics.Raycast(ray, out hit))
             {
-                Vector3 v3P = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 50));
-                transform.position = v3P;
+                transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 50));
             }
         }
         else
