@@ -34,10 +34,10 @@ public class SudokuGameManager : MonoBehaviour
 		{
 			// Every object tagged "Player" must carry a tile component or GetComponent returns
 			// null and this throws.
-			foreach(var finder in GameObject.FindGameObjectsWithTag("Player"))
+			foreach(var tileObject in GameObject.FindGameObjectsWithTag("Player"))
 			{
-				if(finder.GetComponent<tile>().tilePosition == i){
-					tile[i] = finder;
+				if(tileObject.GetComponent<tile>().tilePosition == i){
+					tile[i] = tileObject;
 
 				}
 			}
