@@ -17,11 +17,6 @@ public class CellManager : MonoBehaviour
 		int count = 0;
 		
 		int [,] cell = new int[8,8];
-		Material [] tempMat = new Material[cellMaterials.Length];
-		for(int i = 0; i < cellMaterials.Length; i++)
-		{
-			tempMat[i] = cellMaterials[i];
-		}
 		
 		for(int j = 0; j < 8; j++)
 		{
