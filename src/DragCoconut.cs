@@ -175,8 +175,6 @@ public class DragCoconut : MonoBehaviour {
 		RaycastHit dragHit;
 		if(Physics.Raycast(ray, out dragHit)){
 			if(dragHit.collider.gameObject.name == "drag"){
-				float xVal = dragHit.point.x;
-				float zVal = dragHit.point.z;
 				yVal = dragHit.point.y;
 			}
 		}
