@@ -81,9 +81,9 @@ public class PumpCameraMove : MonoBehaviour
         cam.position = target.position;
         cam.position -= currentRotation * Vector3.forward * distance;
 
-        Vector3 temp = cam.position;
-        temp.y = currentHeight;
-        transform.position = temp;
+        Vector3 position = cam.position;
+        position.y = currentHeight;
+        transform.position = position;
 
         transform.LookAt(target);
     }
