@@ -30,7 +30,7 @@ public class ShellManager : MonoBehaviour {
 	    {
 		    _is_game_over = true;
 		    // Position and rotation match the ShellMatch skip case in MiniGameController.
-		    GameObject end_anim = (GameObject)Instantiate(_minigame_end_animation_prefab, new Vector3(0,-30f, -40f), Quaternion.Euler(343,0,0));
+		    Instantiate(_minigame_end_animation_prefab, new Vector3(0,-30f, -40f), Quaternion.Euler(343,0,0));
 
 	    }
     }
