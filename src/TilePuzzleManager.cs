@@ -114,7 +114,7 @@ public class TilePuzzleManager : MonoBehaviour {
 			newColor.a = 1;
 			GameObject.Find("tile_9").GetComponent<MeshRenderer>().material.color = newColor;
 			
-			GameObject ep = Instantiate(prefabEndGame, new Vector3(0,0,20), Quaternion.identity) as GameObject;
+			Instantiate(prefabEndGame, new Vector3(0,0,20), Quaternion.identity);
 			spwned = true;
 		}
 		
