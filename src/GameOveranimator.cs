@@ -5,7 +5,7 @@ public class GameOveranimator : MonoBehaviour {
 
 	public Texture[] anim;
 	float delay ;
-	int i;
+	int currentFrame;
 
 	private bool _is_game_skipped;
 	SoundManager _sound_manager;
@@ -44,10 +44,10 @@ public class GameOveranimator : MonoBehaviour {
 	IEnumerator PlayAnimation ()
 	{
 		yield return new WaitForSeconds(delay);
-		guiTexture.texture= anim[i];
+		guiTexture.texture= anim[currentFrame];
 		
-		i++;
-		if (i < anim.Length)
+		currentFrame++;
+		if (currentFrame < anim.Length)
 		{
 			StartCoroutine("PlayAnimation");
 		}
