@@ -71,9 +71,9 @@ public class SudokuGameManager : MonoBehaviour
 		if(checkEndGame)
 		{
 			complated = 0;
-			foreach (var gameObject in tile) 
+			foreach (var tileObject in tile) 
 			{
-			 if(gameObject.GetComponent<tile>().textureStage == gameObject.GetComponent<tile>().clickNumber)
+			 if(tileObject.GetComponent<tile>().textureStage == tileObject.GetComponent<tile>().clickNumber)
 				{
 				 complated ++;	
 				}
