@@ -207,8 +207,8 @@ public class DragCoconut : MonoBehaviour {
 		// While not breaking, the model is held at rest height and its clip is rewound, so the
 		// next break starts from frame 0.
 		if (startBrocken == false) {
-						GameObject enableMesh = GameObject.Find ("coconut");
-						enableMesh.transform.position = new Vector3 (enableMesh.transform.position.x, 0.1201657f, enableMesh.transform.position.z);
+						GameObject coconut = GameObject.Find ("coconut");
+						coconut.transform.position = new Vector3 (coconut.transform.position.x, 0.1201657f, coconut.transform.position.z);
 						GameObject.Find ("coconut").animation.Rewind ("Take 001");
 				}
 	}
