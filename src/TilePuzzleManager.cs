@@ -49,10 +49,10 @@ public class TilePuzzleManager : MonoBehaviour {
 		}
 		
 		// IDs follow the shuffled slot order, so each tile's target cell differs from where it
-		// starts. Every slot must be filled, or position is null and this throws.
-		foreach(var position in cubesPosition){
-			if(position.name!="tile_empty"){
-				position.GetComponent<PuzzleTile>().tileID = ID;
+		// starts. Every slot must be filled, or tile is null and this throws.
+		foreach(var tile in cubesPosition){
+			if(tile.name!="tile_empty"){
+				tile.GetComponent<PuzzleTile>().tileID = ID;
 				ID ++;
 			}
 		}
