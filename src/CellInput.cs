@@ -39,7 +39,7 @@ public class CellInput : MonoBehaviour
 		{
 			// Cell index is the text after the first "_" in the name, from 0 to 63 on an 8-wide
 			// grid.
-			MainStr = transform.name.ToString().Split('_')[1];
+			MainStr = transform.name.Split('_')[1];
 			TopCellInt = int.Parse(MainStr) - 8;
 			TopCellStr = TopCellInt.ToString();
 			BottomCellInt = int.Parse(MainStr) + 8;
