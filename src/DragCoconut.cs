@@ -140,12 +140,12 @@ public class DragCoconut : MonoBehaviour {
 			}
 
 			Ray rayP = Camera.main.ScreenPointToRay(Input.mousePosition);
-			RaycastHit aimHit2;
-			if(Physics.Raycast(rayP, out aimHit2)){
+			RaycastHit mouseHit;
+			if(Physics.Raycast(rayP, out mouseHit)){
 				if(Input.GetMouseButtonDown(0) || Input.GetMouseButton(0)){
 					if(startBrocken == false){
 						if(GameObject.Find("Revolving_stone_position detect").GetComponent<CoconutGameManager>().rotating == false){
-					if(aimHit2.collider.gameObject.name == "Coconut"){
+					if(mouseHit.collider.gameObject.name == "Coconut"){
 								if(gameObject.renderer.enabled == true){
 									// Pickup is refused while the fill or flow clip plays, the
 									// stone rotates, or the hint is open.
