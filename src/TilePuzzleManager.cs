@@ -18,7 +18,7 @@ public class TilePuzzleManager : MonoBehaviour {
 	public bool check;
 	bool win;
 	bool spwned;
-	int doneGameObject;
+	int doneTiles;
 	
 	public GameObject prefabEndGame;
 	
@@ -77,7 +77,7 @@ public class TilePuzzleManager : MonoBehaviour {
 	void Update () {
 	
 		if(check){
-			doneGameObject = 0;
+			doneTiles = 0;
 			for(int i = 0; i < 8; i ++){
 				foreach(var tile in Tiles){
 					if(tile.GetComponent<PuzzleTile>().tileID == i){
@@ -86,7 +86,7 @@ public class TilePuzzleManager : MonoBehaviour {
 						// equality relies on the snap at the end of a move.
 						if(tile.transform.position.x == 0 + (i - Mathf.FloorToInt(i/3) * 3) * 142 - 152){
 							if(tile.transform.position.y == 189 - Mathf.FloorToInt(i/3) * 140){
-								doneGameObject ++;
+								doneTiles ++;
 							}
 						}
 					}
@@ -97,7 +97,7 @@ public class TilePuzzleManager : MonoBehaviour {
 		}
 		
 		// win stays true once set, so input stays locked after the puzzle is solved.
-		if(doneGameObject == 8)
+		if(doneTiles == 8)
 		win = true;
 		
 		
