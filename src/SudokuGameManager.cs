@@ -21,7 +21,7 @@ public class SudokuGameManager : MonoBehaviour
 	private int complated;
 	
 	public GameObject end_sprite;
-	GameObject end_sprite2;
+	GameObject end_sprite_instance;
 	
 	GameObject cursor;
 	public GameObject[] _inv_cursors;
@@ -86,7 +86,7 @@ public class SudokuGameManager : MonoBehaviour
 			// Completion reports this mini-game's id to the skip button animation.
 			GameObject.Find("nex_button_animation").GetComponent<SkipButtonAnimation>().detectedTexture = 28; //Detect object for AD
 				
-			end_sprite2 = Instantiate(end_sprite, new Vector3(0,0,50), Quaternion.identity) as GameObject;
+			end_sprite_instance = Instantiate(end_sprite, new Vector3(0,0,50), Quaternion.identity) as GameObject;
 
 			// Clearing the flag here keeps the end sprite from being spawned again on later
 			// frames.
