@@ -140,12 +140,12 @@ public class DragCoconut : MonoBehaviour {
 			}
 
 			Ray rayP = Camera.main.ScreenPointToRay(Input.mousePosition);
-			RaycastHit aimHit2;
-			if(Physics.Raycast(rayP, out aimHit2)){
+			RaycastHit mouseHit;
+			if(Physics.Raycast(rayP, out mouseHit)){
 				if(Input.GetMouseButtonDown(0) || Input.GetMouseButton(0)){
 					if(startBrocken == false){
 						if(GameObject.Find("Revolving_stone_position detect").GetComponent<CoconutGameManager>().rotating == false){
-					if(aimHit2.collider.gameObject.name == "Coconut"){
+					if(mouseHit.collider.gameObject.name == "Coconut"){
 								if(gameObject.renderer.enabled == true){
 									// Pickup is refused while the fill or flow clip plays, the
 									// stone rotates, or the hint is open.
@@ -175,8 +175,6 @@ public class DragCoconut : MonoBehaviour {
 		RaycastHit dragHit;
 		if(Physics.Raycast(ray, out dragHit)){
 			if(dragHit.collider.gameObject.name == "drag"){
-				float xVal = dragHit.point.x;
-				float zVal = dragHit.point.z;
 				yVal = dragHit.point.y;
 			}
 		}
@@ -209,8 +207,8 @@ public class DragCoconut : MonoBehaviour {
 		// While not breaking, the model is held at rest height and its clip is rewound, so the
 		// next break starts from frame 0.
 		if (startBrocken == false) {
-						GameObject enableMesh = GameObject.Find ("coconut");
-						enableMesh.transform.position = new Vector3 (enableMesh.transform.position.x, 0.1201657f, enableMesh.transform.position.z);
+						GameObject coconut = GameObject.Find ("coconut");
+						coconut.transform.position = new Vector3 (coconut.transform.position.x, 0.1201657f, coconut.transform.position.z);
 						GameObject.Find ("coconut").animation.Rewind ("Take 001");
 				}
 	}

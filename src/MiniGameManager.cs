@@ -51,9 +51,7 @@ public class MiniGameManager : MonoBehaviour {
 	}
 
 	public void addMinigameToScene(uint id) {
-		MiniGame reading = _xml_reader.getMiniGameById(id);
-		
-		MiniGame newMiniGame = new MiniGame(id,reading.name);
+		MiniGame newMiniGame = new MiniGame(id,_xml_reader.getMiniGameById(id).name);
 		
 		if(!_mini_game_list.ContainsKey(newMiniGame.id)) {
 			_mini_game_list.Add(newMiniGame.id,newMiniGame);
@@ -84,8 +82,7 @@ public class MiniGameManager : MonoBehaviour {
 		
 		_camera_fade.FadeOut(0.5f);
 		Invoke("loadMiniGameAfterFadeout", 0.3f);
-		MiniGame game = _xml_reader.getMiniGameById(id);
-		_mini_game_to_load = game.name;
+		_mini_game_to_load = _xml_reader.getMiniGameById(id).name;
 
 		Invoke("startGame",1f);
 
@@ -109,11 +106,11 @@ public class MiniGameManager : MonoBehaviour {
 	}
 	
 	private void startGame() {
-		MiniGameController g = GameObject.FindGameObjectWithTag("MINIGAME_MAIN").GetComponent<MiniGameController>();
-		g.addEventListener(CUSTOM_EVENT.MINIGAME_START, onMiniGameStart);
-		g.addEventListener(CUSTOM_EVENT.MINIGAME_SKIP, onMiniGameSkip);
-		g.addEventListener(CUSTOM_EVENT.MINIGAME_WON, onMiniGameWon);
-		g.onGameStart();
+		MiniGameController controller = GameObject.FindGameObjectWithTag("MINIGAME_MAIN").GetComponent<MiniGameController>();
+		controller.addEventListener(CUSTOM_EVENT.MINIGAME_START, onMiniGameStart);
+		controller.addEventListener(CUSTOM_EVENT.MINIGAME_SKIP, onMiniGameSkip);
+		controller.addEventListener(CUSTOM_EVENT.MINIGAME_WON, onMiniGameWon);
+		controller.onGameStart();
 	}
 
 	private void onMiniGameStart(BaseEvent evt) {

@@ -21,7 +21,7 @@ public class SudokuGameManager : MonoBehaviour
 	private int complated;
 	
 	public GameObject end_sprite;
-	GameObject end_sprite2;
+	GameObject end_sprite_instance;
 	
 	GameObject cursor;
 	public GameObject[] _inv_cursors;
@@ -34,10 +34,10 @@ public class SudokuGameManager : MonoBehaviour
 		{
 			// Every object tagged "Player" must carry a tile component or GetComponent returns
 			// null and this throws.
-			foreach(var finder in GameObject.FindGameObjectsWithTag("Player"))
+			foreach(var tileObject in GameObject.FindGameObjectsWithTag("Player"))
 			{
-				if(finder.GetComponent<tile>().tilePosition == i){
-					tile[i] = finder;
+				if(tileObject.GetComponent<tile>().tilePosition == i){
+					tile[i] = tileObject;
 
 				}
 			}
@@ -71,9 +71,9 @@ public class SudokuGameManager : MonoBehaviour
 		if(checkEndGame)
 		{
 			complated = 0;
-			foreach (var gameObject in tile) 
+			foreach (var tileObject in tile) 
 			{
-			 if(gameObject.GetComponent<tile>().textureStage == gameObject.GetComponent<tile>().clickNumber)
+			 if(tileObject.GetComponent<tile>().textureStage == tileObject.GetComponent<tile>().clickNumber)
 				{
 				 complated ++;	
 				}
@@ -86,7 +86,7 @@ public class SudokuGameManager : MonoBehaviour
 			// Completion reports this mini-game's id to the skip button animation.
 			GameObject.Find("nex_button_animation").GetComponent<SkipButtonAnimation>().detectedTexture = 28; //Detect object for AD
 				
-			end_sprite2 = Instantiate(end_sprite, new Vector3(0,0,50), Quaternion.identity) as GameObject;
+			end_sprite_instance = Instantiate(end_sprite, new Vector3(0,0,50), Quaternion.identity) as GameObject;
 
 			// Clearing the flag here keeps the end sprite from being spawned again on later
 			// frames.
