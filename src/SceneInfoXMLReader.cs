@@ -1076,7 +1076,6 @@ public class SceneInfoXMLReader
 		TextAsset _text_asset = (TextAsset) Resources.Load(_path, typeof(TextAsset));
 		_xml_doc.LoadXml(_text_asset.text);		
 
-        List<DisplayNameStruct> _display_name_list = new List<DisplayNameStruct>();
         // Returns null when the id is not in HONameList.
         XmlNode _display_name_node = _xml_doc.SelectSingleNode("root/hoNames/ho[@id='"+id+"']");
         string _display_name = null;
