@@ -106,7 +106,7 @@ public class SceneXMLWriter
 				 if(questItemNode.Attributes["is_found"]!=null)
 				    is_found_attr = questItemNode.Attributes["is_found"];
 				 else
-				 	is_found_attr = (XmlAttribute)_sceneXML.CreateAttribute("is_found");	
+				 	is_found_attr = _sceneXML.CreateAttribute("is_found");	
 				if(quest._found_quest_item_list.Contains (uint.Parse(questItemNode.Attributes["id"].Value.ToString())))
 				{
 					is_found_attr.Value ="True";
