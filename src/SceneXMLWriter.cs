@@ -1203,8 +1203,6 @@ public class SceneXMLWriter
 		string sceneXmlName = scene_name+".xml";
 		sceneXML.Load(FileIO.getXMLFilesFolderPath()+"/XML Files/"+sceneXmlName);
 		
-		XmlNode sceneNode = sceneXML.SelectSingleNode("root/scene");
-		
 		XmlNode sceneStateNode = sceneXML.SelectSingleNode("root/scene/SceneState");
 		if(sceneStateNode != null)
 		{
