@@ -885,14 +885,14 @@ public class SceneXMLWriter
 		foreach(KeyValuePair<GameConstants.EVENT_ID, string> kvp in event_sound_list)
 		{
 			
-			XmlNode dialogueNode = _sceneXML.CreateNode(XmlNodeType.Element,"sound",null);
+			XmlNode soundNode = _sceneXML.CreateNode(XmlNodeType.Element,"sound",null);
 			XmlAttribute etypeAttribute = _sceneXML.CreateAttribute("etype");
 			etypeAttribute.Value = kvp.Key.ToString();
 			XmlAttribute sndAttribute = _sceneXML.CreateAttribute("snd");
 			sndAttribute.Value = kvp.Value.ToString();
-			dialogueNode.Attributes.Append(etypeAttribute);
-			dialogueNode.Attributes.Append(sndAttribute);
-			event_soundsNode.AppendChild(dialogueNode);
+			soundNode.Attributes.Append(etypeAttribute);
+			soundNode.Attributes.Append(sndAttribute);
+			event_soundsNode.AppendChild(soundNode);
 		}
 		
 		// These appends also attach elements that were just created. Appending an existing node
