@@ -509,12 +509,12 @@ public class SceneXMLWriter
 						questItemIdAttribute.Value = hint.quest_item_id.ToString ();			
 						questItemNode.Attributes.Append(questItemIdAttribute);
 						
-						XmlAttribute actionAttribute = gameDataXML.CreateAttribute(hint.hint_type.ToString());	
-						actionAttribute.Value = hint.hint;			
+						XmlAttribute hintAttribute = gameDataXML.CreateAttribute(hint.hint_type.ToString());	
+						hintAttribute.Value = hint.hint;			
 						// If a type appears twice for the same item, the attribute collection
 						// keeps only the last value, because appending an attribute with an
 						// existing name replaces it.
-						questItemNode.Attributes.Append(actionAttribute);
+						questItemNode.Attributes.Append(hintAttribute);
 						
 						foreach(QuestHint hint2 in hintList)
 						{
@@ -522,9 +522,9 @@ public class SceneXMLWriter
 							{
 								if(hint2.quest_item_id == hint.quest_item_id)
 								{
-									XmlAttribute actionAttribute2 = gameDataXML.CreateAttribute(hint2.hint_type.ToString());	
-									actionAttribute2.Value = hint2.hint;			
-									questItemNode.Attributes.Append(actionAttribute2);
+									XmlAttribute hintAttribute2 = gameDataXML.CreateAttribute(hint2.hint_type.ToString());	
+									hintAttribute2.Value = hint2.hint;			
+									questItemNode.Attributes.Append(hintAttribute2);
 									
 									checkedList.Add(hint2);
 									
@@ -554,9 +554,9 @@ public class SceneXMLWriter
 				foreach(QuestHint hint in hintList)
 				{					
 		  		    
-		  		    XmlAttribute actionAttribute = gameDataXML.CreateAttribute(hint.hint_type.ToString());	
-					actionAttribute.Value = hint.hint;			
-					hintNode.Attributes.Append(actionAttribute);
+		  		    XmlAttribute hintAttribute = gameDataXML.CreateAttribute(hint.hint_type.ToString());	
+					hintAttribute.Value = hint.hint;			
+					hintNode.Attributes.Append(hintAttribute);
 				}
 				
 				hintsNode.AppendChild(hintNode);
@@ -825,9 +825,9 @@ public class SceneXMLWriter
 					   questItemnodeNode.Attributes.Append(questItemIdAttrr);
 					}
 					
-					XmlAttribute actionAttr =  _sceneXML.CreateAttribute(hint.hint_type.ToString());
-				    actionAttr.Value = hint.hint;						
-					questItemnodeNode.Attributes.Append(actionAttr);
+					XmlAttribute hintAttr =  _sceneXML.CreateAttribute(hint.hint_type.ToString());
+				    hintAttr.Value = hint.hint;						
+					questItemnodeNode.Attributes.Append(hintAttr);
 					
 					
 					// Calling AppendChild on a node that is already a child moves it to the end
@@ -836,9 +836,9 @@ public class SceneXMLWriter
 			   }
 			   else
 			   	{
-				        XmlAttribute actionAttr =  _sceneXML.CreateAttribute(hint.hint_type.ToString());
-					    actionAttr.Value = hint.hint;						
-						hintNode.Attributes.Append(actionAttr);
+				        XmlAttribute hintAttr =  _sceneXML.CreateAttribute(hint.hint_type.ToString());
+					    hintAttr.Value = hint.hint;						
+						hintNode.Attributes.Append(hintAttr);
 			   	}
 			}
 			
