@@ -68,7 +68,7 @@ public class SORT_UI : Movie
     public void OnRegisterSWFCallback(Value movieRef)
     {
         theMovie = movieRef;		
-		chanageCursor(4); //Default cursor when in the scene 
+		chanageCursor(CURSOR.NORMAL); //Default cursor when in the scene 
 		sendStreamingAssetsPath(); 
 		sendPlatform();
 		sendLanguageCode();
@@ -167,7 +167,7 @@ public class SORT_UI : Movie
 			_sound_manager.stopBackgroundSound();
 		}
 		
-		chanageCursor(4); 
+		chanageCursor(CURSOR.NORMAL); 
 		invokeFlashMethod("root.onReceiveQuitToMenu",new Value[]{},0);
 		disableHint();
 		Application.LoadLevelAsync("Menu");
@@ -191,7 +191,7 @@ public class SORT_UI : Movie
 	}
 	
 	public void onLastSplashClick(){
-		chanageCursor(4);
+		chanageCursor(CURSOR.NORMAL);
 		sendProfileList();
 		sendCurrentProfile();
         Application.LoadLevel("Menu");
@@ -535,7 +535,7 @@ public class SORT_UI : Movie
 	
 	public void chanageCursor(int id){
 		//Changes the mouse cursor
-		id = 4;		
+		id = CURSOR.NORMAL;		
 		Value arg1 = new Value(id, MovieID);		
 		Value[] arg = new Value[1] {arg1};
 		
