@@ -228,7 +228,7 @@ public class SORT_UI : Movie
 	public void SendFlashAMessage(string msg){						
 		Value arg1 = new Value(msg, MovieID);		
 		Value[] arg = new Value[1] {arg1};        	
-		Value ret = invokeFlashMethod("root.ReceiveMessageFromUnity",arg,1);		
+		invokeFlashMethod("root.ReceiveMessageFromUnity",arg,1);		
 	}
 		
 	public void onSendInventorySelected(int id){
@@ -930,9 +930,7 @@ public class SORT_UI : Movie
 	//Call backs		
     private Value invokeFlashMethod(string fun_name, Value[] arg, int arg_count)
     {
-        Value data;        
-        data = base.Invoke(fun_name, arg);
-        return data;
+        return base.Invoke(fun_name, arg);
     }
 	
 	public void OnApplicationPause(bool pause){
