@@ -65,7 +65,6 @@ public class HUD : MonoBehaviour
 
     private void OnGUI()
     {
-        bool flag = isHudHidden();
     }
     private void exitPopup(int _window_id)
     {
