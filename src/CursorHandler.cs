@@ -45,7 +45,7 @@ public class CursorHandler : MonoBehaviour
         // nothing.
         if ((cursor_style == GameConstants.CURSOR_STYLE.HIDE_CURSOR) && ( _sort_ui != null ) && 
             (cursor_style != _current_cursor_style)) {
-                _sort_ui.chanageCursor(4);
+                _sort_ui.chanageCursor(SORT_UI.CURSOR.NORMAL);
             _current_cursor_style = cursor_style;
                 Debug.Log( "HIDE_CURSOR id = " + 4);
 
