@@ -54,7 +54,7 @@ public class CursorHandler : MonoBehaviour
 
     private void OnGUI()
     {
-        GUI.depth = 0;
+        GUI.depth = GameConstants.GUI_DEPTH.CUSTOM_CURSOR;
 
         if (_show_cursor_image)
         {
