@@ -151,21 +151,21 @@ public class Profile  {
 		switch (_difficulty) {
 			case GameConstants.DIFFICULTY.NOT_SELECTED:
 				_is_hint_on = true;
-				_hint_charging_time = 50f;
+				_hint_charging_time = Config.HINT_CHARGE_TIME_FOR_EASY_MODE;
 				_is_poi_sparkle_on = true;
 				_is_mini_game_skip_on = true;
-				_mini_game_skip_time = 180f;
+				_mini_game_skip_time = Config.MINI_GAME_SKIP_TIME;
 				break;
 			case GameConstants.DIFFICULTY.EASY:
 				_is_hint_on = true;
-				_hint_charging_time = 50f;
+				_hint_charging_time = Config.HINT_CHARGE_TIME_FOR_EASY_MODE;
 				_is_poi_sparkle_on = true;
 				_is_mini_game_skip_on = true;
-				_mini_game_skip_time = 180f;
+				_mini_game_skip_time = Config.MINI_GAME_SKIP_TIME;
 				break;
 			case GameConstants.DIFFICULTY.MEDIUM:
 				_is_hint_on = true;
-				_hint_charging_time = 100f;
+				_hint_charging_time = Config.HINT_CHARGE_TIME_FOR_MEDIUM_MODE;
 				_is_poi_sparkle_on = false;
 				_is_mini_game_skip_on = false;
 				_mini_game_skip_time = 0f;
