@@ -260,11 +260,9 @@ public class Profile  {
 	/// </summary>
 	public void saveProfile () {
 		string user_profile_path = null;
-		string orignal_scene_xml_src = null;
 		string scene_xml_dest = null;
 		string game_data_folder_path = null;
 
-		orignal_scene_xml_src = Application.streamingAssetsPath + "/Original XML Files";
 		user_profile_path = FileIO.getProfilesFolderPath() + "/Profiles/" + _user_name;
 		scene_xml_dest = FileIO.getXMLFilesFolderPath() + "/XML Files";
 		game_data_folder_path = FileIO.getGameDataFolderPath() + "/Game Data";
