@@ -14,10 +14,10 @@ public class RotatingCube : MonoBehaviour {
 			if(RotatableCube!=null)
 			{
 		    // Fixed per-frame steps, so spin speed follows the frame rate.
-		    Vector3 temp = RotatableCube.transform.eulerAngles;
-				temp.x += 0.1f;
-				temp.y += 0.333f;
-				RotatableCube.transform.eulerAngles = temp;
+		    Vector3 angles = RotatableCube.transform.eulerAngles;
+				angles.x += 0.1f;
+				angles.y += 0.333f;
+				RotatableCube.transform.eulerAngles = angles;
 			}
 		}
 }
