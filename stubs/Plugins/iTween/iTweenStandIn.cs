@@ -1,7 +1,6 @@
 // Stand-in for the iTween animation plug-in (class iTween): MoveTo, PutOnPath, Hash and DrawPath.
 // A MoveTo tween is this component on the target, moving it each Update by Time.deltaTime over "time" seconds
 // to "position" or along "path", at an even speed along the polyline of the path's points.
-// (src/iTween.cs holds only the project's delegates.)
 using System;
 using System.Collections;
 using System.Collections.Generic;
