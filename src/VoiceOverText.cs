@@ -24,10 +24,10 @@ public class VoiceOverText : MonoBehaviour {
 	}
 
 	public void showVoiceOverText (uint id) {
-		string form = _xml_reader.getVoiceOverText(id);
+		string vo_text = _xml_reader.getVoiceOverText(id);
 		// An id with no text is neither shown nor recorded.
-		if (form != null) {
-			showVoiceOver(form);
+		if (vo_text != null) {
+			showVoiceOver(vo_text);
 			if (!_showing_voice_over_list.Contains(id)) {
 				_showing_voice_over_list.Add(id);
 			}
