@@ -10,7 +10,7 @@ public class Splash : MonoBehaviour {
 	private const uint DEMO_SCREEN = 3;
 	private const uint LOAD_MENU = 4;
 
-	private uint SCREEN_ID = 1;
+	private uint SCREEN_ID = PUBLISER_LOGO;
 
 	public Texture _publiser_screen;
 	public Texture _developer_screen;
