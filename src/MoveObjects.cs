@@ -102,9 +102,7 @@ public class MoveObjects : MonoBehaviour {
 	private const uint BUTTON_WIDTH = 300;
 	private const uint BUTTON_HEIGHT = 25;
 	/// <summary>
-	/// Values for SCREEN_ID, which picks the popup page. In the action page, some of these numbers
-	/// are also compared with _response_id to choose a branch. Changing a value here therefore
-	/// changes which response branch is drawn.
+	/// Values for SCREEN_ID, which picks the popup page.
 	/// </summary>
 	private const uint EVENT_LIST_MENU = 0;
 	private const uint CLICK_MENU = 1;
@@ -1840,7 +1838,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-		            else if (_response_id == LOAD_SCENE_MENU)
+		            else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.STOP_VIDEO)
                     {
                         string[] arr = action.Split(',');
                         List<string> sprite_id_list = new List<string>();
@@ -1933,7 +1931,7 @@ public class MoveObjects : MonoBehaviour {
                         }
 
 					}
-		            else if (_response_id == SET_DISPLAY_NAME_MENU)
+		            else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_SOUND)
                     {
                         string[] sound_action = null;
                         string sound_file_name = null;
@@ -2007,7 +2005,7 @@ public class MoveObjects : MonoBehaviour {
 							}
         				}
 					}
-                    else if (_response_id == SET_TOOLTIP_NAME_MENU)
+                    else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.STOP_SOUND)
                     {
                         string[] sound_action = null;
                         string sound_file_name = null;
@@ -2060,7 +2058,7 @@ public class MoveObjects : MonoBehaviour {
 							}
         				}
 					}
-                    else if (_response_id == PAUSE_TIME_MENU)
+                    else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.CHNGE_BG_SOUND)
                     {
                         string sound_file_name = null;
                         if (action != "")
@@ -2112,7 +2110,7 @@ public class MoveObjects : MonoBehaviour {
 							}
         				}
 					}
-        			else if(_response_id == SET_INVENTORY_ICON_MENU) {
+        			else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_CUSTOM_ANIMATION) {
 						string[] arr = action.Split(',');
 						List<string> game_object_id_list = new List<string>();
 						foreach(string str in arr) {
@@ -2190,10 +2188,9 @@ public class MoveObjects : MonoBehaviour {
 						}
 						
 					}
-                    // A separate if, not part of the else chain above, for the response whose
-                    // ordinal equals SET_SCENE_DISPLAY_NAME_MENU. Its action is one coin id, and
-                    // clicking the chosen coin on the right removes it.
-                    if (_response_id == SET_SCENE_DISPLAY_NAME_MENU)
+                    // A separate if, not part of the else chain above, for COIN_FOUND. Its action
+                    // is one coin id, and clicking the chosen coin on the right removes it.
+                    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.COIN_FOUND)
                     {
 
                         foreach (Coin coin in _copper_plate.coin_list)
@@ -2318,9 +2315,9 @@ public class MoveObjects : MonoBehaviour {
                                 left_panel_count++;
                             }
                     }                    
-                    // Runs for the response whose ordinal equals HIDE_MENU. It uses the same
+                    // Runs for HIDE_HUD. It uses the same
                     // "True" flag layout as the blocks above.
-                    if (_response_id == HIDE_MENU)
+                    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.HIDE_HUD)
                     {
 
                         if (action == "True")
@@ -2459,7 +2456,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if(_response_id == SCENE_LIST_SCREEN)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_HINT)
 					{
 						// GUI.skin is shared by all IMGUI drawing, so the left alignment is put
 						// back to centre after the list.
