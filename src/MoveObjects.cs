@@ -849,7 +849,7 @@ public class MoveObjects : MonoBehaviour {
 							    _object_propert_popup_name = event_text;
 							    // Event 9 goes to the pause-time page first, so responses are
 							    // grouped by time.
-							    if(i == 9)
+							    if(event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 							    {
 							        response_list = null;
 							        setPauseTimes(_hidden_object_config, _event_id);
@@ -883,7 +883,7 @@ public class MoveObjects : MonoBehaviour {
                                 // containsResponse and the add branches handle null.
                                 response_list = null;
 								_object_propert_popup_name = event_text;
-                                if (i == 9)
+                                if (event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
                                 {
                                     SCREEN_ID = PAUSE_TIME_MENU;
                                     setPauseTimes(_hidden_object_config, _event_id);
@@ -948,7 +948,7 @@ public class MoveObjects : MonoBehaviour {
 								action = GetAction(response_list, (GameConstants.RESPONSE_ID)_response_id, _pause_time);
 							    // For event 9 the title also shows the pause time, for example
 							    // "<event>/5/<response>".
-							    if (_event_id == 9)
+							    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 							    {
 							        _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id) + "/" + _pause_time + "/" + response_text;
 							    }
@@ -1006,7 +1006,7 @@ public class MoveObjects : MonoBehaviour {
 					// Back goes to the pause-time page for event 9 and to the event list for every
 					// other event.
 					if(GUI.Button(new Rect(0,0,50,25), "<--")) {
-					    if (_event_id == 9)
+					    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 					    {
 					        _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id);
                             SCREEN_ID = PAUSE_TIME_MENU;
@@ -2882,7 +2882,7 @@ public class MoveObjects : MonoBehaviour {
 					// Back from an action page returns to the response list. For event 9 the title
 					// keeps the pause time.
 					if(GUI.Button(new Rect(0,0,50,25), "<--")) {
-					    if (_event_id == 9)
+					    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 					    {
 						    _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id) + "/" + _pause_time;
                         }
@@ -3007,7 +3007,7 @@ public class MoveObjects : MonoBehaviour {
 	/// reload it first.
 	/// </summary>
 	private string GetAction(List<ResponseObject> response_list, GameConstants.RESPONSE_ID response_id, uint pause_time) {
-	    if (_event_id == 9)
+	    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 	    {
     		foreach(ResponseObject response_object in response_list) {
     	        if(pause_time == response_object.time && response_id == response_object.id) {
@@ -3031,7 +3031,7 @@ public class MoveObjects : MonoBehaviour {
 	/// previous _response_object is kept.
 	/// </summary>
 	private void setResponseObject(List<ResponseObject> response_list, GameConstants.RESPONSE_ID response_id, uint pause_time) {
-	    if (_event_id == 9)
+	    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 	    {
     		foreach(ResponseObject response_object in response_list) {
     		    if(pause_time == response_object.time && response_id == response_object.id) {
@@ -3114,7 +3114,7 @@ public class MoveObjects : MonoBehaviour {
 	/// Other events are removed outright.
 	/// </summary>
 	private void removeEvent(uint event_id) {
-	    if (event_id == 9)
+	    if ((GameConstants.EVENT_ID)event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 	    {
 	        if (!_hidden_object_config._event_reponse_list.ContainsKey(GameConstants.EVENT_ID.MOVIE_PAUSE) || _hidden_object_config._event_reponse_list[GameConstants.EVENT_ID.MOVIE_PAUSE].Count <= 0 )
 	        {
@@ -3158,7 +3158,7 @@ public class MoveObjects : MonoBehaviour {
 	{
         List<ResponseObject> event_response_list = hidden_object_config._event_reponse_list[(GameConstants.EVENT_ID)event_id];
 		List<ResponseObject> new_event_response_list = new List<ResponseObject>();
-        if (_event_id == 9)
+        if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
         {		
     		foreach(ResponseObject response_object in event_response_list)
     		{
