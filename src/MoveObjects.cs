@@ -237,7 +237,7 @@ public class MoveObjects : MonoBehaviour {
                     Texture2D tex = null;
                     Color color = new Color(0,0,0,0);
                     RaycastHit hit = hits[i];
-                    GameObject game_object = (GameObject)hit.collider.gameObject;
+                    GameObject game_object = hit.collider.gameObject;
                     if (game_object.renderer.material.mainTexture != null && game_object.renderer.material.mainTexture is Texture2D  ) {
                         tex = (Texture2D)hit.collider.renderer.material.mainTexture;
                         // The hit UV is scaled to pixel coordinates and rounded by adding 0.5
@@ -1065,10 +1065,9 @@ public class MoveObjects : MonoBehaviour {
 							}
 							else {
 								if(GUI.Button(new Rect(5, 50 + (left_panel_count*30) + ((_left_panel_scroll_value-1)*30 * _saved_scene_list.Length), 300, 25), _saved_scene_list[i])) {
-									// The casts to int and to the enum are the same index. Every
-									// add branch rereads the stored action rather than keeping the
-									// local string.
-									_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, _saved_scene_list[(int)i]);
+									// Every add branch rereads the stored action rather than keeping
+									// the local string.
+									_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, _saved_scene_list[i]);
 									response_list =  getResponseListOfEvent(_hidden_object_config, _event_id, _pause_time);
 									setResponseObject(response_list, (GameConstants.RESPONSE_ID)_response_id, _pause_time);
 									
