@@ -375,24 +375,21 @@ public class MoveObjects : MonoBehaviour {
 				_show_object_property_popup = true;
 				_is_popup_on = true;
 				
-				HiddenObject temp_ho = selectedObject.GetComponent<HiddenObject>();
-				_hidden_object_config = temp_ho.config;
+				_hidden_object_config = selectedObject.GetComponent<HiddenObject>().config;
 			}
 			if(Input.GetMouseButtonDown(1) && _selected_sprtie_class._is_button && !_is_popup_on) {
 				SCREEN_ID = EVENT_LIST_MENU;
 				_show_object_property_popup = true;
 				_is_popup_on = true;
 				
-				Button temp_button = selectedObject.GetComponent<Button>();
-				_hidden_object_config = temp_button.config;
+				_hidden_object_config = selectedObject.GetComponent<Button>().config;
 			}
 			if(Input.GetMouseButtonDown(1) && _selected_sprtie_class._is_movie && !_is_popup_on) {
 				SCREEN_ID = EVENT_LIST_MENU;
 				_show_object_property_popup = true;
 				_is_popup_on = true;
 				
-				MovieSprite temp_button = selectedObject.GetComponent<MovieSprite>();
-				_hidden_object_config = temp_button.config;
+				_hidden_object_config = selectedObject.GetComponent<MovieSprite>().config;
 			}
             // Delete and Backspace both remove the selected object, but not while a text field has
             // keyboard focus, where they edit the text.
