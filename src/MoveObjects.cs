@@ -533,16 +533,16 @@ public class MoveObjects : MonoBehaviour {
 	void OnGUI() {
 		_hot_control_id = GUIUtility.hotControl;
 		
-		string text = null;
+		string layer_text = null;
         if (selectedObject)
         {
-            text = selectedObject.GetComponent<Sprite>().getLayerNo().ToString();
+            layer_text = selectedObject.GetComponent<Sprite>().getLayerNo().ToString();
         }
         else
         {
-            text = "No Object Selected";
+            layer_text = "No Object Selected";
         }
-		GUI.Label(new Rect(Screen.width/2 + 10, 10, 200, 50), "Layer of Selected Object = " + text);
+		GUI.Label(new Rect(Screen.width/2 + 10, 10, 200, 50), "Layer of Selected Object = " + layer_text);
 		if(selectedObject) {
 			Sprite selected_sprite = selectedObject.GetComponent("Sprite") as Sprite;	
 			
@@ -569,12 +569,12 @@ public class MoveObjects : MonoBehaviour {
 			}
 			
 			if(selected_sprite._is_animated) {
-				AnimSprite temp_sprite = selectedObject.GetComponent<AnimSprite>();
-				temp_sprite._loop_animation = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),temp_sprite._loop_animation, "Loop Anim");
+				AnimSprite anim_sprite = selectedObject.GetComponent<AnimSprite>();
+				anim_sprite._loop_animation = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),anim_sprite._loop_animation, "Loop Anim");
 			}
 			if(selected_sprite._is_movie) {
-				MovieSprite temp_movie = selectedObject.GetComponent<MovieSprite>();
-				temp_movie._loop_movie = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),temp_movie._loop_movie, "Loop Movie");	
+				MovieSprite movie_sprite = selectedObject.GetComponent<MovieSprite>();
+				movie_sprite._loop_movie = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),movie_sprite._loop_movie, "Loop Movie");	
 			}
 			// The HiddenObject component is added or destroyed only when the toggle changes, so
 			// the component always matches _is_ho.
@@ -592,11 +592,11 @@ public class MoveObjects : MonoBehaviour {
 			
 			if(selected_sprite._is_ho) {
 				GUI.Box(new Rect(Screen.width - 460, Screen.height - 90, 220, 100), "Select State of HO");
-				HiddenObject temp_ho = selected_sprite.gameObject.GetComponent<HiddenObject>();
+				HiddenObject ho = selected_sprite.gameObject.GetComponent<HiddenObject>();
 				// The grid index is used as the enum's ordinal. This only works while STATES
 				// values are 0..n-1 in declaration order.
-				_selected_state_id = GUI.SelectionGrid(new Rect(Screen.width - 450, Screen.height - 70, 200, 60), (int)temp_ho.current_state, _state_list, 2);
-				temp_ho.current_state = (HiddenObject.STATES)System.Enum.Parse(typeof(HiddenObject.STATES), _state_list[_selected_state_id]);
+				_selected_state_id = GUI.SelectionGrid(new Rect(Screen.width - 450, Screen.height - 70, 200, 60), (int)ho.current_state, _state_list, 2);
+				ho.current_state = (HiddenObject.STATES)System.Enum.Parse(typeof(HiddenObject.STATES), _state_list[_selected_state_id]);
 				// Shares its screen position with Set ToolTip. A sprite that is both an HO and a
 				// button draws both buttons on top of each other.
 				if(GUI.Button(new Rect(Screen.width - 450,Screen.height - 200,100,25), "Set Inv Icon")) {
