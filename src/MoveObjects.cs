@@ -1412,8 +1412,8 @@ public class MoveObjects : MonoBehaviour {
 								// is what bool.ToString writes.
 								string visibility = visible_list[sprite_id_list.IndexOf(_object_in_scene._id.ToString())];
 								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 155, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * _all_objects_in_scene_list.Count), 80, 25), visibility)) {
-									bool old_value = !bool.Parse(visibility);
-									visible_list[sprite_id_list.IndexOf(_object_in_scene._id.ToString())] = old_value.ToString();
+									bool new_value = !bool.Parse(visibility);
+									visible_list[sprite_id_list.IndexOf(_object_in_scene._id.ToString())] = new_value.ToString();
 										action = "";
 										for(int j = 0; j < sprite_id_list.Count; j++) {
 											if(action == "") {
