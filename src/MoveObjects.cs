@@ -1342,7 +1342,6 @@ public class MoveObjects : MonoBehaviour {
 						// The action is a list of pairs, "objectId,True|False". The objects come
 						// from the scene file picked on the saved-scene screen, not from the live
 						// scene.
-						List<string> sprite_id_visible_list = new List<string>();						
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string> ();
 						List<string> visible_list = new List<string> ();
@@ -1353,9 +1352,6 @@ public class MoveObjects : MonoBehaviour {
 							else {
 								visible_list.Add(arr[j]);
 							}
-						}
-						foreach(string str in arr){
-							sprite_id_visible_list.Add(str);
 						}
 						
 						uint right_panel_count = 0;
@@ -1456,7 +1452,6 @@ public class MoveObjects : MonoBehaviour {
 												
 						List<string> sprite_id_list = new List<string> ();
 						string[] arr = action.Split(',');
-						List<string> sprite_id_visible_list = new List<string>();
 						List<string> visible_list = new List<string> ();
 						for(int j  = 0; j < arr.Length; j++) {
 							if(j % 2 == 0) {
@@ -1465,9 +1460,6 @@ public class MoveObjects : MonoBehaviour {
 							else {
 								visible_list.Add(arr[j]);
 							}
-						}
-						foreach(string str in arr){
-							sprite_id_visible_list.Add(str);
 						}
 						
 						uint right_panel_count = 0;
@@ -2003,7 +1995,6 @@ public class MoveObjects : MonoBehaviour {
 					}
                     else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.STOP_SOUND)
                     {
-                        string[] sound_action = null;
                         string sound_file_name = null;
                         if (action != "")
                         {
@@ -2720,7 +2711,6 @@ public class MoveObjects : MonoBehaviour {
 						// Pairs here are "spriteId,textureName". Texture names come from
 						// _change_texture_list, and the value button steps through them.
 						Dictionary<uint, GameObject> sprite_list = _sprite_manager.getSpriteList();
-						List<string> sprite_id_texture_list = new List<string>();
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string>();
 						List<string> change_texture_list = new List<string>();
@@ -2737,9 +2727,6 @@ public class MoveObjects : MonoBehaviour {
                             }
                         }
 						
-						foreach(string str in arr) {
-							sprite_id_texture_list.Add(str);
-						}
 						uint right_panel_count = 0;
 						foreach(GameObject sprite_object in sprite_list.Values) {
 							Sprite sprite = sprite_object.GetComponent<Sprite>();	
@@ -2897,7 +2884,6 @@ public class MoveObjects : MonoBehaviour {
 					GUI.Box(new Rect(5, 25, _object_property_popup_rect.width/2 - 5, _object_property_popup_rect.height - 30), "PAUSE TIMES");
 					GUI.Box(new Rect(_object_property_popup_rect.width/2 + 5, 25, _object_property_popup_rect.width/2 - 10, _object_property_popup_rect.height - 30), "ADDED PAUSE TIMES");
 				    
-				    uint left_panel_count = 0;
 				    uint right_panel_count = 0;
 				    
 					// Each pause time opens the responses stored at that time. X removes every
@@ -2945,7 +2931,6 @@ public class MoveObjects : MonoBehaviour {
     					    _pause_time_list.Add(pause_time_in_text_field);
                         }
 					}
-					left_panel_count++;
 					
 					if(GUI.Button(new Rect(0,0,50,25), "<--")) {
 						_object_propert_popup_name = "";
