@@ -1452,13 +1452,13 @@ public class MoveObjects : MonoBehaviour {
 												
 						List<string> sprite_id_list = new List<string> ();
 						string[] arr = action.Split(',');
-						List<string> visible_list = new List<string> ();
+						List<string> state_name_list = new List<string> ();
 						for(int j  = 0; j < arr.Length; j++) {
 							if(j % 2 == 0) {
 								sprite_id_list.Add(arr[j]);	
 							}
 							else {
-								visible_list.Add(arr[j]);
+								state_name_list.Add(arr[j]);
 							}
 						}
 						
@@ -1470,7 +1470,7 @@ public class MoveObjects : MonoBehaviour {
 								if(GUI.Button(new Rect(_object_property_popup_rect.width-60, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 25, 25), "X")) {
 									int pos_to_remove = sprite_id_list.IndexOf(sprite._id.ToString());
 										sprite_id_list.RemoveAt(pos_to_remove);
-										visible_list.RemoveAt(pos_to_remove);
+										state_name_list.RemoveAt(pos_to_remove);
 										if(sprite_id_list.Count <= 0) {
 											removeResponseObject(_response_object);
 											action = "";
@@ -1494,10 +1494,10 @@ public class MoveObjects : MonoBehaviour {
 											action = "";
 											for(int j = 0; j < sprite_id_list.Count; j++) {
 												if(action == "") {
-													action = sprite_id_list[j] + "," + visible_list[j]; 	
+													action = sprite_id_list[j] + "," + state_name_list[j]; 	
 												}
 												else {
-													action = action + "," + sprite_id_list[j] + "," + visible_list[j];
+													action = action + "," + sprite_id_list[j] + "," + state_name_list[j];
 												}
 											}
 											_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, action);
@@ -1510,24 +1510,24 @@ public class MoveObjects : MonoBehaviour {
 								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 5, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 150, 25), sprite._name +"-"  + sprite.getDepth() )) {
 
 								}
-								string visibility = visible_list[sprite_id_list.IndexOf(sprite._id.ToString())];
-								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 155, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 80, 25), visibility)) {
+								string state_name = state_name_list[sprite_id_list.IndexOf(sprite._id.ToString())];
+								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 155, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 80, 25), state_name)) {
                                     // Steps to the next state and wraps to the first after the
                                     // last. For example, with 3 states, index 2 goes to 0.
-                                    int index_of_state_name = (int)System.Enum.Parse(typeof(HiddenObject.STATES), visibility);
+                                    int index_of_state_name = (int)System.Enum.Parse(typeof(HiddenObject.STATES), state_name);
                                     index_of_state_name = index_of_state_name + 1;
                                     if (index_of_state_name > (System.Enum.GetValues(typeof(HiddenObject.STATES)).Length - 1))
                                     {
                                         index_of_state_name = 0;
                                     }
-                                    visible_list[sprite_id_list.IndexOf(sprite._id.ToString())] = System.Enum.GetName(typeof(HiddenObject.STATES), index_of_state_name);
+                                    state_name_list[sprite_id_list.IndexOf(sprite._id.ToString())] = System.Enum.GetName(typeof(HiddenObject.STATES), index_of_state_name);
 										action = "";
 										for(int j = 0; j < sprite_id_list.Count; j++) {
 											if(action == "") {
-												action = sprite_id_list[j] + "," + visible_list[j]; 	
+												action = sprite_id_list[j] + "," + state_name_list[j]; 	
 											}
 											else {
-												action = action + "," + sprite_id_list[j] + "," + visible_list[j];
+												action = action + "," + sprite_id_list[j] + "," + state_name_list[j];
 											}
 										}
 										_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, action);
