@@ -1076,7 +1076,7 @@ public class MoveObjects : MonoBehaviour {
 					}
 					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_DIALOGUE) {
 						// Single value: the dialogue id as a string. The same layout is used for
-						// pausing a dialogue below.
+						// closing a dialogue below.
 						foreach(DialogueBox dialogue_box in _dialogue_manager.dialogue_box_list.Values) {
 							if(action == dialogue_box.getDialogueID().ToString()) {
 								if(GUI.Button(new Rect(_object_property_popup_rect.width-60, 50, 25, 25), "X")) {
@@ -1250,7 +1250,7 @@ public class MoveObjects : MonoBehaviour {
 					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_ANIMATION_RANDOM_DELAY_LOOP) {
 						Dictionary<uint, GameObject> anim_sprite_list = _sprite_manager.getAnimSpriteList();
 						
-						// Same pair format as the speak value action above.
+						// Same pair format as the play-animation action above.
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string> ();
 						List<string> anim_label_list = new List<string> ();
@@ -2494,7 +2494,7 @@ public class MoveObjects : MonoBehaviour {
 					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_TUTORIAL_SCREEN)
 					{
 					    // Single value: a tutorial screen id string. The same layout is used for
-					    // completing a tutorial below.
+					    // closing a tutorial screen below.
 					    foreach(string tutorial_screen_id in _tutorial_screen_list)
 					    {
 					        if (tutorial_screen_id == action)
