@@ -350,7 +350,7 @@ public class HintEditor : MonoBehaviour {
 				
 				if (added_hint_id_list.Contains (id.ToString())) {
 					
-					if (GUI.Button (new Rect (_hint_editor_rect.width / 2 + (_hint_editor_rect.width/4 - 230), 50 + hint_on_left_count * 30 + ((_right_panel_scroll_value - 1.0f) * 30 * total_hints_count), 460, 25), hint_struct._id + "-->" + hint_struct._hint)) {
+					if (GUI.Button (new Rect (_hint_editor_rect.width / 2 + (_hint_editor_rect.width/4 - 230), 50 + hint_on_right_count * 30 + ((_right_panel_scroll_value - 1.0f) * 30 * total_hints_count), 460, 25), hint_struct._id + "-->" + hint_struct._hint)) {
 						
 						added_hint_id_list.Remove(id.ToString());
 						
@@ -376,10 +376,10 @@ public class HintEditor : MonoBehaviour {
 						_added_hint = _selected_quest.hint_config.getHint (_selected_quest_state, _selected_quest_item_id, _selected_hint_type);
 						save ();
 					}
-					hint_on_left_count++;
+					hint_on_right_count++;
 				} else {					
 					
-					if (GUI.Button (new Rect (_hint_editor_rect.width / 4 - 230, 50 +  hint_on_right_count * 30 + ((_left_panel_scroll_value - 1.0f) * 30 * total_hints_count), 460, 25), hint_struct._id + "-->" + hint_struct._hint)) {
+					if (GUI.Button (new Rect (_hint_editor_rect.width / 4 - 230, 50 +  hint_on_left_count * 30 + ((_left_panel_scroll_value - 1.0f) * 30 * total_hints_count), 460, 25), hint_struct._id + "-->" + hint_struct._hint)) {
 						
 						// Hint type 0 keeps a single hint, so a click replaces it. Other types
 						// append the new id to the list.
@@ -402,7 +402,7 @@ public class HintEditor : MonoBehaviour {
 						
 						save ();
 					}
-					hint_on_right_count++;
+					hint_on_left_count++;
 				}
 			}
 			
