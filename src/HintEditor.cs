@@ -283,7 +283,7 @@ public class HintEditor : MonoBehaviour {
 			for (uint n = 0; n < Enum.GetValues(typeof(GameConstants.HINT_TYPE)).Length; n++) {
 				
 				// Hint type with value 3 is never offered in this editor.
-				if(n != 3)
+				if((GameConstants.HINT_TYPE)n != GameConstants.HINT_TYPE.TOOL_TIP)
 				{
 					string hint_type = Enum.GetName(typeof(GameConstants.HINT_TYPE), n);
 
@@ -383,7 +383,7 @@ public class HintEditor : MonoBehaviour {
 						
 						// Hint type 0 keeps a single hint, so a click replaces it. Other types
 						// append the new id to the list.
-						if ((uint)_selected_hint_type == 0) {
+						if (_selected_hint_type == GameConstants.HINT_TYPE.SPECIFIC_HINT) {
 							
 							_added_hint = id.ToString();
 						} else {
