@@ -230,9 +230,9 @@ public class AnimationEditor : MonoBehaviour
 		float duration = _anim_points_rotation.Length / (float)Config.FPS;
 		IEnumerable<Vector3> points_rotation = Interpolate.NewBezier(Interpolate.Ease(Interpolate.EaseType.Linear), _anim_points_rotation, duration);
 		Vector3 original_rot = _selected_anim_data.base_sprite.transform.localEulerAngles;
-		foreach (Vector3 pos in points_rotation) 
+		foreach (Vector3 rot in points_rotation) 
 		{
-			_selected_anim_data.base_sprite.transform.rotation = Quaternion.Euler(pos);
+			_selected_anim_data.base_sprite.transform.rotation = Quaternion.Euler(rot);
 			// Compares Euler angles directly, so the reset only triggers when the angles match
 			// numerically, not when they are equivalent, such as 0 and 360.
 			if(Vector3.Distance(_selected_anim_data.base_sprite.transform.localEulerAngles,_selected_anim_data.frame_list[_selected_anim_data.frame_list.Count-1].transform.localEulerAngles)<0.1f )
