@@ -102,9 +102,7 @@ public class MoveObjects : MonoBehaviour {
 	private const uint BUTTON_WIDTH = 300;
 	private const uint BUTTON_HEIGHT = 25;
 	/// <summary>
-	/// Values for SCREEN_ID, which picks the popup page. In the action page, some of these numbers
-	/// are also compared with _response_id to choose a branch. Changing a value here therefore
-	/// changes which response branch is drawn.
+	/// Values for SCREEN_ID, which picks the popup page.
 	/// </summary>
 	private const uint EVENT_LIST_MENU = 0;
 	private const uint CLICK_MENU = 1;
@@ -239,7 +237,7 @@ public class MoveObjects : MonoBehaviour {
                     Texture2D tex = null;
                     Color color = new Color(0,0,0,0);
                     RaycastHit hit = hits[i];
-                    GameObject game_object = (GameObject)hit.collider.gameObject;
+                    GameObject game_object = hit.collider.gameObject;
                     if (game_object.renderer.material.mainTexture != null && game_object.renderer.material.mainTexture is Texture2D  ) {
                         tex = (Texture2D)hit.collider.renderer.material.mainTexture;
                         // The hit UV is scaled to pixel coordinates and rounded by adding 0.5
@@ -377,24 +375,21 @@ public class MoveObjects : MonoBehaviour {
 				_show_object_property_popup = true;
 				_is_popup_on = true;
 				
-				HiddenObject temp_ho = selectedObject.GetComponent<HiddenObject>();
-				_hidden_object_config = temp_ho.config;
+				_hidden_object_config = selectedObject.GetComponent<HiddenObject>().config;
 			}
 			if(Input.GetMouseButtonDown(1) && _selected_sprtie_class._is_button && !_is_popup_on) {
 				SCREEN_ID = EVENT_LIST_MENU;
 				_show_object_property_popup = true;
 				_is_popup_on = true;
 				
-				Button temp_button = selectedObject.GetComponent<Button>();
-				_hidden_object_config = temp_button.config;
+				_hidden_object_config = selectedObject.GetComponent<Button>().config;
 			}
 			if(Input.GetMouseButtonDown(1) && _selected_sprtie_class._is_movie && !_is_popup_on) {
 				SCREEN_ID = EVENT_LIST_MENU;
 				_show_object_property_popup = true;
 				_is_popup_on = true;
 				
-				MovieSprite temp_button = selectedObject.GetComponent<MovieSprite>();
-				_hidden_object_config = temp_button.config;
+				_hidden_object_config = selectedObject.GetComponent<MovieSprite>().config;
 			}
             // Delete and Backspace both remove the selected object, but not while a text field has
             // keyboard focus, where they edit the text.
@@ -538,16 +533,16 @@ public class MoveObjects : MonoBehaviour {
 	void OnGUI() {
 		_hot_control_id = GUIUtility.hotControl;
 		
-		string text = null;
+		string layer_text = null;
         if (selectedObject)
         {
-            text = selectedObject.GetComponent<Sprite>().getLayerNo().ToString();
+            layer_text = selectedObject.GetComponent<Sprite>().getLayerNo().ToString();
         }
         else
         {
-            text = "No Object Selected";
+            layer_text = "No Object Selected";
         }
-		GUI.Label(new Rect(Screen.width/2 + 10, 10, 200, 50), "Layer of Selected Object = " + text);
+		GUI.Label(new Rect(Screen.width/2 + 10, 10, 200, 50), "Layer of Selected Object = " + layer_text);
 		if(selectedObject) {
 			Sprite selected_sprite = selectedObject.GetComponent("Sprite") as Sprite;	
 			
@@ -574,12 +569,12 @@ public class MoveObjects : MonoBehaviour {
 			}
 			
 			if(selected_sprite._is_animated) {
-				AnimSprite temp_sprite = selectedObject.GetComponent<AnimSprite>();
-				temp_sprite._loop_animation = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),temp_sprite._loop_animation, "Loop Anim");
+				AnimSprite anim_sprite = selectedObject.GetComponent<AnimSprite>();
+				anim_sprite._loop_animation = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),anim_sprite._loop_animation, "Loop Anim");
 			}
 			if(selected_sprite._is_movie) {
-				MovieSprite temp_movie = selectedObject.GetComponent<MovieSprite>();
-				temp_movie._loop_movie = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),temp_movie._loop_movie, "Loop Movie");	
+				MovieSprite movie_sprite = selectedObject.GetComponent<MovieSprite>();
+				movie_sprite._loop_movie = GUI.Toggle(new Rect(Screen.width - 450,Screen.height - 150, 80, 25),movie_sprite._loop_movie, "Loop Movie");	
 			}
 			// The HiddenObject component is added or destroyed only when the toggle changes, so
 			// the component always matches _is_ho.
@@ -597,11 +592,11 @@ public class MoveObjects : MonoBehaviour {
 			
 			if(selected_sprite._is_ho) {
 				GUI.Box(new Rect(Screen.width - 460, Screen.height - 90, 220, 100), "Select State of HO");
-				HiddenObject temp_ho = selected_sprite.gameObject.GetComponent<HiddenObject>();
+				HiddenObject ho = selected_sprite.gameObject.GetComponent<HiddenObject>();
 				// The grid index is used as the enum's ordinal. This only works while STATES
 				// values are 0..n-1 in declaration order.
-				_selected_state_id = GUI.SelectionGrid(new Rect(Screen.width - 450, Screen.height - 70, 200, 60), (int)temp_ho.current_state, _state_list, 2);
-				temp_ho.current_state = (HiddenObject.STATES)System.Enum.Parse(typeof(HiddenObject.STATES), _state_list[_selected_state_id]);
+				_selected_state_id = GUI.SelectionGrid(new Rect(Screen.width - 450, Screen.height - 70, 200, 60), (int)ho.current_state, _state_list, 2);
+				ho.current_state = (HiddenObject.STATES)System.Enum.Parse(typeof(HiddenObject.STATES), _state_list[_selected_state_id]);
 				// Shares its screen position with Set ToolTip. A sprite that is both an HO and a
 				// button draws both buttons on top of each other.
 				if(GUI.Button(new Rect(Screen.width - 450,Screen.height - 200,100,25), "Set Inv Icon")) {
@@ -851,7 +846,7 @@ public class MoveObjects : MonoBehaviour {
 							    _object_propert_popup_name = event_text;
 							    // Event 9 goes to the pause-time page first, so responses are
 							    // grouped by time.
-							    if(i == 9)
+							    if(event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 							    {
 							        response_list = null;
 							        setPauseTimes(_hidden_object_config, _event_id);
@@ -885,7 +880,7 @@ public class MoveObjects : MonoBehaviour {
                                 // containsResponse and the add branches handle null.
                                 response_list = null;
 								_object_propert_popup_name = event_text;
-                                if (i == 9)
+                                if (event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
                                 {
                                     SCREEN_ID = PAUSE_TIME_MENU;
                                     setPauseTimes(_hidden_object_config, _event_id);
@@ -950,7 +945,7 @@ public class MoveObjects : MonoBehaviour {
 								action = GetAction(response_list, (GameConstants.RESPONSE_ID)_response_id, _pause_time);
 							    // For event 9 the title also shows the pause time, for example
 							    // "<event>/5/<response>".
-							    if (_event_id == 9)
+							    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 							    {
 							        _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id) + "/" + _pause_time + "/" + response_text;
 							    }
@@ -1008,7 +1003,7 @@ public class MoveObjects : MonoBehaviour {
 					// Back goes to the pause-time page for event 9 and to the event list for every
 					// other event.
 					if(GUI.Button(new Rect(0,0,50,25), "<--")) {
-					    if (_event_id == 9)
+					    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 					    {
 					        _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id);
                             SCREEN_ID = PAUSE_TIME_MENU;
@@ -1067,10 +1062,9 @@ public class MoveObjects : MonoBehaviour {
 							}
 							else {
 								if(GUI.Button(new Rect(5, 50 + (left_panel_count*30) + ((_left_panel_scroll_value-1)*30 * _saved_scene_list.Length), 300, 25), _saved_scene_list[i])) {
-									// The casts to int and to the enum are the same index. Every
-									// add branch rereads the stored action rather than keeping the
-									// local string.
-									_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, _saved_scene_list[(int)i]);
+									// Every add branch rereads the stored action rather than keeping
+									// the local string.
+									_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, _saved_scene_list[i]);
 									response_list =  getResponseListOfEvent(_hidden_object_config, _event_id, _pause_time);
 									setResponseObject(response_list, (GameConstants.RESPONSE_ID)_response_id, _pause_time);
 									
@@ -1082,7 +1076,7 @@ public class MoveObjects : MonoBehaviour {
 					}
 					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_DIALOGUE) {
 						// Single value: the dialogue id as a string. The same layout is used for
-						// pausing a dialogue below.
+						// closing a dialogue below.
 						foreach(DialogueBox dialogue_box in _dialogue_manager.dialogue_box_list.Values) {
 							if(action == dialogue_box.getDialogueID().ToString()) {
 								if(GUI.Button(new Rect(_object_property_popup_rect.width-60, 50, 25, 25), "X")) {
@@ -1256,7 +1250,7 @@ public class MoveObjects : MonoBehaviour {
 					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_ANIMATION_RANDOM_DELAY_LOOP) {
 						Dictionary<uint, GameObject> anim_sprite_list = _sprite_manager.getAnimSpriteList();
 						
-						// Same pair format as the speak value action above.
+						// Same pair format as the play-animation action above.
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string> ();
 						List<string> anim_label_list = new List<string> ();
@@ -1348,7 +1342,6 @@ public class MoveObjects : MonoBehaviour {
 						// The action is a list of pairs, "objectId,True|False". The objects come
 						// from the scene file picked on the saved-scene screen, not from the live
 						// scene.
-						List<string> sprite_id_visible_list = new List<string>();						
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string> ();
 						List<string> visible_list = new List<string> ();
@@ -1359,9 +1352,6 @@ public class MoveObjects : MonoBehaviour {
 							else {
 								visible_list.Add(arr[j]);
 							}
-						}
-						foreach(string str in arr){
-							sprite_id_visible_list.Add(str);
 						}
 						
 						uint right_panel_count = 0;
@@ -1418,8 +1408,8 @@ public class MoveObjects : MonoBehaviour {
 								// is what bool.ToString writes.
 								string visibility = visible_list[sprite_id_list.IndexOf(_object_in_scene._id.ToString())];
 								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 155, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * _all_objects_in_scene_list.Count), 80, 25), visibility)) {
-									bool old_value = !bool.Parse(visibility);
-									visible_list[sprite_id_list.IndexOf(_object_in_scene._id.ToString())] = old_value.ToString();
+									bool new_value = !bool.Parse(visibility);
+									visible_list[sprite_id_list.IndexOf(_object_in_scene._id.ToString())] = new_value.ToString();
 										action = "";
 										for(int j = 0; j < sprite_id_list.Count; j++) {
 											if(action == "") {
@@ -1462,18 +1452,14 @@ public class MoveObjects : MonoBehaviour {
 												
 						List<string> sprite_id_list = new List<string> ();
 						string[] arr = action.Split(',');
-						List<string> sprite_id_visible_list = new List<string>();
-						List<string> visible_list = new List<string> ();
+						List<string> state_name_list = new List<string> ();
 						for(int j  = 0; j < arr.Length; j++) {
 							if(j % 2 == 0) {
 								sprite_id_list.Add(arr[j]);	
 							}
 							else {
-								visible_list.Add(arr[j]);
+								state_name_list.Add(arr[j]);
 							}
-						}
-						foreach(string str in arr){
-							sprite_id_visible_list.Add(str);
 						}
 						
 						uint right_panel_count = 0;
@@ -1484,7 +1470,7 @@ public class MoveObjects : MonoBehaviour {
 								if(GUI.Button(new Rect(_object_property_popup_rect.width-60, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 25, 25), "X")) {
 									int pos_to_remove = sprite_id_list.IndexOf(sprite._id.ToString());
 										sprite_id_list.RemoveAt(pos_to_remove);
-										visible_list.RemoveAt(pos_to_remove);
+										state_name_list.RemoveAt(pos_to_remove);
 										if(sprite_id_list.Count <= 0) {
 											removeResponseObject(_response_object);
 											action = "";
@@ -1508,10 +1494,10 @@ public class MoveObjects : MonoBehaviour {
 											action = "";
 											for(int j = 0; j < sprite_id_list.Count; j++) {
 												if(action == "") {
-													action = sprite_id_list[j] + "," + visible_list[j]; 	
+													action = sprite_id_list[j] + "," + state_name_list[j]; 	
 												}
 												else {
-													action = action + "," + sprite_id_list[j] + "," + visible_list[j];
+													action = action + "," + sprite_id_list[j] + "," + state_name_list[j];
 												}
 											}
 											_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, action);
@@ -1524,24 +1510,24 @@ public class MoveObjects : MonoBehaviour {
 								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 5, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 150, 25), sprite._name +"-"  + sprite.getDepth() )) {
 
 								}
-								string visibility = visible_list[sprite_id_list.IndexOf(sprite._id.ToString())];
-								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 155, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 80, 25), visibility)) {
+								string state_name = state_name_list[sprite_id_list.IndexOf(sprite._id.ToString())];
+								if(GUI.Button(new Rect(_object_property_popup_rect.width/2 + 155, 50 + (right_panel_count*30) + ((_right_panel_scroll_value - 1)*30 * sprite_list.Values.Count), 80, 25), state_name)) {
                                     // Steps to the next state and wraps to the first after the
                                     // last. For example, with 3 states, index 2 goes to 0.
-                                    int index_of_state_name = (int)System.Enum.Parse(typeof(HiddenObject.STATES), visibility);
+                                    int index_of_state_name = (int)System.Enum.Parse(typeof(HiddenObject.STATES), state_name);
                                     index_of_state_name = index_of_state_name + 1;
                                     if (index_of_state_name > (System.Enum.GetValues(typeof(HiddenObject.STATES)).Length - 1))
                                     {
                                         index_of_state_name = 0;
                                     }
-                                    visible_list[sprite_id_list.IndexOf(sprite._id.ToString())] = System.Enum.GetName(typeof(HiddenObject.STATES), index_of_state_name);
+                                    state_name_list[sprite_id_list.IndexOf(sprite._id.ToString())] = System.Enum.GetName(typeof(HiddenObject.STATES), index_of_state_name);
 										action = "";
 										for(int j = 0; j < sprite_id_list.Count; j++) {
 											if(action == "") {
-												action = sprite_id_list[j] + "," + visible_list[j]; 	
+												action = sprite_id_list[j] + "," + state_name_list[j]; 	
 											}
 											else {
-												action = action + "," + sprite_id_list[j] + "," + visible_list[j];
+												action = action + "," + sprite_id_list[j] + "," + state_name_list[j];
 											}
 										}
 										_hidden_object_config.addNewEvent((GameConstants.EVENT_ID)_event_id, (GameConstants.RESPONSE_ID)_response_id, _pause_time, action);
@@ -1840,7 +1826,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-		            else if (_response_id == LOAD_SCENE_MENU)
+		            else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.STOP_VIDEO)
                     {
                         string[] arr = action.Split(',');
                         List<string> sprite_id_list = new List<string>();
@@ -1933,7 +1919,7 @@ public class MoveObjects : MonoBehaviour {
                         }
 
 					}
-		            else if (_response_id == SET_DISPLAY_NAME_MENU)
+		            else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_SOUND)
                     {
                         string[] sound_action = null;
                         string sound_file_name = null;
@@ -2007,9 +1993,8 @@ public class MoveObjects : MonoBehaviour {
 							}
         				}
 					}
-                    else if (_response_id == SET_TOOLTIP_NAME_MENU)
+                    else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.STOP_SOUND)
                     {
-                        string[] sound_action = null;
                         string sound_file_name = null;
                         if (action != "")
                         {
@@ -2060,7 +2045,7 @@ public class MoveObjects : MonoBehaviour {
 							}
         				}
 					}
-                    else if (_response_id == PAUSE_TIME_MENU)
+                    else if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.CHNGE_BG_SOUND)
                     {
                         string sound_file_name = null;
                         if (action != "")
@@ -2112,7 +2097,7 @@ public class MoveObjects : MonoBehaviour {
 							}
         				}
 					}
-        			else if(_response_id == SET_INVENTORY_ICON_MENU) {
+        			else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.PLAY_CUSTOM_ANIMATION) {
 						string[] arr = action.Split(',');
 						List<string> game_object_id_list = new List<string>();
 						foreach(string str in arr) {
@@ -2190,10 +2175,9 @@ public class MoveObjects : MonoBehaviour {
 						}
 						
 					}
-                    // A separate if, not part of the else chain above, for the response whose
-                    // ordinal equals SET_SCENE_DISPLAY_NAME_MENU. Its action is one coin id, and
-                    // clicking the chosen coin on the right removes it.
-                    if (_response_id == SET_SCENE_DISPLAY_NAME_MENU)
+                    // A separate if, not part of the else chain above, for COIN_FOUND. Its action
+                    // is one coin id, and clicking the chosen coin on the right removes it.
+                    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.COIN_FOUND)
                     {
 
                         foreach (Coin coin in _copper_plate.coin_list)
@@ -2318,9 +2302,9 @@ public class MoveObjects : MonoBehaviour {
                                 left_panel_count++;
                             }
                     }                    
-                    // Runs for the response whose ordinal equals HIDE_MENU. It uses the same
+                    // Runs for HIDE_HUD. It uses the same
                     // "True" flag layout as the blocks above.
-                    if (_response_id == HIDE_MENU)
+                    if ((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.HIDE_HUD)
                     {
 
                         if (action == "True")
@@ -2459,7 +2443,7 @@ public class MoveObjects : MonoBehaviour {
 							}
 						}
 					}
-					else if(_response_id == SCENE_LIST_SCREEN)
+					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_HINT)
 					{
 						// GUI.skin is shared by all IMGUI drawing, so the left alignment is put
 						// back to centre after the list.
@@ -2510,7 +2494,7 @@ public class MoveObjects : MonoBehaviour {
 					else if((GameConstants.RESPONSE_ID)_response_id == GameConstants.RESPONSE_ID.SHOW_TUTORIAL_SCREEN)
 					{
 					    // Single value: a tutorial screen id string. The same layout is used for
-					    // completing a tutorial below.
+					    // closing a tutorial screen below.
 					    foreach(string tutorial_screen_id in _tutorial_screen_list)
 					    {
 					        if (tutorial_screen_id == action)
@@ -2727,7 +2711,6 @@ public class MoveObjects : MonoBehaviour {
 						// Pairs here are "spriteId,textureName". Texture names come from
 						// _change_texture_list, and the value button steps through them.
 						Dictionary<uint, GameObject> sprite_list = _sprite_manager.getSpriteList();
-						List<string> sprite_id_texture_list = new List<string>();
 						string[] arr = action.Split(',');
 						List<string> sprite_id_list = new List<string>();
 						List<string> change_texture_list = new List<string>();
@@ -2744,9 +2727,6 @@ public class MoveObjects : MonoBehaviour {
                             }
                         }
 						
-						foreach(string str in arr) {
-							sprite_id_texture_list.Add(str);
-						}
 						uint right_panel_count = 0;
 						foreach(GameObject sprite_object in sprite_list.Values) {
 							Sprite sprite = sprite_object.GetComponent<Sprite>();	
@@ -2885,7 +2865,7 @@ public class MoveObjects : MonoBehaviour {
 					// Back from an action page returns to the response list. For event 9 the title
 					// keeps the pause time.
 					if(GUI.Button(new Rect(0,0,50,25), "<--")) {
-					    if (_event_id == 9)
+					    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 					    {
 						    _object_propert_popup_name = Enum.GetName(typeof(GameConstants.EVENT_ID), _event_id) + "/" + _pause_time;
                         }
@@ -2904,7 +2884,6 @@ public class MoveObjects : MonoBehaviour {
 					GUI.Box(new Rect(5, 25, _object_property_popup_rect.width/2 - 5, _object_property_popup_rect.height - 30), "PAUSE TIMES");
 					GUI.Box(new Rect(_object_property_popup_rect.width/2 + 5, 25, _object_property_popup_rect.width/2 - 10, _object_property_popup_rect.height - 30), "ADDED PAUSE TIMES");
 				    
-				    uint left_panel_count = 0;
 				    uint right_panel_count = 0;
 				    
 					// Each pause time opens the responses stored at that time. X removes every
@@ -2952,7 +2931,6 @@ public class MoveObjects : MonoBehaviour {
     					    _pause_time_list.Add(pause_time_in_text_field);
                         }
 					}
-					left_panel_count++;
 					
 					if(GUI.Button(new Rect(0,0,50,25), "<--")) {
 						_object_propert_popup_name = "";
@@ -3010,7 +2988,7 @@ public class MoveObjects : MonoBehaviour {
 	/// reload it first.
 	/// </summary>
 	private string GetAction(List<ResponseObject> response_list, GameConstants.RESPONSE_ID response_id, uint pause_time) {
-	    if (_event_id == 9)
+	    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 	    {
     		foreach(ResponseObject response_object in response_list) {
     	        if(pause_time == response_object.time && response_id == response_object.id) {
@@ -3034,7 +3012,7 @@ public class MoveObjects : MonoBehaviour {
 	/// previous _response_object is kept.
 	/// </summary>
 	private void setResponseObject(List<ResponseObject> response_list, GameConstants.RESPONSE_ID response_id, uint pause_time) {
-	    if (_event_id == 9)
+	    if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 	    {
     		foreach(ResponseObject response_object in response_list) {
     		    if(pause_time == response_object.time && response_id == response_object.id) {
@@ -3117,7 +3095,7 @@ public class MoveObjects : MonoBehaviour {
 	/// Other events are removed outright.
 	/// </summary>
 	private void removeEvent(uint event_id) {
-	    if (event_id == 9)
+	    if ((GameConstants.EVENT_ID)event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
 	    {
 	        if (!_hidden_object_config._event_reponse_list.ContainsKey(GameConstants.EVENT_ID.MOVIE_PAUSE) || _hidden_object_config._event_reponse_list[GameConstants.EVENT_ID.MOVIE_PAUSE].Count <= 0 )
 	        {
@@ -3161,7 +3139,7 @@ public class MoveObjects : MonoBehaviour {
 	{
         List<ResponseObject> event_response_list = hidden_object_config._event_reponse_list[(GameConstants.EVENT_ID)event_id];
 		List<ResponseObject> new_event_response_list = new List<ResponseObject>();
-        if (_event_id == 9)
+        if ((GameConstants.EVENT_ID)_event_id == GameConstants.EVENT_ID.MOVIE_PAUSE)
         {		
     		foreach(ResponseObject response_object in event_response_list)
     		{
