@@ -753,7 +753,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 					// Response 4 with quest events needs every object in the chosen scene. The
 					// other paths need only that scene's hidden objects.
-					if(_selected_quest_option==GameConstants.QUEST_OPTION.QUEST_EVENTS && _response_id == 4)
+					if(_selected_quest_option==GameConstants.QUEST_OPTION.QUEST_EVENTS && _response_id == (uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 					{
 						_all_objects_in_scene_list = _scene_info_xml_reader.getAllObjectsFromScene(_xml_string);
 						SCREEN_ID = ACTION_LIST_MENU;
@@ -1087,7 +1087,7 @@ public class PlaceObjects : MonoBehaviour
 						setResponseObject(response_list,(GameConstants.RESPONSE_ID)_response_id);
 						// Responses 0 and 4 pick from saved scenes, so the list is reread from
 						// disk without extensions. Action strings for 0 store the bare scene name.
-						if(_response_id==0 || _response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.LOAD_SCENE || _response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							string[] _saved_scenes_xmls = Directory.GetFiles(FileIO.getXMLFilesFolderPath()+"/XML Files/","*.xml");
 							_saved_scene_list = new string[_saved_scenes_xmls.Length];
@@ -1103,7 +1103,7 @@ public class PlaceObjects : MonoBehaviour
 						_pop_up_name = "Quest/"+_selected_quest.getQuestName()+"/"+Enum.GetName (typeof(GameConstants.QUEST_EVENT_ID), quest_event_id)+"/"+_response_name;
 						// Response 4 first asks which scene to read objects from; the other
 						// responses go straight to the action picker.
-						if(_response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							SCREEN_ID = SCENE_LIST_SCREEN;
 						}else{
@@ -1119,7 +1119,7 @@ public class PlaceObjects : MonoBehaviour
 					if(GUI.Button(new Rect(5,50+bb8*30+(_left_panel_scroll_value-1)*30*Enum.GetValues (typeof(GameConstants.RESPONSE_ID)).Length,230,25),_response_name))
 					{
 						_response_id = i;
-						if(_response_id==0 || _response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.LOAD_SCENE || _response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							string[] _saved_scenes_xmls = Directory.GetFiles(FileIO.getXMLFilesFolderPath()+"/XML Files/","*.xml");
 							_saved_scene_list = new string[_saved_scenes_xmls.Length];
@@ -1133,7 +1133,7 @@ public class PlaceObjects : MonoBehaviour
 						// the first action is picked.
 						action = string.Empty;
 						_pop_up_name = "Quest/"+_selected_quest.getQuestName()+"/"+Enum.GetName (typeof(GameConstants.QUEST_EVENT_ID), quest_event_id)+"/"+_response_name;
-						if(_response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							SCREEN_ID = SCENE_LIST_SCREEN;
 						}else{
@@ -1162,7 +1162,7 @@ public class PlaceObjects : MonoBehaviour
 			uint cc8 = 0;
 			// Action picker. Each response id stores its choice in the action string in its own
 			// format, described at each branch below.
-			if(_response_id==0)
+			if(_response_id==(uint)GameConstants.RESPONSE_ID.LOAD_SCENE)
 			{
 				// Response 0: the action is a single scene name without extension. Only the
 				// matching scene goes to the right column.
@@ -1260,7 +1260,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==8)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.CLOSE_DIALOGUE)
 			{
 				foreach(DialogueBox _dialogue in _dialogue_manager.dialogue_box_list.Values)
 				{
@@ -1304,7 +1304,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==2)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_ANIMATION)
 			{
 				Dictionary<uint,GameObject> _experiment_objects = _sprite_manager.getAnimSpriteList();
 				
@@ -1415,7 +1415,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==4)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 			{
 				List<string> _visible_object_list = new List<string>();
 				string[] _saved_action = action.Split(new char[] {','});
@@ -1546,7 +1546,7 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==9)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.CHANGE_STATE)
 			{
 				Dictionary<uint,GameObject> _hidden_objects_list = _sprite_manager.getHiddenObjectList();
 				
@@ -1683,7 +1683,7 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==5)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.START_QUEST)
 			{
 				string[] _visible_object_list = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
@@ -1774,7 +1774,7 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==6)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.ADD_TO_INVENTORY)
 			{
 				
 				string[] _visible_object_list = action.Split(new char[] {','});
@@ -1870,7 +1870,7 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==7)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.CHANGE_CURSOR)
 			{
 				for(uint i=0;i<Enum.GetValues(typeof(GameConstants.CURSOR_STYLE)).Length;i++)
 				{
@@ -1915,7 +1915,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==22)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_FIX_SPARKLE)
 			{
 				if(action=="True")
 				{
