@@ -642,7 +642,7 @@ public class PlaceObjects : MonoBehaviour
 
 				// Options 3 and 4 apply only to COMPLETE_OBJECT quests. Other quest types skip
 				// them, but the rows keep their index-based y, leaving a gap.
-				if(_selected_quest.getQuestType() != GameConstants.QUEST_TYPE.COMPLETE_OBJECT && (i == 3 || i == 4))
+				if(_selected_quest.getQuestType() != GameConstants.QUEST_TYPE.COMPLETE_OBJECT && (i == (uint)GameConstants.QUEST_OPTION.COMPLETE_OBJECT_BASE || i == (uint)GameConstants.QUEST_OPTION.RETAIN_QUEST_ITEM))
 				{
 					continue;
 				}
@@ -651,7 +651,7 @@ public class PlaceObjects : MonoBehaviour
 					// Option 0 picks items, and their source depends on the quest type: scenes for
 					// COMPLETE_OBJECT, other quests for OTHER_QUESTS_COMPLETE, button objects for
 					// everything else.
-					if(i==0)
+					if(i==(uint)GameConstants.QUEST_OPTION.QUEST_ITEMS)
 					{
 						if(_selected_quest.getQuestType() == GameConstants.QUEST_TYPE.COMPLETE_OBJECT)
 						{
@@ -667,19 +667,19 @@ public class PlaceObjects : MonoBehaviour
 						}
 						 
 					}
-					else if (i==1)
+					else if (i==(uint)GameConstants.QUEST_OPTION.QUEST_COMPLETE_REWARD)
 					{
 						SCREEN_ID = QUEST_COMPLETE_REWARD_SCREEN;
 					}
-					else if (i==2)
+					else if (i==(uint)GameConstants.QUEST_OPTION.QUEST_EVENTS)
 					{
 						SCREEN_ID = QUEST_EVENT_LIST_MENU;
 					}
-					else if (i==3)
+					else if (i==(uint)GameConstants.QUEST_OPTION.COMPLETE_OBJECT_BASE)
 					{
 						SCREEN_ID = COMPLETE_OBJECT_BASE_MENU;
 					}
-					else if (i==4)
+					else if (i==(uint)GameConstants.QUEST_OPTION.RETAIN_QUEST_ITEM)
 					{
 						SCREEN_ID = SCENE_LIST_SCREEN;
 					}
