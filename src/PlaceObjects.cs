@@ -172,7 +172,7 @@ public class PlaceObjects : MonoBehaviour
 			_video_list[i] = Path.GetFileNameWithoutExtension(_videos[i]);
 		}
 
-		// Only .mp3 files are listed; these bare names are what a PLAY_MUSIC_CLIP action stores.
+		// Only .mp3 files are listed; these bare names are what a PLAY_SOUND action stores.
 		string[] _sound_files = Directory.GetFiles(Application.dataPath + "/Resources/Sounds/", "*.mp3");
 
 		for(int i=0;i<_sound_files.Length;i++)
@@ -1217,7 +1217,7 @@ public class PlaceObjects : MonoBehaviour
 			}
 			else if(_response_id==(uint)GameConstants.RESPONSE_ID.SHOW_DIALOGUE)
 			{
-				// PLAY_DIALOGUE: the action is a single dialogue id as text.
+				// SHOW_DIALOGUE: the action is a single dialogue id as text.
 				foreach(DialogueBox _dialogue in _dialogue_manager.dialogue_box_list.Values)
 				{
 					if(action==_dialogue.getDialogueID().ToString())
@@ -2102,7 +2102,7 @@ public class PlaceObjects : MonoBehaviour
 				string _sound_name = null;
 				string _play_option = null;
 				
-				// PLAY_MUSIC_CLIP: the action is "clip,option", for example "theme,LOOP". An empty
+				// PLAY_SOUND: the action is "clip,option", for example "theme,LOOP". An empty
 				// action leaves _sound_name null, so no clip matches.
 				if(action != string.Empty)
 				{
@@ -2214,7 +2214,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			// REMOVE_TUTORIAL_SCREEN uses the same single-name format and removal as
+			// CLOSE_TUTORIAL_SCREEN uses the same single-name format and removal as
 			// SHOW_TUTORIAL_SCREEN.
 			if(_response_id == (uint)GameConstants.RESPONSE_ID.CLOSE_TUTORIAL_SCREEN)
 			{
