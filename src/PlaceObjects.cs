@@ -393,8 +393,7 @@ public class PlaceObjects : MonoBehaviour
 		GUI.Label(new Rect(Screen.width-360,60,120,50),"Videos");
 		videoScrollValue = GUI.VerticalScrollbar(new Rect(Screen.width-300,90,15,Screen.height-100),videoScrollValue,0f,1.0f,0);
 		
-		// The videos scrollbar is drawn, but no video rows are drawn against it and a is not used.
-		int a = 0;
+		// The videos scrollbar is drawn, but no video rows are drawn against it.
 
 		if (GUI.Button(new Rect(Screen.width/2+250,10,100,25), "Add Button")) 
 		{
@@ -1417,7 +1416,6 @@ public class PlaceObjects : MonoBehaviour
 			}
 			else if(_response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 			{
-				List<string> _visible_object_list = new List<string>();
 				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 				List<string> _added_objects_visibility = new List<string>();
@@ -1429,10 +1427,6 @@ public class PlaceObjects : MonoBehaviour
 						_added_objects_visibility.Add(_saved_action[i]);
 				}
 
-				foreach(string visible_object in _saved_action)
-				{
-					_visible_object_list.Add(visible_object);
-				}
 					uint dd = 0;
 				foreach(ObjectStruct _object in _all_objects_in_scene_list)
 				{
@@ -1550,7 +1544,6 @@ public class PlaceObjects : MonoBehaviour
 			{
 				Dictionary<uint,GameObject> _hidden_objects_list = _sprite_manager.getHiddenObjectList();
 				
-				List<string> _visible_object_list = new List<string>();
 				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 				List<string> _added_objects_states = new List<string>();
@@ -1562,10 +1555,6 @@ public class PlaceObjects : MonoBehaviour
 						_added_objects_states.Add(_saved_action[i]);
 				}
 				
-				foreach(string visible_object in _saved_action)
-				{
-					_visible_object_list.Add(visible_object);
-				}
 				uint dd = 0;
 				foreach(GameObject _object in _hidden_objects_list.Values)
 				{
@@ -2524,7 +2513,6 @@ public class PlaceObjects : MonoBehaviour
 			// The MovieSprite supplies the loop flag and the event config. Movie responses also
 			// write pauseTime.
 			MovieSprite _ho_config = s.gameObject.GetComponent<MovieSprite>();
-			HiddenObject _hidden_object = s.gameObject.GetComponent<HiddenObject>();
 			
 			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" isMov = \""+s._is_movie+"\" lpMov = \""+_ho_config._loop_movie+"\" isVs = \""+s._is_visible+"\"";
 			float _position_x = s.transform.position.x;
@@ -2821,8 +2809,6 @@ public class PlaceObjects : MonoBehaviour
 				if(_sprite._is_movie && !_sprite._is_button)
 				{
 					MovieSprite _movie_sprite = _object.GetComponent<MovieSprite>();
-					// Not used; the movie element carries no clip attribute.
-					string _clip_name = null;
 					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_movie_sprite._id+"\" n = \""+SecurityElement.Escape(_movie_sprite._name)+"\" dn = \""+_movie_sprite._display_name_id+"\" isMov = \""+_movie_sprite._is_movie+"\" lpMov = \""+_movie_sprite._loop_movie+"\" isVs = \""+_sprite._is_visible+"\"";
 
 					float _position_x = _sprite.transform.position.x;
@@ -2994,8 +2980,8 @@ public class PlaceObjects : MonoBehaviour
 		
 		File.WriteAllText(_xml_file_path,xmlString);
 
-		// Reads the file back into a local that is never used afterwards.
-		string _all_text = File.ReadAllText(_xml_file_path);
+		// Reads the file back; the text read is not used.
+		File.ReadAllText(_xml_file_path);
 	}
 
 	/// <summary>
