@@ -856,7 +856,7 @@ public class PlaceObjects : MonoBehaviour
 				// quest_item_list used for item ids.
 				if(_selected_quest.quest_item_list.Contains(_quest.getQuestId()))
 				{
-					if(GUI.Button(new Rect(_popup_rect.width/2+5,50+aa2*30+(_right_panel_scroll_value-1)*30*(float)cc2,230,25),_quest.getQuestName()))
+					if(GUI.Button(new Rect(_popup_rect.width/2+5,50+aa2*30+(_right_panel_scroll_value-1)*30*cc2,230,25),_quest.getQuestName()))
 					{
 						_selected_quest.removeItemFromQuestItemList(_quest.getQuestId());
 					}
@@ -864,7 +864,7 @@ public class PlaceObjects : MonoBehaviour
 				}
 				else
 				{
-					if(GUI.Button(new Rect(5,50+bb2*30+(_left_panel_scroll_value-1)*30*(float)cc2,230,25),_quest.getQuestName()))
+					if(GUI.Button(new Rect(5,50+bb2*30+(_left_panel_scroll_value-1)*30*cc2,230,25),_quest.getQuestName()))
 					{
 						_selected_quest.addItemToQuestItemList(_quest.getQuestId());
 					}
@@ -1958,7 +1958,7 @@ public class PlaceObjects : MonoBehaviour
 				int _movie_sprite_count = _sprite_manager.getMovieObjectList().Values.Count;
 				foreach(GameObject _sprite_object in _sprite_manager.getMovieObjectList().Values)
 				{
-					Sprite _sprite = _sprite_object.GetComponent<Sprite>() as Sprite;
+					Sprite _sprite = _sprite_object.GetComponent<Sprite>();
 					uint _id = _sprite._id;
 					
 					if(_added_sprite_id_list.Contains(_id.ToString()))
