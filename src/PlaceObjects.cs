@@ -2512,9 +2512,9 @@ public class PlaceObjects : MonoBehaviour
 		{
 			// The MovieSprite supplies the loop flag and the event config. Movie responses also
 			// write pauseTime.
-			MovieSprite _ho_config = s.gameObject.GetComponent<MovieSprite>();
+			MovieSprite _movie_sprite = s.gameObject.GetComponent<MovieSprite>();
 			
-			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" isMov = \""+s._is_movie+"\" lpMov = \""+_ho_config._loop_movie+"\" isVs = \""+s._is_visible+"\"";
+			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" isMov = \""+s._is_movie+"\" lpMov = \""+_movie_sprite._loop_movie+"\" isVs = \""+s._is_visible+"\"";
 			float _position_x = s.transform.position.x;
 			float _position_y = s.transform.position.y;
 			
@@ -2530,7 +2530,7 @@ public class PlaceObjects : MonoBehaviour
 			xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" layer = \""+s.getLayerNo()+"\" >\n";
 			
-			Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _ho_config.config.getEventResponseList();
+			Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _movie_sprite.config.getEventResponseList();
 			foreach(KeyValuePair<GameConstants.EVENT_ID, List<ResponseObject>> response_object in _response_list)
 			{
 				xmlString += "\t\t\t\t\t<event type = \""+response_object.Key+"\" >\n";
