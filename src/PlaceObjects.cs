@@ -1305,7 +1305,7 @@ public class PlaceObjects : MonoBehaviour
 			}
 			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_ANIMATION)
 			{
-				Dictionary<uint,GameObject> _experiment_objects = _sprite_manager.getAnimSpriteList();
+				Dictionary<uint,GameObject> _anim_sprite_objects = _sprite_manager.getAnimSpriteList();
 				
 				// An empty action splits into one empty string, which lands in _added_objects as
 				// "" and matches no sprite id.
@@ -1321,7 +1321,7 @@ public class PlaceObjects : MonoBehaviour
 				}
 
 				uint dd = 0;
-				foreach(GameObject _object in _experiment_objects.Values)
+				foreach(GameObject _object in _anim_sprite_objects.Values)
 				{
 					AnimSprite _AnimSprite = _object.GetComponent<AnimSprite>();
 					// One row per animation state of each anim sprite. A sprite that is already
@@ -1330,7 +1330,7 @@ public class PlaceObjects : MonoBehaviour
 					{
 						if(_added_objects.Contains(_AnimSprite._id.ToString()))
 						{
-							if(GUI.Button(new Rect(_popup_rect.width-60,50+dd*30+(_right_panel_scroll_value-1)*30*_experiment_objects.Values.Count,25,25),"X"))
+							if(GUI.Button(new Rect(_popup_rect.width-60,50+dd*30+(_right_panel_scroll_value-1)*30*_anim_sprite_objects.Values.Count,25,25),"X"))
 							{
 								// Id and state lists stay index-aligned, so both are removed at
 								// the same index.
@@ -1383,7 +1383,7 @@ public class PlaceObjects : MonoBehaviour
 									action = GetAction(response_list,(GameConstants.RESPONSE_ID)_response_id);
 								}
 							}
-							if(GUI.Button(new Rect(_popup_rect.width/2+5,50+dd*30+(_right_panel_scroll_value-1)*30*_experiment_objects.Values.Count,150,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
+							if(GUI.Button(new Rect(_popup_rect.width/2+5,50+dd*30+(_right_panel_scroll_value-1)*30*_anim_sprite_objects.Values.Count,150,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
 							{
 								
 							}
@@ -1391,7 +1391,7 @@ public class PlaceObjects : MonoBehaviour
 						}
 						else
 						{
-							if(GUI.Button(new Rect( 5,50+cc8*30+(_left_panel_scroll_value-1)*30*_experiment_objects.Values.Count,230,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
+							if(GUI.Button(new Rect( 5,50+cc8*30+(_left_panel_scroll_value-1)*30*_anim_sprite_objects.Values.Count,230,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
 							{
 								// Appends a new "id,state" pair. The separator comma is added only
 								// after the first pair.
