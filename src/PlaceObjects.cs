@@ -1311,13 +1311,13 @@ public class PlaceObjects : MonoBehaviour
 				// "" and matches no sprite id.
 				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
-				List<string> _added_objects_visibility = new List<string>();
+				List<string> _added_objects_states = new List<string>();
 				for(int i=0;i<_saved_action.Length;i++)
 				{
 					if(i%2==0)
 						_added_objects.Add(_saved_action[i]);
 					else
-						_added_objects_visibility.Add(_saved_action[i]);
+						_added_objects_states.Add(_saved_action[i]);
 				}
 
 				uint dd = 0;
@@ -1336,7 +1336,7 @@ public class PlaceObjects : MonoBehaviour
 								// the same index.
 								int index = _added_objects.IndexOf(_AnimSprite._id.ToString());
 								_added_objects.RemoveAt(index);
-								_added_objects_visibility.RemoveAt(index);
+								_added_objects_states.RemoveAt(index);
 
 								if(_added_objects.Count<=0)
 								{
@@ -1369,11 +1369,11 @@ public class PlaceObjects : MonoBehaviour
 									{
 										if(action==string.Empty)
 										{
-											action = _added_objects[i]+","+_added_objects_visibility[i];
+											action = _added_objects[i]+","+_added_objects_states[i];
 										}
 										else
 										{
-											action = action+","+_added_objects[i]+","+_added_objects_visibility[i];
+											action = action+","+_added_objects[i]+","+_added_objects_states[i];
 										}
 									}
 									
