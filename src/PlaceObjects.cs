@@ -1775,7 +1775,7 @@ public class PlaceObjects : MonoBehaviour
 				}
 				
 				uint cc6 = 0;
-				int _retain_items_count = _sprite_manager.getHiddenObjectList().Values.Count;
+				int _hidden_objects_count = _sprite_manager.getHiddenObjectList().Values.Count;
 				foreach(GameObject _object in _sprite_manager.getHiddenObjectList().Values)
 				{
 					Sprite _sprite = _object.GetComponent<Sprite>();
@@ -1783,7 +1783,7 @@ public class PlaceObjects : MonoBehaviour
 					uint _id = _sprite._id;
 					if(_added_objects.Contains(_id.ToString()))
 					{
-						if(GUI.Button(new Rect(_popup_rect.width-60,50+cc6*30+(_right_panel_scroll_value-1)*30*_retain_items_count,25,25),"X"))
+						if(GUI.Button(new Rect(_popup_rect.width-60,50+cc6*30+(_right_panel_scroll_value-1)*30*_hidden_objects_count,25,25),"X"))
 						{
 							_added_objects.Remove(_id.ToString());
 							if(_added_objects.Count<=0)
@@ -1830,7 +1830,7 @@ public class PlaceObjects : MonoBehaviour
 								action = GetAction(response_list,(GameConstants.RESPONSE_ID)_response_id);
 							}
 						}
-						if(GUI.Button(new Rect(_popup_rect.width/2+5,50+cc6*30+(_right_panel_scroll_value-1)*30*_retain_items_count,150,25),_sprite.name))
+						if(GUI.Button(new Rect(_popup_rect.width/2+5,50+cc6*30+(_right_panel_scroll_value-1)*30*_hidden_objects_count,150,25),_sprite.name))
 						{
 							
 						}
@@ -1838,7 +1838,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 					else
 					{
-						if(GUI.Button(new Rect(5,50+cc8*30+(_left_panel_scroll_value-1)*30*_retain_items_count,230,25),_sprite.name))
+						if(GUI.Button(new Rect(5,50+cc8*30+(_left_panel_scroll_value-1)*30*_hidden_objects_count,230,25),_sprite.name))
 						{
 							if(action==string.Empty)
 							{
