@@ -1674,12 +1674,12 @@ public class PlaceObjects : MonoBehaviour
 			}
 			else if(_response_id==(uint)GameConstants.RESPONSE_ID.START_QUEST)
 			{
-				string[] _visible_object_list = action.Split(new char[] {','});
+				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 
-				foreach(string visible_object in _visible_object_list)
+				foreach(string _id_string in _saved_action)
 				{
-					_added_objects.Add(visible_object);
+					_added_objects.Add(_id_string);
 				}
 
 				uint cc5 = 0;
@@ -1766,12 +1766,12 @@ public class PlaceObjects : MonoBehaviour
 			else if(_response_id==(uint)GameConstants.RESPONSE_ID.ADD_TO_INVENTORY)
 			{
 				
-				string[] _visible_object_list = action.Split(new char[] {','});
+				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 				
-				foreach(string visible_object in _visible_object_list)
+				foreach(string _id_string in _saved_action)
 				{
-					_added_objects.Add(visible_object);
+					_added_objects.Add(_id_string);
 				}
 				
 				uint cc6 = 0;
