@@ -42,12 +42,12 @@ public class LayerManager : MonoBehaviour
     {
         foreach (KeyValuePair<uint, Layer> kv in _layer_list)
         {
-            Layer tmp_layer = kv.Value;
+            Layer layer = kv.Value;
             // Every layer whose range holds the depth is selected in turn, so with overlapping
             // ranges the last one visited wins.
-            if (depth >= tmp_layer.getMinDepth() && depth <= tmp_layer.getMaxDepth())
+            if (depth >= layer.getMinDepth() && depth <= layer.getMaxDepth())
             {
-                setCurrentLayer(tmp_layer.getLayerNo());
+                setCurrentLayer(layer.getLayerNo());
             }
         }
     }
