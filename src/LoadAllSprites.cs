@@ -112,10 +112,6 @@ public class LoadAllSprites : MonoBehaviour {
 
 		placeObjects = (PlaceObjects)GameObject.Find ("Place Objects").GetComponent ("PlaceObjects");
 
-		string tileJSON = null;
-		string spriteSheetUrl = null;
-
-		tileJSON = "file://" + Application.streamingAssetsPath + "/Json Files/" + name + ".json";
 		spriteSheet = (Texture2D)Resources.Load ("Sprite Sheets/" + name);
 
 			spriteNames = new string[jsonTiles ["frames"].Count];
