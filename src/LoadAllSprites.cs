@@ -53,9 +53,9 @@ public class LoadAllSprites : MonoBehaviour {
 			tileJSON = "file://" + Application.streamingAssetsPath + "/Json Files/" + name + ".json";
 			spriteSheetUrl = "file://" + Application.dataPath + "/Resources/Sprite Sheets/" + name + ".png";
 		
-		WWW marketSprite = new WWW (spriteSheetUrl);
-		yield return marketSprite;
-		spriteSheet = marketSprite.texture;
+		WWW spriteSheetWWW = new WWW (spriteSheetUrl);
+		yield return spriteSheetWWW;
+		spriteSheet = spriteSheetWWW.texture;
 		
 		
 		WWW www = new WWW (tileJSON);
