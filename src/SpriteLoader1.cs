@@ -24,10 +24,10 @@ public class SpriteLoader1 : MonoBehaviour {
 		// Both files are read from the data folder with the same base name as the sheet.
 		string tileJSON = "file://"+Application.dataPath + "/" + sceneName + ".json";
 		
-		string marketSpriteUrl = "file://"+Application.dataPath + "/" + sceneName +".png";
-		WWW marketSprite = new WWW(marketSpriteUrl);
-		yield return marketSprite;
-		spriteSheet = marketSprite.texture;
+		string spriteSheetUrl = "file://"+Application.dataPath + "/" + sceneName +".png";
+		WWW spriteSheetWWW = new WWW(spriteSheetUrl);
+		yield return spriteSheetWWW;
+		spriteSheet = spriteSheetWWW.texture;
 		
 		WWW www = new WWW(tileJSON);
 		yield return www;
@@ -40,7 +40,7 @@ public class SpriteLoader1 : MonoBehaviour {
 			Debug.Log("ERROR: "+ www.error);
 		}
 		
-		jsonLoaded = www.error == null && marketSprite.error == null;
+		jsonLoaded = www.error == null && spriteSheetWWW.error == null;
 	}
 	
 	public Texture GetSprite (string spriteName) {
