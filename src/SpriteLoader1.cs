@@ -18,13 +18,13 @@ public class SpriteLoader1 : MonoBehaviour {
 	void Start () {
 	}
 	
-	public IEnumerator LoadJsonAndSprite(string sceneName){
+	public IEnumerator LoadJsonAndSprite(string spriteSheetName){
 		jsonLoaded = false;
 		
 		// Both files are read from the data folder with the same base name as the sheet.
-		string tileJSON = "file://"+Application.dataPath + "/" + sceneName + ".json";
+		string tileJSON = "file://"+Application.dataPath + "/" + spriteSheetName + ".json";
 		
-		string spriteSheetUrl = "file://"+Application.dataPath + "/" + sceneName +".png";
+		string spriteSheetUrl = "file://"+Application.dataPath + "/" + spriteSheetName +".png";
 		WWW spriteSheetWWW = new WWW(spriteSheetUrl);
 		yield return spriteSheetWWW;
 		spriteSheet = spriteSheetWWW.texture;
