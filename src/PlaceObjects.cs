@@ -172,7 +172,7 @@ public class PlaceObjects : MonoBehaviour
 			_video_list[i] = Path.GetFileNameWithoutExtension(_videos[i]);
 		}
 
-		// Only .mp3 files are listed; these bare names are what a PLAY_MUSIC_CLIP action stores.
+		// Only .mp3 files are listed; these bare names are what a PLAY_SOUND action stores.
 		string[] _sound_files = Directory.GetFiles(Application.dataPath + "/Resources/Sounds/", "*.mp3");
 
 		for(int i=0;i<_sound_files.Length;i++)
@@ -393,8 +393,7 @@ public class PlaceObjects : MonoBehaviour
 		GUI.Label(new Rect(Screen.width-360,60,120,50),"Videos");
 		videoScrollValue = GUI.VerticalScrollbar(new Rect(Screen.width-300,90,15,Screen.height-100),videoScrollValue,0f,1.0f,0);
 		
-		// The videos scrollbar is drawn, but no video rows are drawn against it and a is not used.
-		int a = 0;
+		// The videos scrollbar is drawn, but no video rows are drawn against it.
 
 		if (GUI.Button(new Rect(Screen.width/2+250,10,100,25), "Add Button")) 
 		{
@@ -642,7 +641,7 @@ public class PlaceObjects : MonoBehaviour
 
 				// Options 3 and 4 apply only to COMPLETE_OBJECT quests. Other quest types skip
 				// them, but the rows keep their index-based y, leaving a gap.
-				if(_selected_quest.getQuestType() != GameConstants.QUEST_TYPE.COMPLETE_OBJECT && (i == 3 || i == 4))
+				if(_selected_quest.getQuestType() != GameConstants.QUEST_TYPE.COMPLETE_OBJECT && (i == (uint)GameConstants.QUEST_OPTION.COMPLETE_OBJECT_BASE || i == (uint)GameConstants.QUEST_OPTION.RETAIN_QUEST_ITEM))
 				{
 					continue;
 				}
@@ -651,7 +650,7 @@ public class PlaceObjects : MonoBehaviour
 					// Option 0 picks items, and their source depends on the quest type: scenes for
 					// COMPLETE_OBJECT, other quests for OTHER_QUESTS_COMPLETE, button objects for
 					// everything else.
-					if(i==0)
+					if(i==(uint)GameConstants.QUEST_OPTION.QUEST_ITEMS)
 					{
 						if(_selected_quest.getQuestType() == GameConstants.QUEST_TYPE.COMPLETE_OBJECT)
 						{
@@ -667,19 +666,19 @@ public class PlaceObjects : MonoBehaviour
 						}
 						 
 					}
-					else if (i==1)
+					else if (i==(uint)GameConstants.QUEST_OPTION.QUEST_COMPLETE_REWARD)
 					{
 						SCREEN_ID = QUEST_COMPLETE_REWARD_SCREEN;
 					}
-					else if (i==2)
+					else if (i==(uint)GameConstants.QUEST_OPTION.QUEST_EVENTS)
 					{
 						SCREEN_ID = QUEST_EVENT_LIST_MENU;
 					}
-					else if (i==3)
+					else if (i==(uint)GameConstants.QUEST_OPTION.COMPLETE_OBJECT_BASE)
 					{
 						SCREEN_ID = COMPLETE_OBJECT_BASE_MENU;
 					}
-					else if (i==4)
+					else if (i==(uint)GameConstants.QUEST_OPTION.RETAIN_QUEST_ITEM)
 					{
 						SCREEN_ID = SCENE_LIST_SCREEN;
 					}
@@ -753,7 +752,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 					// Response 4 with quest events needs every object in the chosen scene. The
 					// other paths need only that scene's hidden objects.
-					if(_selected_quest_option==GameConstants.QUEST_OPTION.QUEST_EVENTS && _response_id == 4)
+					if(_selected_quest_option==GameConstants.QUEST_OPTION.QUEST_EVENTS && _response_id == (uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 					{
 						_all_objects_in_scene_list = _scene_info_xml_reader.getAllObjectsFromScene(_xml_string);
 						SCREEN_ID = ACTION_LIST_MENU;
@@ -857,7 +856,7 @@ public class PlaceObjects : MonoBehaviour
 				// quest_item_list used for item ids.
 				if(_selected_quest.quest_item_list.Contains(_quest.getQuestId()))
 				{
-					if(GUI.Button(new Rect(_popup_rect.width/2+5,50+aa2*30+(_right_panel_scroll_value-1)*30*(float)cc2,230,25),_quest.getQuestName()))
+					if(GUI.Button(new Rect(_popup_rect.width/2+5,50+aa2*30+(_right_panel_scroll_value-1)*30*cc2,230,25),_quest.getQuestName()))
 					{
 						_selected_quest.removeItemFromQuestItemList(_quest.getQuestId());
 					}
@@ -865,7 +864,7 @@ public class PlaceObjects : MonoBehaviour
 				}
 				else
 				{
-					if(GUI.Button(new Rect(5,50+bb2*30+(_left_panel_scroll_value-1)*30*(float)cc2,230,25),_quest.getQuestName()))
+					if(GUI.Button(new Rect(5,50+bb2*30+(_left_panel_scroll_value-1)*30*cc2,230,25),_quest.getQuestName()))
 					{
 						_selected_quest.addItemToQuestItemList(_quest.getQuestId());
 					}
@@ -1087,7 +1086,7 @@ public class PlaceObjects : MonoBehaviour
 						setResponseObject(response_list,(GameConstants.RESPONSE_ID)_response_id);
 						// Responses 0 and 4 pick from saved scenes, so the list is reread from
 						// disk without extensions. Action strings for 0 store the bare scene name.
-						if(_response_id==0 || _response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.LOAD_SCENE || _response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							string[] _saved_scenes_xmls = Directory.GetFiles(FileIO.getXMLFilesFolderPath()+"/XML Files/","*.xml");
 							_saved_scene_list = new string[_saved_scenes_xmls.Length];
@@ -1103,7 +1102,7 @@ public class PlaceObjects : MonoBehaviour
 						_pop_up_name = "Quest/"+_selected_quest.getQuestName()+"/"+Enum.GetName (typeof(GameConstants.QUEST_EVENT_ID), quest_event_id)+"/"+_response_name;
 						// Response 4 first asks which scene to read objects from; the other
 						// responses go straight to the action picker.
-						if(_response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							SCREEN_ID = SCENE_LIST_SCREEN;
 						}else{
@@ -1119,7 +1118,7 @@ public class PlaceObjects : MonoBehaviour
 					if(GUI.Button(new Rect(5,50+bb8*30+(_left_panel_scroll_value-1)*30*Enum.GetValues (typeof(GameConstants.RESPONSE_ID)).Length,230,25),_response_name))
 					{
 						_response_id = i;
-						if(_response_id==0 || _response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.LOAD_SCENE || _response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							string[] _saved_scenes_xmls = Directory.GetFiles(FileIO.getXMLFilesFolderPath()+"/XML Files/","*.xml");
 							_saved_scene_list = new string[_saved_scenes_xmls.Length];
@@ -1133,7 +1132,7 @@ public class PlaceObjects : MonoBehaviour
 						// the first action is picked.
 						action = string.Empty;
 						_pop_up_name = "Quest/"+_selected_quest.getQuestName()+"/"+Enum.GetName (typeof(GameConstants.QUEST_EVENT_ID), quest_event_id)+"/"+_response_name;
-						if(_response_id==4)
+						if(_response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 						{
 							SCREEN_ID = SCENE_LIST_SCREEN;
 						}else{
@@ -1162,7 +1161,7 @@ public class PlaceObjects : MonoBehaviour
 			uint cc8 = 0;
 			// Action picker. Each response id stores its choice in the action string in its own
 			// format, described at each branch below.
-			if(_response_id==0)
+			if(_response_id==(uint)GameConstants.RESPONSE_ID.LOAD_SCENE)
 			{
 				// Response 0: the action is a single scene name without extension. Only the
 				// matching scene goes to the right column.
@@ -1217,7 +1216,7 @@ public class PlaceObjects : MonoBehaviour
 			}
 			else if(_response_id==(uint)GameConstants.RESPONSE_ID.SHOW_DIALOGUE)
 			{
-				// PLAY_DIALOGUE: the action is a single dialogue id as text.
+				// SHOW_DIALOGUE: the action is a single dialogue id as text.
 				foreach(DialogueBox _dialogue in _dialogue_manager.dialogue_box_list.Values)
 				{
 					if(action==_dialogue.getDialogueID().ToString())
@@ -1260,7 +1259,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==8)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.CLOSE_DIALOGUE)
 			{
 				foreach(DialogueBox _dialogue in _dialogue_manager.dialogue_box_list.Values)
 				{
@@ -1304,25 +1303,25 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==2)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_ANIMATION)
 			{
-				Dictionary<uint,GameObject> _experiment_objects = _sprite_manager.getAnimSpriteList();
+				Dictionary<uint,GameObject> _anim_sprite_objects = _sprite_manager.getAnimSpriteList();
 				
 				// An empty action splits into one empty string, which lands in _added_objects as
 				// "" and matches no sprite id.
 				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
-				List<string> _added_objects_visibility = new List<string>();
+				List<string> _added_objects_states = new List<string>();
 				for(int i=0;i<_saved_action.Length;i++)
 				{
 					if(i%2==0)
 						_added_objects.Add(_saved_action[i]);
 					else
-						_added_objects_visibility.Add(_saved_action[i]);
+						_added_objects_states.Add(_saved_action[i]);
 				}
 
 				uint dd = 0;
-				foreach(GameObject _object in _experiment_objects.Values)
+				foreach(GameObject _object in _anim_sprite_objects.Values)
 				{
 					AnimSprite _AnimSprite = _object.GetComponent<AnimSprite>();
 					// One row per animation state of each anim sprite. A sprite that is already
@@ -1331,13 +1330,13 @@ public class PlaceObjects : MonoBehaviour
 					{
 						if(_added_objects.Contains(_AnimSprite._id.ToString()))
 						{
-							if(GUI.Button(new Rect(_popup_rect.width-60,50+dd*30+(_right_panel_scroll_value-1)*30*_experiment_objects.Values.Count,25,25),"X"))
+							if(GUI.Button(new Rect(_popup_rect.width-60,50+dd*30+(_right_panel_scroll_value-1)*30*_anim_sprite_objects.Values.Count,25,25),"X"))
 							{
 								// Id and state lists stay index-aligned, so both are removed at
 								// the same index.
 								int index = _added_objects.IndexOf(_AnimSprite._id.ToString());
 								_added_objects.RemoveAt(index);
-								_added_objects_visibility.RemoveAt(index);
+								_added_objects_states.RemoveAt(index);
 
 								if(_added_objects.Count<=0)
 								{
@@ -1370,11 +1369,11 @@ public class PlaceObjects : MonoBehaviour
 									{
 										if(action==string.Empty)
 										{
-											action = _added_objects[i]+","+_added_objects_visibility[i];
+											action = _added_objects[i]+","+_added_objects_states[i];
 										}
 										else
 										{
-											action = action+","+_added_objects[i]+","+_added_objects_visibility[i];
+											action = action+","+_added_objects[i]+","+_added_objects_states[i];
 										}
 									}
 									
@@ -1384,7 +1383,7 @@ public class PlaceObjects : MonoBehaviour
 									action = GetAction(response_list,(GameConstants.RESPONSE_ID)_response_id);
 								}
 							}
-							if(GUI.Button(new Rect(_popup_rect.width/2+5,50+dd*30+(_right_panel_scroll_value-1)*30*_experiment_objects.Values.Count,150,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
+							if(GUI.Button(new Rect(_popup_rect.width/2+5,50+dd*30+(_right_panel_scroll_value-1)*30*_anim_sprite_objects.Values.Count,150,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
 							{
 								
 							}
@@ -1392,7 +1391,7 @@ public class PlaceObjects : MonoBehaviour
 						}
 						else
 						{
-							if(GUI.Button(new Rect( 5,50+cc8*30+(_left_panel_scroll_value-1)*30*_experiment_objects.Values.Count,230,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
+							if(GUI.Button(new Rect( 5,50+cc8*30+(_left_panel_scroll_value-1)*30*_anim_sprite_objects.Values.Count,230,25),_AnimSprite._name+"-"+_AnimSprite.getDepth()+"-"+_state))
 							{
 								// Appends a new "id,state" pair. The separator comma is added only
 								// after the first pair.
@@ -1415,9 +1414,8 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==4)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.TOGGLE_VISIBILITY)
 			{
-				List<string> _visible_object_list = new List<string>();
 				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 				List<string> _added_objects_visibility = new List<string>();
@@ -1429,10 +1427,6 @@ public class PlaceObjects : MonoBehaviour
 						_added_objects_visibility.Add(_saved_action[i]);
 				}
 
-				foreach(string visible_object in _saved_action)
-				{
-					_visible_object_list.Add(visible_object);
-				}
 					uint dd = 0;
 				foreach(ObjectStruct _object in _all_objects_in_scene_list)
 				{
@@ -1546,11 +1540,10 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==9)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.CHANGE_STATE)
 			{
 				Dictionary<uint,GameObject> _hidden_objects_list = _sprite_manager.getHiddenObjectList();
 				
-				List<string> _visible_object_list = new List<string>();
 				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 				List<string> _added_objects_states = new List<string>();
@@ -1562,10 +1555,6 @@ public class PlaceObjects : MonoBehaviour
 						_added_objects_states.Add(_saved_action[i]);
 				}
 				
-				foreach(string visible_object in _saved_action)
-				{
-					_visible_object_list.Add(visible_object);
-				}
 				uint dd = 0;
 				foreach(GameObject _object in _hidden_objects_list.Values)
 				{
@@ -1683,14 +1672,14 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==5)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.START_QUEST)
 			{
-				string[] _visible_object_list = action.Split(new char[] {','});
+				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 
-				foreach(string visible_object in _visible_object_list)
+				foreach(string _id_string in _saved_action)
 				{
-					_added_objects.Add(visible_object);
+					_added_objects.Add(_id_string);
 				}
 
 				uint cc5 = 0;
@@ -1774,19 +1763,19 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==6)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.ADD_TO_INVENTORY)
 			{
 				
-				string[] _visible_object_list = action.Split(new char[] {','});
+				string[] _saved_action = action.Split(new char[] {','});
 				List<string> _added_objects = new List<string>();
 				
-				foreach(string visible_object in _visible_object_list)
+				foreach(string _id_string in _saved_action)
 				{
-					_added_objects.Add(visible_object);
+					_added_objects.Add(_id_string);
 				}
 				
 				uint cc6 = 0;
-				int _retain_items_count = _sprite_manager.getHiddenObjectList().Values.Count;
+				int _hidden_objects_count = _sprite_manager.getHiddenObjectList().Values.Count;
 				foreach(GameObject _object in _sprite_manager.getHiddenObjectList().Values)
 				{
 					Sprite _sprite = _object.GetComponent<Sprite>();
@@ -1794,7 +1783,7 @@ public class PlaceObjects : MonoBehaviour
 					uint _id = _sprite._id;
 					if(_added_objects.Contains(_id.ToString()))
 					{
-						if(GUI.Button(new Rect(_popup_rect.width-60,50+cc6*30+(_right_panel_scroll_value-1)*30*_retain_items_count,25,25),"X"))
+						if(GUI.Button(new Rect(_popup_rect.width-60,50+cc6*30+(_right_panel_scroll_value-1)*30*_hidden_objects_count,25,25),"X"))
 						{
 							_added_objects.Remove(_id.ToString());
 							if(_added_objects.Count<=0)
@@ -1841,7 +1830,7 @@ public class PlaceObjects : MonoBehaviour
 								action = GetAction(response_list,(GameConstants.RESPONSE_ID)_response_id);
 							}
 						}
-						if(GUI.Button(new Rect(_popup_rect.width/2+5,50+cc6*30+(_right_panel_scroll_value-1)*30*_retain_items_count,150,25),_sprite.name))
+						if(GUI.Button(new Rect(_popup_rect.width/2+5,50+cc6*30+(_right_panel_scroll_value-1)*30*_hidden_objects_count,150,25),_sprite.name))
 						{
 							
 						}
@@ -1849,7 +1838,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 					else
 					{
-						if(GUI.Button(new Rect(5,50+cc8*30+(_left_panel_scroll_value-1)*30*_retain_items_count,230,25),_sprite.name))
+						if(GUI.Button(new Rect(5,50+cc8*30+(_left_panel_scroll_value-1)*30*_hidden_objects_count,230,25),_sprite.name))
 						{
 							if(action==string.Empty)
 							{
@@ -1870,7 +1859,7 @@ public class PlaceObjects : MonoBehaviour
 					
 				}
 			}
-			else if(_response_id==7)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.CHANGE_CURSOR)
 			{
 				for(uint i=0;i<Enum.GetValues(typeof(GameConstants.CURSOR_STYLE)).Length;i++)
 				{
@@ -1915,7 +1904,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			else if(_response_id==22)
+			else if(_response_id==(uint)GameConstants.RESPONSE_ID.PLAY_FIX_SPARKLE)
 			{
 				if(action=="True")
 				{
@@ -1969,7 +1958,7 @@ public class PlaceObjects : MonoBehaviour
 				int _movie_sprite_count = _sprite_manager.getMovieObjectList().Values.Count;
 				foreach(GameObject _sprite_object in _sprite_manager.getMovieObjectList().Values)
 				{
-					Sprite _sprite = _sprite_object.GetComponent<Sprite>() as Sprite;
+					Sprite _sprite = _sprite_object.GetComponent<Sprite>();
 					uint _id = _sprite._id;
 					
 					if(_added_sprite_id_list.Contains(_id.ToString()))
@@ -2102,7 +2091,7 @@ public class PlaceObjects : MonoBehaviour
 				string _sound_name = null;
 				string _play_option = null;
 				
-				// PLAY_MUSIC_CLIP: the action is "clip,option", for example "theme,LOOP". An empty
+				// PLAY_SOUND: the action is "clip,option", for example "theme,LOOP". An empty
 				// action leaves _sound_name null, so no clip matches.
 				if(action != string.Empty)
 				{
@@ -2214,7 +2203,7 @@ public class PlaceObjects : MonoBehaviour
 					}
 				}
 			}
-			// REMOVE_TUTORIAL_SCREEN uses the same single-name format and removal as
+			// CLOSE_TUTORIAL_SCREEN uses the same single-name format and removal as
 			// SHOW_TUTORIAL_SCREEN.
 			if(_response_id == (uint)GameConstants.RESPONSE_ID.CLOSE_TUTORIAL_SCREEN)
 			{
@@ -2523,10 +2512,9 @@ public class PlaceObjects : MonoBehaviour
 		{
 			// The MovieSprite supplies the loop flag and the event config. Movie responses also
 			// write pauseTime.
-			MovieSprite _ho_config = s.gameObject.GetComponent<MovieSprite>();
-			HiddenObject _hidden_object = s.gameObject.GetComponent<HiddenObject>();
+			MovieSprite _movie_sprite = s.gameObject.GetComponent<MovieSprite>();
 			
-			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" isMov = \""+s._is_movie+"\" lpMov = \""+_ho_config._loop_movie+"\" isVs = \""+s._is_visible+"\"";
+			xmlString+="\t\t\t\t"+"<object id = \""+s._id+"\" n = \""+SecurityElement.Escape(s._name)+"\" dn = \""+s._display_name_id+"\" isMov = \""+s._is_movie+"\" lpMov = \""+_movie_sprite._loop_movie+"\" isVs = \""+s._is_visible+"\"";
 			float _position_x = s.transform.position.x;
 			float _position_y = s.transform.position.y;
 			
@@ -2542,7 +2530,7 @@ public class PlaceObjects : MonoBehaviour
 			xmlString+=" rz = \""+_rotation_z.ToString(CultureInfo.InvariantCulture)+"\"";
 			xmlString+=" layer = \""+s.getLayerNo()+"\" >\n";
 			
-			Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _ho_config.config.getEventResponseList();
+			Dictionary<GameConstants.EVENT_ID, List<ResponseObject>> _response_list =  _movie_sprite.config.getEventResponseList();
 			foreach(KeyValuePair<GameConstants.EVENT_ID, List<ResponseObject>> response_object in _response_list)
 			{
 				xmlString += "\t\t\t\t\t<event type = \""+response_object.Key+"\" >\n";
@@ -2821,8 +2809,6 @@ public class PlaceObjects : MonoBehaviour
 				if(_sprite._is_movie && !_sprite._is_button)
 				{
 					MovieSprite _movie_sprite = _object.GetComponent<MovieSprite>();
-					// Not used; the movie element carries no clip attribute.
-					string _clip_name = null;
 					xmlString+="\t\t\t\t\t\t"+"<object id = \""+_movie_sprite._id+"\" n = \""+SecurityElement.Escape(_movie_sprite._name)+"\" dn = \""+_movie_sprite._display_name_id+"\" isMov = \""+_movie_sprite._is_movie+"\" lpMov = \""+_movie_sprite._loop_movie+"\" isVs = \""+_sprite._is_visible+"\"";
 
 					float _position_x = _sprite.transform.position.x;
@@ -2994,8 +2980,8 @@ public class PlaceObjects : MonoBehaviour
 		
 		File.WriteAllText(_xml_file_path,xmlString);
 
-		// Reads the file back into a local that is never used afterwards.
-		string _all_text = File.ReadAllText(_xml_file_path);
+		// Reads the file back; the text read is not used.
+		File.ReadAllText(_xml_file_path);
 	}
 
 	/// <summary>

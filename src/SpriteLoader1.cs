@@ -18,16 +18,16 @@ public class SpriteLoader1 : MonoBehaviour {
 	void Start () {
 	}
 	
-	public IEnumerator LoadJsonAndSprite(string sceneName){
+	public IEnumerator LoadJsonAndSprite(string spriteSheetName){
 		jsonLoaded = false;
 		
 		// Both files are read from the data folder with the same base name as the sheet.
-		string tileJSON = "file://"+Application.dataPath + "/" + sceneName + ".json";
+		string tileJSON = "file://"+Application.dataPath + "/" + spriteSheetName + ".json";
 		
-		string marketSpriteUrl = "file://"+Application.dataPath + "/" + sceneName +".png";
-		WWW marketSprite = new WWW(marketSpriteUrl);
-		yield return marketSprite;
-		spriteSheet = marketSprite.texture;
+		string spriteSheetUrl = "file://"+Application.dataPath + "/" + spriteSheetName +".png";
+		WWW spriteSheetWWW = new WWW(spriteSheetUrl);
+		yield return spriteSheetWWW;
+		spriteSheet = spriteSheetWWW.texture;
 		
 		WWW www = new WWW(tileJSON);
 		yield return www;
@@ -40,7 +40,7 @@ public class SpriteLoader1 : MonoBehaviour {
 			Debug.Log("ERROR: "+ www.error);
 		}
 		
-		jsonLoaded = www.error == null && marketSprite.error == null;
+		jsonLoaded = www.error == null && spriteSheetWWW.error == null;
 	}
 	
 	public Texture GetSprite (string spriteName) {
