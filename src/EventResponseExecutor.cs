@@ -87,8 +87,8 @@ public class EventResponseExecutor
                     uint objectId = uint.Parse(objectIdList[i]);
                     if (_sprite_manager.getSpriteList().ContainsKey(objectId))
                     {
-                        GameObject spriteObject = (GameObject)_sprite_manager.getSpriteById(objectId);
-                        Sprite spriteScript = (Sprite)spriteObject.GetComponent<Sprite>();
+                        GameObject spriteObject = _sprite_manager.getSpriteById(objectId);
+                        Sprite spriteScript = spriteObject.GetComponent<Sprite>();
                         // An odd-length action leaves the last id without a value, and this index
                         // throws.
                         var visibilityState = visibilityStateList[i];
@@ -129,12 +129,12 @@ public class EventResponseExecutor
                     string objID = play_animation_obj_id_list[i];
                     // Here the lookup result is tested as a Unity object, not checked against the
                     // sprite list, so a destroyed sprite also counts as missing.
-                    if ((bool)_sprite_manager.getSpriteById(uint.Parse(objID)))
+                    if (_sprite_manager.getSpriteById(uint.Parse(objID)))
                     {
-                        GameObject sprObj = (GameObject)_sprite_manager.getSpriteById(uint.Parse(objID));
+                        GameObject sprObj = _sprite_manager.getSpriteById(uint.Parse(objID));
                         AnimSprite animationSpr = sprObj.GetComponent<AnimSprite>();
                         // A sprite without an AnimSprite is skipped silently and is not retried.
-                        if ((bool)animationSpr)
+                        if (animationSpr)
                             animationSpr.gotoAndPlay(play_animation_action_list[i]);
                     }
                     else
@@ -173,11 +173,11 @@ public class EventResponseExecutor
                 for (int i = 0; i < play_animation_random_delay_loop_obj_id_list.Count; i++)
                 {
                     string objID = play_animation_random_delay_loop_obj_id_list[i];
-                    if ((bool)_sprite_manager.getSpriteById(uint.Parse(objID)))
+                    if (_sprite_manager.getSpriteById(uint.Parse(objID)))
                     {
-                        GameObject sprObj = (GameObject)_sprite_manager.getSpriteById(uint.Parse(objID));
+                        GameObject sprObj = _sprite_manager.getSpriteById(uint.Parse(objID));
                         AnimSprite animationSpr = sprObj.GetComponent<AnimSprite>();
-                        if ((bool)animationSpr)
+                        if (animationSpr)
                             animationSpr.gotoAndPlayInLoopWithRandomDelay(play_animation_random_delay_loop_action_list[i]);
                     }
                     else
@@ -249,7 +249,7 @@ public class EventResponseExecutor
                     uint object_id = uint.Parse(objID);
                     if (_sprite_manager.getSpriteList().ContainsKey(object_id))
                     {
-                        GameObject sprObj = (GameObject)_sprite_manager.getSpriteById(object_id);
+                        GameObject sprObj = _sprite_manager.getSpriteById(object_id);
                         HiddenObject hidden_object_script = sprObj.GetComponent<HiddenObject>();
                         // IndexOf returns the first match, so a repeated object id always uses the
                         // state paired with its first occurrence.
@@ -283,7 +283,7 @@ public class EventResponseExecutor
                     uint object_id = uint.Parse(sprite_id);
                     if (_sprite_manager.getSpriteList().ContainsKey(object_id))
                     {
-                        GameObject sprObj = (GameObject)_sprite_manager.getSpriteById(object_id);
+                        GameObject sprObj = _sprite_manager.getSpriteById(object_id);
                         Sprite sprScript = sprObj.GetComponent<Sprite>();
                         HiddenObject hidden_object_script = sprObj.GetComponent<HiddenObject>();
                         Texture inventory_icon = null;
@@ -374,7 +374,7 @@ public class EventResponseExecutor
                     // the id must be found by both lookups.
                     if (_sprite_manager.getMovieObjectList().ContainsKey(object_id))
                     {
-                        GameObject movieObj = (GameObject)_sprite_manager.getSpriteById(object_id);
+                        GameObject movieObj = _sprite_manager.getSpriteById(object_id);
                         MovieSprite movieSpr = movieObj.GetComponent<MovieSprite>();
                         movieSpr.playMovie();
                     }
@@ -400,7 +400,7 @@ public class EventResponseExecutor
                     uint object_id = uint.Parse(video_id);
                     if (_sprite_manager.getMovieObjectList().ContainsKey(object_id))
                     {
-                        GameObject movieObj = (GameObject)_sprite_manager.getSpriteById(object_id);
+                        GameObject movieObj = _sprite_manager.getSpriteById(object_id);
                         MovieSprite movieSpr = movieObj.GetComponent<MovieSprite>();
                         movieSpr.stopMovie();
                     }
@@ -427,8 +427,8 @@ public class EventResponseExecutor
                     uint object_id = uint.Parse(custom_anim_id);
                     if (_sprite_manager.getSpriteList().ContainsKey(object_id))
                     {
-                        GameObject spriteObject = (GameObject)_sprite_manager.getSpriteById(object_id);
-                        Sprite spriteScript = (Sprite)spriteObject.GetComponent<Sprite>();
+                        GameObject spriteObject = _sprite_manager.getSpriteById(object_id);
+                        Sprite spriteScript = spriteObject.GetComponent<Sprite>();
                         spriteScript.playCustomAnimation();
                     }
                     else
