@@ -91,8 +91,7 @@ public class EventResponseExecutor
                         Sprite spriteScript = spriteObject.GetComponent<Sprite>();
                         // An odd-length action leaves the last id without a value, and this index
                         // throws.
-                        var visibilityState = visibilityStateList[i];
-                        spriteScript.setVisible(bool.Parse(visibilityState));
+                        spriteScript.setVisible(bool.Parse(visibilityStateList[i]));
                     }
                     else
                     {
