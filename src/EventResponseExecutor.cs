@@ -298,12 +298,12 @@ public class EventResponseExecutor
                         }
                         string display_name = null;
                         display_name = _scene_xml_reader.getDiaplayNameById(sprScript._display_name_id);
-                        InventoryItem tem = new InventoryItem(sprScript._id, sprScript._name, inventory_icon, display_name, sprScript.actual_pos);
+                        InventoryItem inventory_item = new InventoryItem(sprScript._id, sprScript._name, inventory_icon, display_name, sprScript.actual_pos);
                         
                         _particle_manager.createParticle(sprObj.transform.position);
                         // Each found id adds one item, and the sprite is then hidden. A missing id
                         // is retried later.
-                        _inventory.addItemToInventory(tem, 1);
+                        _inventory.addItemToInventory(inventory_item, 1);
                         //make the object invisible after the object is being added to the Inventory.
                         sprScript.setVisible(false);
                     }
