@@ -193,7 +193,7 @@ public class Quest
 	public void addNewQuestEvent(GameConstants.QUEST_EVENT_ID quest_event_id, GameConstants.RESPONSE_ID response_id, string action)
 	{
 		List<ResponseObject> response_list;
-		ResponseObject temp_response_object = new ResponseObject();
+		ResponseObject replaced_response_object = new ResponseObject();
 		ResponseObject new_response_object = new ResponseObject();
 		
 		new_response_object.id = response_id;
@@ -212,11 +212,11 @@ public class Quest
 		{
 			if(response_object.id == response_id)
 			{
-				temp_response_object = response_object;
+				replaced_response_object = response_object;
 			}
 		}
 
-		response_list.Remove(temp_response_object);
+		response_list.Remove(replaced_response_object);
 		
 		response_list.Add(new_response_object);
 		
