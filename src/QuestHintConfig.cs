@@ -28,10 +28,10 @@ public class QuestHintConfig
 	#region Public Methods 
 	public void addNewHint(GameConstants.QUEST_STATE quest_state, uint quest_item_id, GameConstants.HINT_TYPE hint_type, string hint)
 	{
-		// temp_hint starts as a fresh object that is never in the list, so Remove is a no-op when
+		// replaced_hint starts as a fresh object that is never in the list, so Remove is a no-op when
 		// nothing matches.
 		List<QuestHint> hint_list;
-		QuestHint temp_hint = new QuestHint();
+		QuestHint replaced_hint = new QuestHint();
 		QuestHint new_hint = new QuestHint();
 		
 		new_hint.hint_type = hint_type;
@@ -55,7 +55,7 @@ public class QuestHintConfig
 			{
 				if(quest_hint.quest_item_id == quest_item_id && quest_hint.hint_type == hint_type)
 				{
-					temp_hint = quest_hint;
+					replaced_hint = quest_hint;
 				}
 			}
 		}
@@ -65,12 +65,12 @@ public class QuestHintConfig
 			{
 				if(quest_hint.hint_type == hint_type)
 				{
-					temp_hint = quest_hint;
+					replaced_hint = quest_hint;
 				}
 			}
 		}
 		
-		hint_list.Remove(temp_hint);
+		hint_list.Remove(replaced_hint);
 		
 		// The new hint goes to the end, so a replaced hint loses its old position.
 		hint_list.Add(new_hint);
