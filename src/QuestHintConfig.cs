@@ -13,7 +13,7 @@ public class QuestHintConfig
 	{
 	}
 	
-	public Dictionary<GameConstants.QUEST_STATE, List<QuestHint>> getEventResponseList()
+	public Dictionary<GameConstants.QUEST_STATE, List<QuestHint>> getQuestHintList()
 	{
 		return _quest_hint_list;
 	}
