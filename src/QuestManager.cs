@@ -249,18 +249,18 @@ public class QuestManager : MonoBehaviour
     {
         if (_next_quest_to_start != 0 && _current_quest == null)
         {
-            uint temp_id = _next_quest_to_start;
-            if (_quest_list.ContainsKey(temp_id))
+            uint waiting_quest_id = _next_quest_to_start;
+            if (_quest_list.ContainsKey(waiting_quest_id))
             {
-                if (_quest_list[temp_id].getQuestState() != GameConstants.QUEST_STATE.FINISHED)
+                if (_quest_list[waiting_quest_id].getQuestState() != GameConstants.QUEST_STATE.FINISHED)
                 {
-                    _current_quest = _quest_list[temp_id];
+                    _current_quest = _quest_list[waiting_quest_id];
                     _current_quest.setCurrentQuest();
                     _next_quest_to_start = 0;
                 }
                 else
                 {
-                    _next_quest_to_start = _quest_list[temp_id].getNextQuest();
+                    _next_quest_to_start = _quest_list[waiting_quest_id].getNextQuest();
                     setCurrentQuestNew();
                 }
             }
