@@ -318,7 +318,7 @@ public class QuestManager : MonoBehaviour
         List<QuestStruct> quest_list = _scene_info_xml_reader.getQuestListFromScene(scene_name);
         foreach (QuestStruct quest_struct in quest_list)
         {
-            Quest quest = addQuest(quest_struct._quest_type, quest_struct._current_state, quest_struct._quest_id, quest_struct._next_quest_id, quest_struct._quest_item_id_list, quest_struct._found_item_id_list, quest_struct._complete_object_base, quest_struct._quest_reward_id_list, quest_struct._quest_event_response_list, quest_struct._quest_hint_list, quest_struct._retain_item_id_list);
+            addQuest(quest_struct._quest_type, quest_struct._current_state, quest_struct._quest_id, quest_struct._next_quest_id, quest_struct._quest_item_id_list, quest_struct._found_item_id_list, quest_struct._complete_object_base, quest_struct._quest_reward_id_list, quest_struct._quest_event_response_list, quest_struct._quest_hint_list, quest_struct._retain_item_id_list);
         }
     }
     public List<QuestStruct> loadQuestsFromAllScene()
