@@ -323,24 +323,24 @@ public class QuestManager : MonoBehaviour
     }
     public List<QuestStruct> loadQuestsFromAllScene()
     {
-        List<QuestStruct> _quest_list = new List<QuestStruct>();
+        List<QuestStruct> all_quest_list = new List<QuestStruct>();
 
-        List<string> _scene_name_list = new List<string>();
+        List<string> scene_name_list = new List<string>();
         // Each XML file name, without extension, is treated as a scene name.
         string[] xmlFiles = Directory.GetFiles(FileIO.getXMLFilesFolderPath() + "/XML Files/", "*.xml");
         for (int index = 0; index < xmlFiles.Length; ++index)
         {
-            _scene_name_list.Add(Path.GetFileNameWithoutExtension(xmlFiles[index].ToString()));
+            scene_name_list.Add(Path.GetFileNameWithoutExtension(xmlFiles[index].ToString()));
         }
-        foreach (string scene_name in _scene_name_list)
+        foreach (string scene_name in scene_name_list)
         {
             List<QuestStruct> quest_list = _scene_info_xml_reader.getQuestListFromScene(scene_name);
             foreach (QuestStruct quest_struct in quest_list)
             {
-                _quest_list.Add(quest_struct);
+                all_quest_list.Add(quest_struct);
             }
         }
-        return _quest_list;
+        return all_quest_list;
     }
     public void restoreCurrentQuest()
     {
