@@ -147,7 +147,7 @@ public class QuestManager : MonoBehaviour
     }
     public Quest addQuest(GameConstants.QUEST_TYPE quest_type, GameConstants.QUEST_STATE current_state, uint quest_id, uint next_quest_id, List<uint> quest_item_list, List<uint> is_found_item_list, uint complete_object_base, List<uint> reward_list, Dictionary<GameConstants.QUEST_EVENT_ID, List<ResponseObject>> quest_event_reponse_list, Dictionary<GameConstants.QUEST_STATE, List<QuestHint>> quest_hint_list, List<uint> retain_item_list)
     {
-        Quest quest = new Quest();
+        Quest quest;
         // Loading the same scene twice reuses the existing quest so its progress is not replaced
         // by the state in the XML.
         if (!_quest_list.ContainsKey(quest_id))
