@@ -186,12 +186,11 @@ public class LoadScene : MonoBehaviour
         }
         foreach (MovieObjectStruct movie_info in _scene_info._movie_objects)
         {
-            GameObject movie_object = null;
-            movie_object = _sprite_manager.createVideoSprite(movie_info._name, movie_info._position, movie_info._depth, movie_info._id, movie_info._display_name_id, Quaternion.Euler(movie_info._rotation), movie_info._is_mov, movie_info._loop_movie, movie_info._is_visible, movie_info._ho_state, movie_info._event_response_list);
+            _sprite_manager.createVideoSprite(movie_info._name, movie_info._position, movie_info._depth, movie_info._id, movie_info._display_name_id, Quaternion.Euler(movie_info._rotation), movie_info._is_mov, movie_info._loop_movie, movie_info._is_visible, movie_info._ho_state, movie_info._event_response_list);
         }
         foreach (ButtonObjectStruct button_object_info in _scene_info._button_objects)
         {
-            GameObject button_sprite = _sprite_manager.createButtonSprite(button_object_info._name, button_object_info._position, button_object_info._depth, button_object_info._id, button_object_info._display_name_id, button_object_info._tool_tip_msg_id, Quaternion.Euler(button_object_info._rotation), button_object_info._base_position, button_object_info._button_base_scale, button_object_info._is_visible, button_object_info._event_response_list);
+            _sprite_manager.createButtonSprite(button_object_info._name, button_object_info._position, button_object_info._depth, button_object_info._id, button_object_info._display_name_id, button_object_info._tool_tip_msg_id, Quaternion.Euler(button_object_info._rotation), button_object_info._base_position, button_object_info._button_base_scale, button_object_info._is_visible, button_object_info._event_response_list);
         }
         // Each dialogue box is created first and then filled, so every child sprite is attached to
         // its dialogue after creation. Its background hit area is lowered and its depth set only
@@ -258,7 +257,7 @@ public class LoadScene : MonoBehaviour
         }
         foreach (QuestStruct quest_info in _scene_info._quest_list)
         {
-            Quest quest = _quest_manager.addQuest(quest_info._quest_type, quest_info._current_state, quest_info._quest_id, quest_info._next_quest_id, quest_info._quest_item_id_list, quest_info._found_item_id_list, quest_info._complete_object_base, quest_info._quest_reward_id_list, quest_info._quest_event_response_list, quest_info._quest_hint_list, quest_info._retain_item_id_list);
+            _quest_manager.addQuest(quest_info._quest_type, quest_info._current_state, quest_info._quest_id, quest_info._next_quest_id, quest_info._quest_item_id_list, quest_info._found_item_id_list, quest_info._complete_object_base, quest_info._quest_reward_id_list, quest_info._quest_event_response_list, quest_info._quest_hint_list, quest_info._retain_item_id_list);
         }
         // Replaces the event sound list with the saved one before mini-games and commands are
         // restored.
