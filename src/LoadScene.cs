@@ -339,16 +339,16 @@ public class LoadScene : MonoBehaviour
         foreach (QuestStruct quest_struct_info in player_game_data._quest_list)
         {
             Quest quest = _quest_manager.addQuest(quest_struct_info._quest_type, quest_struct_info._current_state, quest_struct_info._quest_id, quest_struct_info._next_quest_id, quest_struct_info._quest_item_id_list, quest_struct_info._found_item_id_list, quest_struct_info._complete_object_base, quest_struct_info._quest_reward_id_list, quest_struct_info._quest_event_response_list, quest_struct_info._quest_hint_list, quest_struct_info._retain_item_id_list);
-            ResponseObject ro = new ResponseObject();
-            ro.id = GameConstants.RESPONSE_ID.START_QUEST;
-            ro.action = quest.getQuestId().ToString();
-            ro.time = 0;
+            ResponseObject start_quest_response = new ResponseObject();
+            start_quest_response.id = GameConstants.RESPONSE_ID.START_QUEST;
+            start_quest_response.action = quest.getQuestId().ToString();
+            start_quest_response.time = 0;
             // Pending quests have not begun and finished ones are done, so only quests in any
             // other state are restarted. Every quest is still added to the quest manager whatever
             // its state.
             if (quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED)
             {
-                open_quest_list.Add(ro);
+                open_quest_list.Add(start_quest_response);
             }
         }
         // Runs after every quest is added, so a quest that starts another by id can find it. An
