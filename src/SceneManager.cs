@@ -96,7 +96,7 @@ public class SceneManager : MonoBehaviour
     }
     void OnGUI()
     {
-        GUI.depth = 0;
+        GUI.depth = GameConstants.GUI_DEPTH.LOADING_SCREEN;
     }
     /// <summary>
     /// This function first fades out the scene then loads the new scene after fadeout.
