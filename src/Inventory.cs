@@ -56,7 +56,7 @@ public class Inventory : MonoBehaviour
         // below.
         if (inventory_item._id == 286) {
 
-            animate_item = 0;
+            animate_item = GameConstants.INVENTORY_MANAGEMENT.NOT_ENABLE_EVENTS;
         }
 
         // The quest state changes even when the item is already held. Only the list add and the UI
