@@ -16,9 +16,6 @@ public class CommandManager : MonoBehaviour
 
     public void executeCommandList(List<ResponseObject> response_list, GameObject command_dispatcher)
     {
-		string dispatcher_name = "null";
-		if(command_dispatcher != null)
-			dispatcher_name = command_dispatcher.name;
 		foreach (ResponseObject response in response_list)
         {
             if (response.action != null)
