@@ -147,7 +147,7 @@ public class QuestManager : MonoBehaviour
     }
     public Quest addQuest(GameConstants.QUEST_TYPE quest_type, GameConstants.QUEST_STATE current_state, uint quest_id, uint next_quest_id, List<uint> quest_item_list, List<uint> is_found_item_list, uint complete_object_base, List<uint> reward_list, Dictionary<GameConstants.QUEST_EVENT_ID, List<ResponseObject>> quest_event_reponse_list, Dictionary<GameConstants.QUEST_STATE, List<QuestHint>> quest_hint_list, List<uint> retain_item_list)
     {
-        Quest quest = new Quest();
+        Quest quest;
         // Loading the same scene twice reuses the existing quest so its progress is not replaced
         // by the state in the XML.
         if (!_quest_list.ContainsKey(quest_id))
@@ -249,18 +249,18 @@ public class QuestManager : MonoBehaviour
     {
         if (_next_quest_to_start != 0 && _current_quest == null)
         {
-            uint temp_id = _next_quest_to_start;
-            if (_quest_list.ContainsKey(temp_id))
+            uint waiting_quest_id = _next_quest_to_start;
+            if (_quest_list.ContainsKey(waiting_quest_id))
             {
-                if (_quest_list[temp_id].getQuestState() != GameConstants.QUEST_STATE.FINISHED)
+                if (_quest_list[waiting_quest_id].getQuestState() != GameConstants.QUEST_STATE.FINISHED)
                 {
-                    _current_quest = _quest_list[temp_id];
+                    _current_quest = _quest_list[waiting_quest_id];
                     _current_quest.setCurrentQuest();
                     _next_quest_to_start = 0;
                 }
                 else
                 {
-                    _next_quest_to_start = _quest_list[temp_id].getNextQuest();
+                    _next_quest_to_start = _quest_list[waiting_quest_id].getNextQuest();
                     setCurrentQuestNew();
                 }
             }
@@ -318,29 +318,29 @@ public class QuestManager : MonoBehaviour
         List<QuestStruct> quest_list = _scene_info_xml_reader.getQuestListFromScene(scene_name);
         foreach (QuestStruct quest_struct in quest_list)
         {
-            Quest quest = addQuest(quest_struct._quest_type, quest_struct._current_state, quest_struct._quest_id, quest_struct._next_quest_id, quest_struct._quest_item_id_list, quest_struct._found_item_id_list, quest_struct._complete_object_base, quest_struct._quest_reward_id_list, quest_struct._quest_event_response_list, quest_struct._quest_hint_list, quest_struct._retain_item_id_list);
+            addQuest(quest_struct._quest_type, quest_struct._current_state, quest_struct._quest_id, quest_struct._next_quest_id, quest_struct._quest_item_id_list, quest_struct._found_item_id_list, quest_struct._complete_object_base, quest_struct._quest_reward_id_list, quest_struct._quest_event_response_list, quest_struct._quest_hint_list, quest_struct._retain_item_id_list);
         }
     }
     public List<QuestStruct> loadQuestsFromAllScene()
     {
-        List<QuestStruct> _quest_list = new List<QuestStruct>();
+        List<QuestStruct> all_quest_list = new List<QuestStruct>();
 
-        List<string> _scene_name_list = new List<string>();
+        List<string> scene_name_list = new List<string>();
         // Each XML file name, without extension, is treated as a scene name.
         string[] xmlFiles = Directory.GetFiles(FileIO.getXMLFilesFolderPath() + "/XML Files/", "*.xml");
         for (int index = 0; index < xmlFiles.Length; ++index)
         {
-            _scene_name_list.Add(Path.GetFileNameWithoutExtension(xmlFiles[index].ToString()));
+            scene_name_list.Add(Path.GetFileNameWithoutExtension(xmlFiles[index].ToString()));
         }
-        foreach (string scene_name in _scene_name_list)
+        foreach (string scene_name in scene_name_list)
         {
             List<QuestStruct> quest_list = _scene_info_xml_reader.getQuestListFromScene(scene_name);
             foreach (QuestStruct quest_struct in quest_list)
             {
-                _quest_list.Add(quest_struct);
+                all_quest_list.Add(quest_struct);
             }
         }
-        return _quest_list;
+        return all_quest_list;
     }
     public void restoreCurrentQuest()
     {
