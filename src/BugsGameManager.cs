@@ -62,7 +62,7 @@ public class BugsGameManager : MonoBehaviour {
 		{
 			// play animation end game
 			GameObject.Find("nex_button_animation").GetComponent<SkipButtonAnimation>().detectedTexture = 29;
-			GameObject endGameInstance = (GameObject)Instantiate(prefabEndGame, new Vector3(0, 0, 2), Quaternion.identity);
+			Instantiate(prefabEndGame, new Vector3(0, 0, 2), Quaternion.identity);
 
 			endGame = true;
 		}
