@@ -145,7 +145,7 @@ public class BugsGameManager : MonoBehaviour {
 			// 1 = positive fast, 2 = negative fast, 3 = slow either way; the y case 3 forces a
 			// fast x so no bug starts with both axes slow.
 			int xORy = Random.Range(1,4);
-			int xORy2 = Random.Range(1,4);
+			int ySpeedCase = Random.Range(1,4);
 			Vector3 vel;
 			vel = new Vector3();
 
@@ -155,9 +155,9 @@ public class BugsGameManager : MonoBehaviour {
 			if(xORy == 2) { vel.x = Random.Range(-maxVelocity/2,-maxVelocity);}
 			if(xORy == 3) { vel.x = Random.Range(-maxVelocity/2,maxVelocity/2);}
 			
-			if(xORy2 == 1) {  vel.y = Random.Range(maxVelocity/2,maxVelocity);}
-			if(xORy2 == 2) { vel.y = Random.Range(-maxVelocity/2,-maxVelocity);}
-			if(xORy2 == 3) 
+			if(ySpeedCase == 1) {  vel.y = Random.Range(maxVelocity/2,maxVelocity);}
+			if(ySpeedCase == 2) { vel.y = Random.Range(-maxVelocity/2,-maxVelocity);}
+			if(ySpeedCase == 3) 
 			{ 
 				if(xORy != 3)
 				{vel.y = Random.Range(-maxVelocity/2,maxVelocity/2);}
