@@ -144,22 +144,22 @@ public class BugsGameManager : MonoBehaviour {
 		{
 			// 1 = positive fast, 2 = negative fast, 3 = slow either way; the y case 3 forces a
 			// fast x so no bug starts with both axes slow.
-			int xORy = Random.Range(1,4);
+			int xSpeedCase = Random.Range(1,4);
 			int ySpeedCase = Random.Range(1,4);
 			Vector3 vel;
 			vel = new Vector3();
 
-			if(xORy == 1) { vel.x = Random.Range(maxVelocity/2,maxVelocity);}
+			if(xSpeedCase == 1) { vel.x = Random.Range(maxVelocity/2,maxVelocity);}
 			// With min -39 and max -78 the range is reversed; Random.Range still returns a value
 			// between them.
-			if(xORy == 2) { vel.x = Random.Range(-maxVelocity/2,-maxVelocity);}
-			if(xORy == 3) { vel.x = Random.Range(-maxVelocity/2,maxVelocity/2);}
+			if(xSpeedCase == 2) { vel.x = Random.Range(-maxVelocity/2,-maxVelocity);}
+			if(xSpeedCase == 3) { vel.x = Random.Range(-maxVelocity/2,maxVelocity/2);}
 			
 			if(ySpeedCase == 1) {  vel.y = Random.Range(maxVelocity/2,maxVelocity);}
 			if(ySpeedCase == 2) { vel.y = Random.Range(-maxVelocity/2,-maxVelocity);}
 			if(ySpeedCase == 3) 
 			{ 
-				if(xORy != 3)
+				if(xSpeedCase != 3)
 				{vel.y = Random.Range(-maxVelocity/2,maxVelocity/2);}
 				else
 				{
