@@ -153,8 +153,7 @@ public class BugsPlayer : MonoBehaviour
 		
 		transform.localEulerAngles = new Vector3(0, 0, transform.localEulerAngles.z);
 		if(!deactive)
-		{Vector3 dir = Vector3.Slerp(transform.up, -v.normalized, rotateSpeed * Time.deltaTime);
-			transform.up = dir; }
+		{transform.up = Vector3.Slerp(transform.up, -v.normalized, rotateSpeed * Time.deltaTime); }
 	}
 	
 	void OnCollisionEnter (Collision coll)
