@@ -14,7 +14,7 @@ public class BugsAudioManager : MonoBehaviour
 	public AudioSource[] AudioSources;
 	public bool playClick=false;
 	public bool playRightBugsSound=false;
-	bool play=true,play2=true;
+	bool play=true,playBugSound=true;
 	private ProfileManager _profile_manager;
 
 	void Start()
@@ -62,12 +62,12 @@ public class BugsAudioManager : MonoBehaviour
 			play=false;
 		}
 
-		if(play2)
+		if(playBugSound)
 		{
 			AudioSources[0].clip=bugSound;
 			AudioSources[0].Play();
 			StartCoroutine("repeatBugsSound");
-			play2=false;
+			playBugSound=false;
 		}
 
 		// Once no bug remains, the looping sources stop, but the flags still restart them each
@@ -94,6 +94,6 @@ public class BugsAudioManager : MonoBehaviour
 		yield return new WaitForSeconds(bugSound.length);
 		
 		
-		play2=true;
+		playBugSound=true;
 	}
 }
