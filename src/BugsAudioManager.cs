@@ -14,7 +14,7 @@ public class BugsAudioManager : MonoBehaviour
 	public AudioSource[] AudioSources;
 	public bool playClick=false;
 	public bool playRightBugsSound=false;
-	bool play=true,playBugSound=true;
+	bool playBG=true,playBugSound=true;
 	private ProfileManager _profile_manager;
 
 	void Start()
@@ -54,12 +54,12 @@ public class BugsAudioManager : MonoBehaviour
 		
 		// Looping is manual: play once, then the coroutine sets the flag back after the clip's
 		// length.
-		if(play)
+		if(playBG)
 		{
 			AudioSources[1].clip=bgAudio;
 			AudioSources[1].Play();
 			StartCoroutine("repeat");
-			play=false;
+			playBG=false;
 		}
 
 		if(playBugSound)
@@ -86,7 +86,7 @@ public class BugsAudioManager : MonoBehaviour
 	IEnumerator repeat()
 	{
 		yield return new WaitForSeconds(bgAudio.length);
-		play=true;
+		playBG=true;
 	}
 
 	IEnumerator repeatBugsSound()
