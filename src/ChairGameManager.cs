@@ -262,7 +262,7 @@ public class ChairGameManager : MonoBehaviour {
 			if(chairArray[i].tag == chairSequenceArray[i].tag){
 				counter++;
 				if(counter == maxChair){
-					Transform g_Over = Instantiate(gameOver,new Vector3(0,0,0),Quaternion.identity) as Transform;
+					Instantiate(gameOver,new Vector3(0,0,0),Quaternion.identity);
 					isGameCompleted = true;
 					
 					StartCoroutine(loadWinGameScene());
