@@ -168,8 +168,7 @@ public class ChairGameManager : MonoBehaviour {
 						objRotation1 = _hit.transform.parent.rotation;
 						objClicked1 = _hit.transform.parent;
 						
-						HighlightableObject h = objClicked1.GetComponent<HighlightableObject>();
-						h.enabled = true;
+						objClicked1.GetComponent<HighlightableObject>().enabled = true;
 						
 						// Chairs are found by tag, so each of the six tags must be unique.
 						for(int i = 0; i<6; i++){
@@ -189,8 +188,7 @@ public class ChairGameManager : MonoBehaviour {
 						objClicked2 = _hit.transform.parent;
 						
 						
-						HighlightableObject h1 = objClicked2.GetComponent<HighlightableObject>();
-						h1.enabled = true;
+						objClicked2.GetComponent<HighlightableObject>().enabled = true;
 						
 						// Clicking the same chair again undoes the second click, so the next click
 						// is taken as the second pick.
@@ -217,8 +215,7 @@ public class ChairGameManager : MonoBehaviour {
 					clickCounter = 0;
 					if(selectedChair1){
 						
-						HighlightableObject h1 = objClicked1.GetComponent<HighlightableObject>();
-						h1.enabled = false;
+						objClicked1.GetComponent<HighlightableObject>().enabled = false;
 					}
 					if(selectedChair2){
 						((Behaviour)go_selection2.GetComponent("Halo")).enabled = false;
@@ -245,11 +242,9 @@ public class ChairGameManager : MonoBehaviour {
 		_obj2.transform.rotation = objRotation1;
 		
 		
-		HighlightableObject h1 = _obj1.GetComponent<HighlightableObject>();
-		h1.enabled = false;
+		_obj1.GetComponent<HighlightableObject>().enabled = false;
 		
-		HighlightableObject h2 = _obj2.GetComponent<HighlightableObject>();
-		h2.enabled = false;
+		_obj2.GetComponent<HighlightableObject>().enabled = false;
 		
 		
 		
