@@ -171,7 +171,7 @@ public class ChairGameManager : MonoBehaviour {
 						objClicked1.GetComponent<HighlightableObject>().enabled = true;
 						
 						// Chairs are found by tag, so each of the six tags must be unique.
-						for(int i = 0; i<6; i++){
+						for(int i = 0; i<maxChair; i++){
 							if(chairArray[i].transform.tag == _hit.transform.parent.tag){
 								objIndex1 = i;
 								break;
@@ -193,7 +193,7 @@ public class ChairGameManager : MonoBehaviour {
 						// Clicking the same chair again undoes the second click, so the next click
 						// is taken as the second pick.
 						if(objClicked1.transform.tag != objClicked2.transform.tag){
-							for(int i = 0; i<6; i++){
+							for(int i = 0; i<maxChair; i++){
 								if(chairArray[i].transform.tag == _hit.transform.parent.tag){
 									objIndex2 = i;
 									break;
@@ -315,8 +315,8 @@ public class ChairGameManager : MonoBehaviour {
 	/// before any are written, so moving one chair cannot change what is read for another.
 	/// </summary>
 	public void showFinalStateOFMiniGame(){
-		Vector3[] posArray = new Vector3[6];
-		Quaternion[] rotArray = new Quaternion[6];
+		Vector3[] posArray = new Vector3[maxChair];
+		Quaternion[] rotArray = new Quaternion[maxChair];
 		
 		
 		for(int i = 0; i<chairArray.Length; i++){
