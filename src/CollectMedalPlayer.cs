@@ -212,7 +212,7 @@ public class CollectMedalPlayer : MonoBehaviour {
 		}
 	}
 
-	void OnTriggerExit(Collider weuh){
+	void OnTriggerExit(Collider other){
 		transform.parent = null;
 	}
 
