@@ -31,10 +31,10 @@ public class CollectMedalPlayer : MonoBehaviour {
 	
 	void Start(){
 		GameObject.Find ("Medal1").GetComponent<ParticleSystem> ().Stop ();
-		GameObject color = GameObject.Find ("Game Camera/Medal_icon/objects");
-		Color g = color.GetComponent<MeshRenderer> ().material.color;
+		GameObject medalIcon = GameObject.Find ("Game Camera/Medal_icon/objects");
+		Color g = medalIcon.GetComponent<MeshRenderer> ().material.color;
 		g.a = 0.55f;
-		color.GetComponent<MeshRenderer> ().material.color = g;
+		medalIcon.GetComponent<MeshRenderer> ().material.color = g;
 
 		GameObject redX = GameObject.Find ("Game Camera/Medal_icon/x2");
 		Color c = redX.renderer.material.color;
@@ -99,10 +99,10 @@ public class CollectMedalPlayer : MonoBehaviour {
 					GameObject.Find("Medal1").active = false;
 					GameObject.Find("Medal2").active = false;
 
-					GameObject color = GameObject.Find ("Game Camera/Medal_icon/objects");
-					Color g = color.GetComponent<MeshRenderer> ().material.color;
+					GameObject medalIcon = GameObject.Find ("Game Camera/Medal_icon/objects");
+					Color g = medalIcon.GetComponent<MeshRenderer> ().material.color;
 					g.a = 1;
-					color.GetComponent<MeshRenderer> ().material.color = g;
+					medalIcon.GetComponent<MeshRenderer> ().material.color = g;
 					
 					GameObject redX = GameObject.Find ("Game Camera/Medal_icon/x2");
 					Color c = redX.renderer.material.color;
@@ -130,10 +130,10 @@ public class CollectMedalPlayer : MonoBehaviour {
 					GameObject.Find("Medal1").active = false;
 					GameObject.Find("Medal2").active = false;
 					
-					GameObject color = GameObject.Find ("Game Camera/Medal_icon/objects");
-					Color g = color.GetComponent<MeshRenderer> ().material.color;
+					GameObject medalIcon = GameObject.Find ("Game Camera/Medal_icon/objects");
+					Color g = medalIcon.GetComponent<MeshRenderer> ().material.color;
 					g.a = 1;
-					color.GetComponent<MeshRenderer> ().material.color = g;
+					medalIcon.GetComponent<MeshRenderer> ().material.color = g;
 					
 					GameObject redX = GameObject.Find ("Game Camera/Medal_icon/x2");
 					Color c = redX.renderer.material.color;
