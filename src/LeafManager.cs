@@ -31,7 +31,7 @@ public class LeafManager : MonoBehaviour
 	int temp;
 
 	private float mouseOffsetX;
-	private float mouseOffsetZ;
+	private float mouseOffsetY;
 	
 	private MiniGameController controllerToSkip;
 	private LeafGUI _leaf_gui;
@@ -123,7 +123,7 @@ public class LeafManager : MonoBehaviour
 			}
 			
 			mouseOffsetX = (Camera.main.ScreenToWorldPoint(Input.mousePosition)).x - leafPos.x;
-			mouseOffsetZ = (Camera.main.ScreenToWorldPoint(Input.mousePosition)).y - leafPos.y;
+			mouseOffsetY = (Camera.main.ScreenToWorldPoint(Input.mousePosition)).y - leafPos.y;
 		}
 		
 	}
@@ -144,7 +144,7 @@ public class LeafManager : MonoBehaviour
 		GemIndex = 0;
 		
 		mouseOffsetX = 0.0f;
-		mouseOffsetZ = 0.0f;
+		mouseOffsetY = 0.0f;
 	}
 	
 	void OnMouseDrag()
@@ -156,7 +156,7 @@ public class LeafManager : MonoBehaviour
 				moveGem = true;
 			
 				leafPos.x = (Camera.main.ScreenToWorldPoint(Input.mousePosition)).x - mouseOffsetX;
-				leafPos.y = (Camera.main.ScreenToWorldPoint(Input.mousePosition)).y - mouseOffsetZ;
+				leafPos.y = (Camera.main.ScreenToWorldPoint(Input.mousePosition)).y - mouseOffsetY;
 				leafToMove.transform.localPosition = leafPos;
 			}
 		}
