@@ -7,7 +7,7 @@ public class LeafManager : MonoBehaviour
 	/// <summary>
 	/// Static counter shared by all leaves; it counts started instances up to 17.
 	/// </summary>
-	static int i = new int();
+	static int startedLeafCount = new int();
 
 	private Vector3 oldMousePos;
 
@@ -45,9 +45,9 @@ public class LeafManager : MonoBehaviour
 	}
 	
 	void  Start (){
-		if(i>=-0 && i <= 16)
+		if(startedLeafCount>=-0 && startedLeafCount <= 16)
 		{
-			i++;
+			startedLeafCount++;
 		}
 	}
 
