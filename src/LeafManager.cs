@@ -45,7 +45,7 @@ public class LeafManager : MonoBehaviour
 	}
 	
 	void  Start (){
-		if(startedLeafCount>=-0 && startedLeafCount <= 16)
+		if(startedLeafCount>=0 && startedLeafCount <= 16)
 		{
 			startedLeafCount++;
 		}
