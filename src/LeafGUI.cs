@@ -158,15 +158,15 @@ public class LeafGUI : MonoBehaviour
 	/// </summary>
 	public GameObject getTopMostLeaf()
 	{
-		GameObject gameObject = _leafs_list[0];
+		GameObject topMostLeaf = _leafs_list[0];
 		for(int i=0;i<_leafs_list.Length;i++)
 		{
-			if(_leafs_list[i].transform.position.z > gameObject.transform.position.z)
+			if(_leafs_list[i].transform.position.z > topMostLeaf.transform.position.z)
 			{
-				gameObject = _leafs_list[i];
+				topMostLeaf = _leafs_list[i];
 			}
 		}
-		return gameObject;
+		return topMostLeaf;
 	}
 	
 	/// <summary>
@@ -203,9 +203,9 @@ public class LeafGUI : MonoBehaviour
 			{
 				if(_leafs_list[i].transform.position.z < _leafs_list[j].transform.position.z)
 				{
-					GameObject gameObject = _leafs_list[j];
+					GameObject leaf = _leafs_list[j];
 					_leafs_list[j] = _leafs_list[i];
-					_leafs_list[i] = gameObject;
+					_leafs_list[i] = leaf;
 				}
 			}
 		}
