@@ -33,7 +33,7 @@ public class LeavesGemMovement : LeafManager
 				theLeaf.moveGem = true;
 				
 				// The gem number is the text after the first 'm' in the object's name.
-				GemNumber = transform.name.ToString().Split('m')[1];
+				GemNumber = transform.name.Split('m')[1];
 				Instantiate(ClickParticleSystem, new Vector3(transform.position.x,transform.position.y,-30), ClickParticleSystem.transform.rotation);
 				gameObject.SetActive(false);
 				LeavesGUI.score++;
@@ -56,7 +56,7 @@ public class LeavesGemMovement : LeafManager
 				
 				theLeaf.moveGem = true;
 				
-				GemNumber = gem.name.ToString().Split('m')[1];
+				GemNumber = gem.name.Split('m')[1];
 				// The particle position comes from this object, while the gem number comes from
 				// the gem that was passed in.
 				Instantiate(ClickParticleSystem, new Vector3(transform.position.x,transform.position.y,-30), ClickParticleSystem.transform.rotation);
