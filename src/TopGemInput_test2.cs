@@ -12,7 +12,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 	private bool directionCalculated;
 	private bool canMove;
 	private Vector3 childHomeSphere;
-	private Vector3 childMidSphereY;
+	private Vector3 childMidSphere;
 	private Vector3 childHigherSphereY;
 	
 	private MiniGameController controllerToSkip;
@@ -97,7 +97,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 		refSphere = refEndPointSphere;
 		
 		childHomeSphere = refHomeSphere.transform.localPosition;
-		childMidSphereY = refMidSphere.transform.localPosition;
+		childMidSphere = refMidSphere.transform.localPosition;
 		childHigherSphereY = refEndPointSphere.transform.localPosition;
 		
 		numberOfLinkedGems = LinkedGems.Length;
@@ -516,9 +516,9 @@ public class TopGemInput_test2 : MonoBehaviour {
 			transform.localPosition = childHomeSphere;
 			currentGemSlot = 1;
 		}
-		else if(Vector3.Distance(transform.localPosition,childMidSphereY) < 3)
+		else if(Vector3.Distance(transform.localPosition,childMidSphere) < 3)
 		{
-			transform.localPosition = childMidSphereY;
+			transform.localPosition = childMidSphere;
 			currentGemSlot = 2;
 		}
 		else if(Vector3.Distance(transform.localPosition,childHigherSphereY) < 3)
@@ -543,9 +543,9 @@ public class TopGemInput_test2 : MonoBehaviour {
 					connectedToHigherGems[i].currentGemSlot = 1;
 					connectedToHigherGems[i].lastPercentage = 0;
 				}
-				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childMidSphereY) < 4)
+				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childMidSphere) < 4)
 				{
-					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childMidSphereY;
+					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childMidSphere;
 					connectedToHigherGems[i].lastPercentage  = .5f;
 					connectedToHigherGems[i].currentGemSlot = 2;
 				}
@@ -573,9 +573,9 @@ public class TopGemInput_test2 : MonoBehaviour {
 					connectedToHigherGems[i].currentGemSlot = 1;
 					connectedToHigherGems[i].lastPercentage = 0;
 				}
-				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childMidSphereY) < 4)
+				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childMidSphere) < 4)
 				{
-					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childMidSphereY;
+					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childMidSphere;
 					connectedToHigherGems[i].lastPercentage  = .5f;
 					connectedToHigherGems[i].currentGemSlot = 2;
 				}
