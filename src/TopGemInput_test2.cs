@@ -13,7 +13,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 	private bool canMove;
 	private Vector3 childHomeSphere;
 	private Vector3 childMidSphere;
-	private Vector3 childHigherSphereY;
+	private Vector3 childHigherSphere;
 	
 	private MiniGameController controllerToSkip;
 	
@@ -98,7 +98,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 		
 		childHomeSphere = refHomeSphere.transform.localPosition;
 		childMidSphere = refMidSphere.transform.localPosition;
-		childHigherSphereY = refEndPointSphere.transform.localPosition;
+		childHigherSphere = refEndPointSphere.transform.localPosition;
 		
 		numberOfLinkedGems = LinkedGems.Length;
 		numberOfCrossLinkedGems = CrossLinkedGems.Length;
@@ -228,7 +228,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 			currentRunTimeSlot = 1;
 			canMove = false;
 		}
-		else if(Vector3.Distance(transform.localPosition,childHigherSphereY) < 1 && !canMove)
+		else if(Vector3.Distance(transform.localPosition,childHigherSphere) < 1 && !canMove)
 		{
 			currentRunTimeSlot = 2;
 			canMove = false;
@@ -521,9 +521,9 @@ public class TopGemInput_test2 : MonoBehaviour {
 			transform.localPosition = childMidSphere;
 			currentGemSlot = 2;
 		}
-		else if(Vector3.Distance(transform.localPosition,childHigherSphereY) < 3)
+		else if(Vector3.Distance(transform.localPosition,childHigherSphere) < 3)
 		{
-			transform.localPosition = childHigherSphereY;
+			transform.localPosition = childHigherSphere;
 			currentGemSlot = 3;
 		}
 		else 
@@ -549,10 +549,10 @@ public class TopGemInput_test2 : MonoBehaviour {
 					connectedToHigherGems[i].lastPercentage  = .5f;
 					connectedToHigherGems[i].currentGemSlot = 2;
 				}
-				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childHigherSphereY) < 4)
+				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childHigherSphere) < 4)
 				{
 					connectedToHigherGems[i].isMovingUp = true;	
-					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childHigherSphereY;
+					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childHigherSphere;
 					connectedToHigherGems[i].lastPercentage = 1;
 					connectedToHigherGems[i].currentGemSlot = 3;
 				}
@@ -579,10 +579,10 @@ public class TopGemInput_test2 : MonoBehaviour {
 					connectedToHigherGems[i].lastPercentage  = .5f;
 					connectedToHigherGems[i].currentGemSlot = 2;
 				}
-				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childHigherSphereY) < 4)
+				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childHigherSphere) < 4)
 				{
 					connectedToHigherGems[i].isMovingUp = true;	
-					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childHigherSphereY;
+					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childHigherSphere;
 					connectedToHigherGems[i].lastPercentage = 1;
 					connectedToHigherGems[i].currentGemSlot = 3;
 				}
