@@ -14,7 +14,7 @@ public class BugsAudioManager : MonoBehaviour
 	public AudioSource[] AudioSources;
 	public bool playClick=false;
 	public bool playRightBugsSound=false;
-	bool play=true,play2=true;
+	bool playBG=true,playBugSound=true;
 	private ProfileManager _profile_manager;
 
 	void Start()
@@ -54,20 +54,20 @@ public class BugsAudioManager : MonoBehaviour
 		
 		// Looping is manual: play once, then the coroutine sets the flag back after the clip's
 		// length.
-		if(play)
+		if(playBG)
 		{
 			AudioSources[1].clip=bgAudio;
 			AudioSources[1].Play();
 			StartCoroutine("repeat");
-			play=false;
+			playBG=false;
 		}
 
-		if(play2)
+		if(playBugSound)
 		{
 			AudioSources[0].clip=bugSound;
 			AudioSources[0].Play();
 			StartCoroutine("repeatBugsSound");
-			play2=false;
+			playBugSound=false;
 		}
 
 		// Once no bug remains, the looping sources stop, but the flags still restart them each
@@ -86,7 +86,7 @@ public class BugsAudioManager : MonoBehaviour
 	IEnumerator repeat()
 	{
 		yield return new WaitForSeconds(bgAudio.length);
-		play=true;
+		playBG=true;
 	}
 
 	IEnumerator repeatBugsSound()
@@ -94,6 +94,6 @@ public class BugsAudioManager : MonoBehaviour
 		yield return new WaitForSeconds(bugSound.length);
 		
 		
-		play2=true;
+		playBugSound=true;
 	}
 }

@@ -168,11 +168,10 @@ public class ChairGameManager : MonoBehaviour {
 						objRotation1 = _hit.transform.parent.rotation;
 						objClicked1 = _hit.transform.parent;
 						
-						HighlightableObject h = objClicked1.GetComponent<HighlightableObject>();
-						h.enabled = true;
+						objClicked1.GetComponent<HighlightableObject>().enabled = true;
 						
 						// Chairs are found by tag, so each of the six tags must be unique.
-						for(int i = 0; i<6; i++){
+						for(int i = 0; i<maxChair; i++){
 							if(chairArray[i].transform.tag == _hit.transform.parent.tag){
 								objIndex1 = i;
 								break;
@@ -189,13 +188,12 @@ public class ChairGameManager : MonoBehaviour {
 						objClicked2 = _hit.transform.parent;
 						
 						
-						HighlightableObject h1 = objClicked2.GetComponent<HighlightableObject>();
-						h1.enabled = true;
+						objClicked2.GetComponent<HighlightableObject>().enabled = true;
 						
 						// Clicking the same chair again undoes the second click, so the next click
 						// is taken as the second pick.
 						if(objClicked1.transform.tag != objClicked2.transform.tag){
-							for(int i = 0; i<6; i++){
+							for(int i = 0; i<maxChair; i++){
 								if(chairArray[i].transform.tag == _hit.transform.parent.tag){
 									objIndex2 = i;
 									break;
@@ -217,8 +215,7 @@ public class ChairGameManager : MonoBehaviour {
 					clickCounter = 0;
 					if(selectedChair1){
 						
-						HighlightableObject h1 = objClicked1.GetComponent<HighlightableObject>();
-						h1.enabled = false;
+						objClicked1.GetComponent<HighlightableObject>().enabled = false;
 					}
 					if(selectedChair2){
 						((Behaviour)go_selection2.GetComponent("Halo")).enabled = false;
@@ -245,11 +242,9 @@ public class ChairGameManager : MonoBehaviour {
 		_obj2.transform.rotation = objRotation1;
 		
 		
-		HighlightableObject h1 = _obj1.GetComponent<HighlightableObject>();
-		h1.enabled = false;
+		_obj1.GetComponent<HighlightableObject>().enabled = false;
 		
-		HighlightableObject h2 = _obj2.GetComponent<HighlightableObject>();
-		h2.enabled = false;
+		_obj2.GetComponent<HighlightableObject>().enabled = false;
 		
 		
 		
@@ -262,7 +257,7 @@ public class ChairGameManager : MonoBehaviour {
 			if(chairArray[i].tag == chairSequenceArray[i].tag){
 				counter++;
 				if(counter == maxChair){
-					Transform g_Over = Instantiate(gameOver,new Vector3(0,0,0),Quaternion.identity) as Transform;
+					Instantiate(gameOver,new Vector3(0,0,0),Quaternion.identity);
 					isGameCompleted = true;
 					
 					StartCoroutine(loadWinGameScene());
@@ -320,8 +315,8 @@ public class ChairGameManager : MonoBehaviour {
 	/// before any are written, so moving one chair cannot change what is read for another.
 	/// </summary>
 	public void showFinalStateOFMiniGame(){
-		Vector3[] posArray = new Vector3[6];
-		Quaternion[] rotArray = new Quaternion[6];
+		Vector3[] posArray = new Vector3[maxChair];
+		Quaternion[] rotArray = new Quaternion[maxChair];
 		
 		
 		for(int i = 0; i<chairArray.Length; i++){

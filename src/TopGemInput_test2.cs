@@ -12,8 +12,8 @@ public class TopGemInput_test2 : MonoBehaviour {
 	private bool directionCalculated;
 	private bool canMove;
 	private Vector3 childHomeSphere;
-	private Vector3 childMidSphereY;
-	private Vector3 childHigherSphereY;
+	private Vector3 childMidSphere;
+	private Vector3 childHigherSphere;
 	
 	private MiniGameController controllerToSkip;
 	
@@ -97,8 +97,8 @@ public class TopGemInput_test2 : MonoBehaviour {
 		refSphere = refEndPointSphere;
 		
 		childHomeSphere = refHomeSphere.transform.localPosition;
-		childMidSphereY = refMidSphere.transform.localPosition;
-		childHigherSphereY = refEndPointSphere.transform.localPosition;
+		childMidSphere = refMidSphere.transform.localPosition;
+		childHigherSphere = refEndPointSphere.transform.localPosition;
 		
 		numberOfLinkedGems = LinkedGems.Length;
 		numberOfCrossLinkedGems = CrossLinkedGems.Length;
@@ -228,7 +228,7 @@ public class TopGemInput_test2 : MonoBehaviour {
 			currentRunTimeSlot = 1;
 			canMove = false;
 		}
-		else if(Vector3.Distance(transform.localPosition,childHigherSphereY) < 1 && !canMove)
+		else if(Vector3.Distance(transform.localPosition,childHigherSphere) < 1 && !canMove)
 		{
 			currentRunTimeSlot = 2;
 			canMove = false;
@@ -516,14 +516,14 @@ public class TopGemInput_test2 : MonoBehaviour {
 			transform.localPosition = childHomeSphere;
 			currentGemSlot = 1;
 		}
-		else if(Vector3.Distance(transform.localPosition,childMidSphereY) < 3)
+		else if(Vector3.Distance(transform.localPosition,childMidSphere) < 3)
 		{
-			transform.localPosition = childMidSphereY;
+			transform.localPosition = childMidSphere;
 			currentGemSlot = 2;
 		}
-		else if(Vector3.Distance(transform.localPosition,childHigherSphereY) < 3)
+		else if(Vector3.Distance(transform.localPosition,childHigherSphere) < 3)
 		{
-			transform.localPosition = childHigherSphereY;
+			transform.localPosition = childHigherSphere;
 			currentGemSlot = 3;
 		}
 		else 
@@ -543,16 +543,16 @@ public class TopGemInput_test2 : MonoBehaviour {
 					connectedToHigherGems[i].currentGemSlot = 1;
 					connectedToHigherGems[i].lastPercentage = 0;
 				}
-				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childMidSphereY) < 4)
+				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childMidSphere) < 4)
 				{
-					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childMidSphereY;
+					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childMidSphere;
 					connectedToHigherGems[i].lastPercentage  = .5f;
 					connectedToHigherGems[i].currentGemSlot = 2;
 				}
-				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childHigherSphereY) < 4)
+				else if(Vector3.Distance(LinkedGems[i].transform.localPosition,connectedToHigherGems[i].childHigherSphere) < 4)
 				{
 					connectedToHigherGems[i].isMovingUp = true;	
-					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childHigherSphereY;
+					LinkedGems[i].transform.localPosition = connectedToHigherGems[i].childHigherSphere;
 					connectedToHigherGems[i].lastPercentage = 1;
 					connectedToHigherGems[i].currentGemSlot = 3;
 				}
@@ -573,16 +573,16 @@ public class TopGemInput_test2 : MonoBehaviour {
 					connectedToHigherGems[i].currentGemSlot = 1;
 					connectedToHigherGems[i].lastPercentage = 0;
 				}
-				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childMidSphereY) < 4)
+				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childMidSphere) < 4)
 				{
-					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childMidSphereY;
+					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childMidSphere;
 					connectedToHigherGems[i].lastPercentage  = .5f;
 					connectedToHigherGems[i].currentGemSlot = 2;
 				}
-				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childHigherSphereY) < 4)
+				else if(Vector3.Distance(CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition,connectedToHigherGems[i].childHigherSphere) < 4)
 				{
 					connectedToHigherGems[i].isMovingUp = true;	
-					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childHigherSphereY;
+					CrossLinkedGems[i-numberOfLinkedGems].transform.localPosition = connectedToHigherGems[i].childHigherSphere;
 					connectedToHigherGems[i].lastPercentage = 1;
 					connectedToHigherGems[i].currentGemSlot = 3;
 				}
