@@ -62,7 +62,7 @@ public class AnimationData {
 		GameObject new_frame = GameObject.Instantiate(last_frame, last_frame.transform.position, last_frame.transform.rotation) as GameObject;
 		
 		// remove sprite text since not yet implemented
-		Sprite current_sprite = (Sprite) new_frame.GetComponent<Sprite>();
+		Sprite current_sprite = new_frame.GetComponent<Sprite>();
 		current_sprite._sprite_text_object = null;
 		
 		_frame_list.Add(new_frame);
@@ -78,7 +78,7 @@ public class AnimationData {
 		GameObject new_frame = GameObject.Instantiate(last_frame, position, Quaternion.Euler(rotation)) as GameObject;
 		
 		// remove sprite text since not yet implemented
-		Sprite current_sprite = (Sprite) new_frame.GetComponent<Sprite>();		
+		Sprite current_sprite = new_frame.GetComponent<Sprite>();		
 		current_sprite._sprite_text_object = null;
 		
 		// Set after cloning because Instantiate takes only position and rotation.
