@@ -58,8 +58,6 @@ public class MouseInteractionModule : MonoBehaviour {
 			RaycastHit[] hits = Physics.RaycastAll(ray);
 			int i = 0;
 			
-			bool hit = false;
-			
 			if(hits.Length>0) {
 				
 				for( int j = 0; j < hits.Length; j++ ) {
@@ -75,14 +73,11 @@ public class MouseInteractionModule : MonoBehaviour {
 				
 				for( i = 0; i < hits.Length; ++i ) {
 					RaycastHit hit_target  = hits[i];
-					Texture2D test_text = null;
 					
 					if( hit_target.collider.renderer.enabled == true ){
 						_current_hover_object = hit_target.collider.gameObject;
 						
 						if( _current_hover_object != _prev_hover_object && _prev_hover_object != null ) {
-							Sprite s = _prev_hover_object.GetComponent<Sprite>();
-							
 							if( _prev_hover_object.GetComponent<Button>() != null ) {
 								EventDispatcher event_dispatcher = _prev_hover_object.GetComponent<EventDispatcher>();
 								Hashtable params_table = new Hashtable();
@@ -196,7 +191,6 @@ public class MouseInteractionModule : MonoBehaviour {
 						}
 						
 						_prev_hover_object = _current_hover_object;
-						hit = true;
 						break;
 					} else {
 						_prev_hover_object = _current_hover_object;
