@@ -157,7 +157,6 @@ public class DialogueManager : MonoBehaviour {
 	/// </summary>
 	public void deActivateObjectsNotInDialogueBox (DialogueBox dialogue_box) {
 		foreach (GameObject go in _sprite_manager.getSpriteList().Values) {
-			Sprite sprite = go.GetComponent<Sprite>();
 			if (!dialogue_box.sprite_list.Contains(go)) {
 				go.renderer.enabled = false;
 				foreach(Transform child in go.transform) {
@@ -180,7 +179,6 @@ public class DialogueManager : MonoBehaviour {
 	/// </summary>
 	public void activateObjectsNotInDialogueBox () {
 		foreach (GameObject go in _sprite_manager.getSpriteList().Values) {
-			Sprite sprite = go.GetComponent<Sprite>();
 			go.renderer.enabled = true;
 			foreach(Transform child in go.transform) {
 				child.renderer.enabled = true;
