@@ -72,8 +72,7 @@ public class Sprite : MonoBehaviour {
             _dialogue_manager = GameObject.Find("GameGlobals").GetComponent<DialogueManager>();
             _resolution_manager = GameObject.Find("GameGlobals").GetComponent<ResolutionManager>();
         }
-        Shader shader1 = Shader.Find("Sprites/Pixel Snap/Alpha Blended");
-        gameObject.renderer.material.shader = shader1;
+        gameObject.renderer.material.shader = Shader.Find("Sprites/Pixel Snap/Alpha Blended");
         gameObject.renderer.material.color = Color.white;
         
         applyTexture();
