@@ -175,9 +175,8 @@ public class Sprite : MonoBehaviour {
     /// <param name="depth">local depth of sprite</param>
     public void setDepth(uint depth)
     {
-        bool is_fort_scene = false;
         // _depth becomes whatever DepthHandler returns, not the raw argument.
-        _depth = _depth_handler.updateDepth(depth,is_fort_scene);
+        _depth = _depth_handler.updateDepth(depth,false);
         dep = (int)_depth;
         // A higher depth gives a smaller z. For example, depth 10 gives z = 1990. A depth above
         // 2000 wraps, because it is a uint.
