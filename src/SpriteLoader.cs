@@ -35,13 +35,13 @@ public class SpriteLoader {
 	public Texture2D getSprite(JsonData json_data, string spriteName) {
 		
 		Texture2D frame_texture;
-		string assetSruppressXML;
+		string name_only;
 		
 		// Drops a four-character extension, so "Scenes/bg1.png" loads "Scenes/bg1". Names shorter
 		// than four characters throw.
-		assetSruppressXML = spriteName.Substring(0, spriteName.Length - 4);
+		name_only = spriteName.Substring(0, spriteName.Length - 4);
 		
-		Object obj = Resources.Load(assetSruppressXML);
+		Object obj = Resources.Load(name_only);
 		frame_texture = (Texture2D)obj;
 		this.unloadAsset(obj);
 		// The texture keeps the file name with its extension, e.g. "bg1.png".
