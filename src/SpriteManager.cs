@@ -455,14 +455,14 @@ public class SpriteManager : MonoBehaviour
     {
         // A copy is taken because removeSprite deletes from _sprite_list, and changing a
         // dictionary while enumerating it throws.
-        List<GameObject> sorted_sprite_list = new List<GameObject>();
+        List<GameObject> sprite_list_copy = new List<GameObject>();
         
         foreach (KeyValuePair<uint,GameObject> obj in _sprite_list)
         {
-            sorted_sprite_list.Add(obj.Value);
+            sprite_list_copy.Add(obj.Value);
         }
 
-        foreach (GameObject obj in sorted_sprite_list)
+        foreach (GameObject obj in sprite_list_copy)
         {
             removeSprite(obj);
         }
