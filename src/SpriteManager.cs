@@ -435,8 +435,7 @@ public class SpriteManager : MonoBehaviour
     {
         GameObject go = getSpriteById(id);
         Texture2D texture;
-        UnityEngine.Object img_obj = Resources.Load("Sprites/" + tex_name);
-        texture = (Texture2D)img_obj;
+        texture = (Texture2D)Resources.Load("Sprites/" + tex_name);
         if (go != null)
         {
             Sprite sprite_script = go.GetComponent<Sprite>();
