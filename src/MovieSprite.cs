@@ -134,8 +134,7 @@ public class MovieSprite : Sprite {
             // a 512x384 frame at ratio 1 gives a scale of 1024 by 768. The y scale of 0.01 keeps
             // the plane flat.
             renderer.material.mainTexture = _cinematic_texture;
-            int scale_multiplier = 1;
-            scale_multiplier = 2;
+            int scale_multiplier = 2;
             transform.localScale = new Vector3((float)_cinematic_texture.width / 1f * _resolution_manager.x_resolution_ration * scale_multiplier, 0.01f, (float)_cinematic_texture.height / 1f * _resolution_manager.y_resolution_ration * scale_multiplier);
         }
     }
