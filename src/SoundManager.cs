@@ -346,8 +346,8 @@ public class SoundManager : MonoBehaviour
 
         // Equal min and max distance keep the sound at full volume at any position, so the 3D
         // placement of the sphere does not change loudness.
-        audio_source.minDistance = 3000.0f;
-        audio_source.maxDistance = 3000.0f;
+        audio_source.minDistance = Config.AUDIO_SOURCE_MIN_DISTANCE;
+        audio_source.maxDistance = Config.AUDIO_SOURCE_MAX_DISTANCE;
 
         if (_is_music_player_on)
         {
