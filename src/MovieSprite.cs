@@ -407,8 +407,8 @@ public class MovieSprite : Sprite {
     {
         AudioSource audio_source = gameObject.GetComponent<AudioSource>();
         audio_source.playOnAwake=false;
-        audio_source.minDistance = 3000f;
-        audio_source.maxDistance = 3000f;
+        audio_source.minDistance = Config.AUDIO_SOURCE_MIN_DISTANCE;
+        audio_source.maxDistance = Config.AUDIO_SOURCE_MAX_DISTANCE;
     }
 
     /// <summary>
