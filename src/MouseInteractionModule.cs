@@ -108,7 +108,7 @@ public class MouseInteractionModule : MonoBehaviour {
 					   hit_target.collider.gameObject == hits[0].collider.gameObject ) {
 						
 						Vector3 new_touch_pos = ( Input.mousePosition );
-						new_touch_pos = new Vector3( new_touch_pos.x, new_touch_pos.y + (70f * _resolution_manager.y_resolution_ration), new_touch_pos.z );
+						new_touch_pos = new Vector3( new_touch_pos.x, new_touch_pos.y + (Config.INVENTORY_ITEM_PICK_OFFSET_DEVICE * _resolution_manager.y_resolution_ration), new_touch_pos.z );
 						
 						Ray drop_ray  = Camera.main.ScreenPointToRay( new_touch_pos );
 						
@@ -179,7 +179,7 @@ public class MouseInteractionModule : MonoBehaviour {
 								if( Input.GetMouseButton(0) ) {
 									
 									_touch_time += Time.deltaTime;
-									if( !_is_touch_hint_shown && _touch_time > 0.03f  ) {
+									if( !_is_touch_hint_shown && _touch_time > Config.SHOW_NAME_ON_TOUCH_PRESSED_TIME  ) {
 										_is_touch_hint_shown = true;
 										
 										BaseEvent evt = new BaseEvent( CUSTOM_EVENT.MOUSE_OVER.ToString(), params_table, obj);
