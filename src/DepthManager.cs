@@ -59,9 +59,9 @@ public class DepthManager : MonoBehaviour {
 			}
 
 			// Depth 0 becomes 1, and values above 1700 become 1700.
-			desired_depth = (uint)Mathf.Clamp(desired_depth, 1f, 1700f);
+			desired_depth = (uint)Mathf.Clamp(desired_depth, Config.MIN_DEPTH_TO_ALLOCATE, Config.MAX_DEPTH_TO_ALLOCATE);
 			if (_sprite_list.ContainsKey(desired_depth)) {
-				if (desired_depth >= 1700) {
+				if (desired_depth >= Config.MAX_DEPTH_TO_ALLOCATE) {
 					Debug.Log ("ERROR: Oops all depths are full. Please handle this problem and write better software!!!");
 				}
 				else {
@@ -133,7 +133,7 @@ public class DepthManager : MonoBehaviour {
 		_depth_count = 0;
 
 		uint empty_depth = 1;
-		for (uint i = 1; i < 1700; i++) {
+		for (uint i = 1; i < Config.MAX_DEPTH_TO_ALLOCATE; i++) {
 			if (!_sprite_list.ContainsKey(i)) {
 				empty_depth = i;
 				continue;
