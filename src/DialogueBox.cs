@@ -75,7 +75,7 @@ public class DialogueBox : MonoBehaviour
     public void setDialogueDepth()
     {
         // Moves the whole box to z = 200, keeping x and y.
-        gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, 200f);
+        gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, Config.DIALOGUE_DEPTH);
     }
 
     /// <summary>
