@@ -84,13 +84,13 @@ public class DepthManager : MonoBehaviour {
 	public void removeSprite (GameObject game_object) {
 		Sprite sprite = game_object.GetComponent<Sprite>();
 		if (sprite) {
-			uint desired_depth = sprite.getDepth();
-			if (_sprite_list.ContainsKey(desired_depth)) {
-				_sprite_list.Remove(desired_depth);
+			uint sprite_depth = sprite.getDepth();
+			if (_sprite_list.ContainsKey(sprite_depth)) {
+				_sprite_list.Remove(sprite_depth);
 
 				decreaseDepth();
 
-				reArrangeSprites(desired_depth);
+				reArrangeSprites(sprite_depth);
 			}
 		}
 	}
