@@ -58,8 +58,6 @@ public class MouseInteractionModule : MonoBehaviour {
 			RaycastHit[] hits = Physics.RaycastAll(ray);
 			int i = 0;
 			
-			bool hit = false;
-			
 			if(hits.Length>0) {
 				
 				for( int j = 0; j < hits.Length; j++ ) {
@@ -75,14 +73,11 @@ public class MouseInteractionModule : MonoBehaviour {
 				
 				for( i = 0; i < hits.Length; ++i ) {
 					RaycastHit hit_target  = hits[i];
-					Texture2D test_text = null;
 					
 					if( hit_target.collider.renderer.enabled == true ){
 						_current_hover_object = hit_target.collider.gameObject;
 						
 						if( _current_hover_object != _prev_hover_object && _prev_hover_object != null ) {
-							Sprite s = _prev_hover_object.GetComponent<Sprite>();
-							
 							if( _prev_hover_object.GetComponent<Button>() != null ) {
 								EventDispatcher event_dispatcher = _prev_hover_object.GetComponent<EventDispatcher>();
 								Hashtable params_table = new Hashtable();
@@ -113,7 +108,7 @@ public class MouseInteractionModule : MonoBehaviour {
 					   hit_target.collider.gameObject == hits[0].collider.gameObject ) {
 						
 						Vector3 new_touch_pos = ( Input.mousePosition );
-						new_touch_pos = new Vector3( new_touch_pos.x, new_touch_pos.y + (70f * _resolution_manager.y_resolution_ration), new_touch_pos.z );
+						new_touch_pos = new Vector3( new_touch_pos.x, new_touch_pos.y + (Config.INVENTORY_ITEM_PICK_OFFSET_DEVICE * _resolution_manager.y_resolution_ration), new_touch_pos.z );
 						
 						Ray drop_ray  = Camera.main.ScreenPointToRay( new_touch_pos );
 						
@@ -184,7 +179,7 @@ public class MouseInteractionModule : MonoBehaviour {
 								if( Input.GetMouseButton(0) ) {
 									
 									_touch_time += Time.deltaTime;
-									if( !_is_touch_hint_shown && _touch_time > 0.03f  ) {
+									if( !_is_touch_hint_shown && _touch_time > Config.SHOW_NAME_ON_TOUCH_PRESSED_TIME  ) {
 										_is_touch_hint_shown = true;
 										
 										BaseEvent evt = new BaseEvent( CUSTOM_EVENT.MOUSE_OVER.ToString(), params_table, obj);
@@ -196,7 +191,6 @@ public class MouseInteractionModule : MonoBehaviour {
 						}
 						
 						_prev_hover_object = _current_hover_object;
-						hit = true;
 						break;
 					} else {
 						_prev_hover_object = _current_hover_object;

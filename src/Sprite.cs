@@ -72,8 +72,7 @@ public class Sprite : MonoBehaviour {
             _dialogue_manager = GameObject.Find("GameGlobals").GetComponent<DialogueManager>();
             _resolution_manager = GameObject.Find("GameGlobals").GetComponent<ResolutionManager>();
         }
-        Shader shader1 = Shader.Find("Sprites/Pixel Snap/Alpha Blended");
-        gameObject.renderer.material.shader = shader1;
+        gameObject.renderer.material.shader = Shader.Find("Sprites/Pixel Snap/Alpha Blended");
         gameObject.renderer.material.color = Color.white;
         
         applyTexture();
@@ -176,9 +175,8 @@ public class Sprite : MonoBehaviour {
     /// <param name="depth">local depth of sprite</param>
     public void setDepth(uint depth)
     {
-        bool is_fort_scene = false;
         // _depth becomes whatever DepthHandler returns, not the raw argument.
-        _depth = _depth_handler.updateDepth(depth,is_fort_scene);
+        _depth = _depth_handler.updateDepth(depth,false);
         dep = (int)_depth;
         // A higher depth gives a smaller z. For example, depth 10 gives z = 1990. A depth above
         // 2000 wraps, because it is a uint.
