@@ -124,9 +124,9 @@ public class LeafGUI : MonoBehaviour
 			_skip_button_timer += Time.deltaTime;
 		}
 		// The skip button appears after 180 seconds and the timer is clamped there.
-		if(_skip_button_timer >= 180.0F)
+		if(_skip_button_timer >= Config.MINI_GAME_SKIP_TIME)
 		{
-			_skip_button_timer = 180.0F;
+			_skip_button_timer = Config.MINI_GAME_SKIP_TIME;
 			_show_skip_button = true;
 		}
 	}

@@ -75,8 +75,8 @@ public class Shells : MonoBehaviour {
 
         // The timer is clamped at 180 seconds and the flag latches, so accumulation stops once it
         // is reached.
-        if (_skip_button_timer >= 180f) {
-            _skip_button_timer = 180f;
+        if (_skip_button_timer >= Config.MINI_GAME_SKIP_TIME) {
+            _skip_button_timer = Config.MINI_GAME_SKIP_TIME;
             _show_skip_button = true;
         }
     }

@@ -62,7 +62,7 @@ _profile_manager = GameObject.Find("GameGlobals").GetComponent<ProfileManager>()
 	
 	IEnumerator animation (){
 		// 180 seconds spread over 30 frames gives 6 seconds per frame.
-		yield return new WaitForSeconds(180f/textures.Length);
+		yield return new WaitForSeconds(Config.MINI_GAME_SKIP_TIME/textures.Length);
 		if(detectedTexture!=29)
 			detectedTexture++;
 	}}
