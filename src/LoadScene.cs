@@ -329,7 +329,7 @@ public class LoadScene : MonoBehaviour
     }
     /// <summary>
     /// Re-adds the quests saved in the player data and queues a zero-delay START_QUEST command for
-    /// each one that is neither PENDING nor FINISHED. This is kept apart from loadSavedScene, so it
+    /// each one that is neither CLOSED nor FINISHED. This is kept apart from loadSavedScene, so it
     /// is meant to be called after the scene exists and can react to the start commands.
     /// </summary>
     public void restoreQuestStarted()
@@ -343,7 +343,7 @@ public class LoadScene : MonoBehaviour
             start_quest_response.id = GameConstants.RESPONSE_ID.START_QUEST;
             start_quest_response.action = quest.getQuestId().ToString();
             start_quest_response.time = 0;
-            // Pending quests have not begun and finished ones are done, so only quests in any
+            // Closed quests have not begun and finished ones are done, so only quests in any
             // other state are restarted. Every quest is still added to the quest manager whatever
             // its state.
             if (quest.getQuestState() != GameConstants.QUEST_STATE.CLOSED && quest.getQuestState() != GameConstants.QUEST_STATE.FINISHED)
